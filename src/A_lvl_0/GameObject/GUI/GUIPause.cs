@@ -1,0 +1,84 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class GUIPause : MonoBehaviour
+{
+    [NonSerialized]
+    public static float HEIGHT = 1000f;
+    [NonSerialized]
+    public static float WIDTH = 700f;
+    public GUIStyle pauseStyle;
+    public Texture resumeIcon;
+    public Texture restartIcon;
+    public float resumePos;
+    public float resumeScale;
+    public float restartPos;
+    public float restartScale;
+    private float heightF;
+    private float widthF;
+    private Texture2D dark;
+    private AudioSource s_Click;
+
+    public GUIPause()
+    {
+        this.heightF = (Screen.height / HEIGHT);
+        this.widthF = (Screen.width / WIDTH);
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public virtual void OnGUI()
+    {
+        this.onDark();
+        this.onResume();
+        this.onRestart();
+    }
+
+    public virtual void onDark()
+    {
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.dark, ScaleMode.StretchToFill);
+    }
+
+    public virtual void onResume()
+    {
+        float num = this.resumeScale * this.widthF;
+        GUI.DrawTexture(new Rect((Screen.width / 2) - (num / 2f), this.resumePos * this.heightF, num, num), this.resumeIcon, ScaleMode.StretchToFill);
+        if (GUI.Button(new Rect((Screen.width / 2) - (num / 2f), this.resumePos * this.heightF, num, num), string.Empty, this.pauseStyle))
+        {
+            Time.timeScale = 1f;
+            this.enabled = false;
+            ((GUIPlay) GameObject.Find("GUI").GetComponent<GUIPlay>()).enabled = true;
+        }
+    }
+
+    public virtual void onRestart()
+    {
+        float num = (this.restartScale * this.widthF) * 0.7f;
+        float num2 = this.restartScale * this.widthF;
+        GUI.DrawTexture(new Rect((Screen.width / 2) - (num2 / 2f), this.restartPos * this.heightF, num2, num), this.restartIcon, ScaleMode.StretchToFill);
+        if (GUI.Button(new Rect((Screen.width / 2) - (num2 / 2f), (this.restartPos * this.heightF) - (num / 2f), num2, num * 2f), string.Empty, this.pauseStyle))
+        {
+            Time.timeScale = 1f;
+            this.s_Click.Play();
+            Application.LoadLevel(0);
+        }
+    }
+
+    public virtual void Start()
+    {
+        this.enabled = false;
+        this.dark = new Texture2D(1, 1, TextureFormat.RGBA32, false);
+        this.dark.SetPixel(0, 0, new Color(0.945f, 0f, 0f, 1f));
+        this.dark.Apply();
+        this.s_Click = (AudioSource) GameObject.Find("S_KeyPress").GetComponent(typeof(AudioSource));
+    }
+
+    public virtual void Update()
+    {
+        this.heightF = (Screen.height / HEIGHT);
+        this.widthF = (Screen.width / WIDTH);
+    }
+}
