@@ -1,0 +1,39 @@
+// Stand-in for 2D Toolkit (tk2d): not the vendor's code; written from the game's calls.
+using System;
+using UnityEngine;
+
+public struct tk2dUITouch
+{
+	public Vector2 position; // screen pixels
+}
+
+// A pressable UI item.
+public class tk2dUIItem : MonoBehaviour
+{
+	public event Action OnUp;
+	public event Action<tk2dUIItem> OnUpUIItem;
+	tk2dUITouch touch;
+	public tk2dUITouch Touch { get { return touch; } }
+
+	// Host API: presses the object's item (down, then up). False when the object is inactive or has no item.
+	public static bool Tap(GameObject go)
+	{
+		if (go == null || !go.active) return false;
+		tk2dUIItem item = null;
+		foreach (var c in go.comps) if (c is tk2dUIItem u && !u.destroyed) { item = u; break; }
+		if (item == null) return false;
+		Vector3 w = go.transform.position;
+		Camera cam = Camera.main;
+		if (cam == null) item.touch.position = new Vector2(w.x, w.y);
+		else
+		{
+			// inverse of the orthographic camera's ScreenToWorldPoint
+			float k = 2f * cam.orthographicSize / Screen.height;
+			Vector3 c = cam.transform.position;
+			item.touch.position = new Vector2((w.x - c.x) / k + Screen.width / 2f, (w.y - c.y) / k + Screen.height / 2f);
+		}
+		if (item.OnUp != null) item.OnUp();
+		if (item.OnUpUIItem != null) item.OnUpUIItem(item);
+		return true;
+	}
+}
