@@ -208,21 +208,25 @@ namespace UnityEngine
 				if (b.live && b.started && !b.dying && !b.go.dying) b.Send(message, null, false);
 		}
 
+		// Destroys, then level loads; the Awakes of a loaded level may destroy or load more.
 		static void EndOfFrame()
 		{
-			while (pendingDestroy.Count > 0)
+			do
 			{
-				var list = pendingDestroy.ToArray();
-				pendingDestroy.Clear();
-				foreach (var o in list) Kill(o);
-			}
-			Clean();
-			while (loads.Count > 0)
-			{
-				var (n, additive) = loads[0];
-				loads.RemoveAt(0);
-				Load(n, additive);
-			}
+				while (pendingDestroy.Count > 0)
+				{
+					var list = pendingDestroy.ToArray();
+					pendingDestroy.Clear();
+					foreach (var o in list) Kill(o);
+				}
+				Clean();
+				if (loads.Count > 0)
+				{
+					var (n, additive) = loads[0];
+					loads.RemoveAt(0);
+					Load(n, additive);
+				}
+			} while (loads.Count > 0 || pendingDestroy.Count > 0);
 			Application.loading = false;
 		}
 
