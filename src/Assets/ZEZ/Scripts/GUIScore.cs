@@ -1496,6 +1496,7 @@ public class GUIScore : MonoBehaviour
 		scoreBlock.active = true;
 		coinsBlock.active = true;
 		back.active = true;
+		store.active = true;
 	
 		bestScore.active = true;
 		shelf1.active = true;
@@ -2358,6 +2359,7 @@ public class GUIScore : MonoBehaviour
 			float totalTime = 1.3f;
 		
 			back.active = true;
+			store.active = true;
 		
 			double moveCoordinate3 = 208-(1000.0f-Ease.outCubic(enteringButtonsTime,0,1000,totalTime));
 			Vector3 backPos = back.transform.position;
