@@ -41,8 +41,10 @@ public static class Unibiller
 	public static Biller biller { get; private set; }
 
 	public static event Action<UnibillState> onBillerReady;
+#pragma warning disable 67 // never raised: no purchase is ever completed or cancelled here
 	public static event Action<PurchasableItem> onPurchaseCancelled;
 	public static event Action<PurchasableItem> onPurchaseComplete;
+#pragma warning restore 67
 	public static event Action<PurchasableItem> onPurchaseFailed;
 	public static event Action<bool> onTransactionsRestored;
 

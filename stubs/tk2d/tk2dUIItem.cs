@@ -20,7 +20,7 @@ public class tk2dUIItem : MonoBehaviour
 	{
 		if (go == null || !go.active) return false;
 		tk2dUIItem item = null;
-		foreach (var c in go.comps) if (c is tk2dUIItem u && !u.destroyed) { item = u; break; }
+		foreach (var c in EngineHost.ComponentsOf(go)) if (c is tk2dUIItem u) { item = u; break; }
 		if (item == null) return false;
 		Vector3 w = go.transform.position;
 		Camera cam = Camera.main;

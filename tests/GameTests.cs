@@ -1,0 +1,169 @@
+using UnityEngine;
+using Xunit;
+
+/* the title, the start program's commands and the saved settings */
+public class TitleTests
+{
+	[Fact]
+	public void FirstLaunchShowsTheTitleAndSavesItsDefaults()
+	{
+		TestGame game = new TestGame();
+		string seen = game.Run("wait 3", "show");
+		Assert.Contains("level: 0", seen);
+		Assert.Contains("scene: Intro", seen);
+		Assert.Contains("ZEZButton", seen);
+		Assert.Equal(1, Prefs.GetTutorial());
+		Assert.Equal(1, Prefs.GetSound());
+		Assert.Equal(3, Prefs.GetVersion());
+	}
+
+	[Fact]
+	public void SoundButtonMutesAndTheNextRunKeepsIt()
+	{
+		TestGame game = new TestGame();
+		game.Run("wait 3", "tap soundTitle");
+		Assert.Equal(0, Prefs.GetSound());
+		Assert.Equal(0f, AudioListener.volume);
+		Application.Quit();
+
+		TestGame next = new TestGame(game.PrefsPath);
+		string seen = next.Run("wait 3", "show");
+		Assert.Contains("sprite: soundTitle: soundofficon", seen);
+		Assert.Equal(0f, AudioListener.volume);
+	}
+
+	[Fact]
+	public void WrongCommandsAndHiddenButtonsAreAnsweredAndSkipped()
+	{
+		TestGame game = new TestGame();
+		game.Run("wait 3");
+		Assert.Equal("unknown command: jump\n", game.Run("jump"));
+		Assert.Equal("unknown command: key Nokey\n", game.Run("key Nokey"));
+		/* the how-to-play button shows only after the title is left */
+		Assert.Equal("nothing to tap: playManual\n", game.Run("tap playManual"));
+		Assert.Equal(SceneManage.Intro, TestGame.Scene);
+	}
+}
+
+/* the arena, the launch, the rise and the play */
+public class FlowTests
+{
+	[Fact]
+	public void IntroClipBringsFelixToTheArenaAndTheLaunchRisesIntoPlay()
+	{
+		TestGame game = new TestGame();
+		game.Run("wait 3", "tap ZEZButton", "wait 2", "tap playManual", "wait 3");
+		Assert.Equal(SceneManage.Arena, TestGame.Scene);
+		game.Run("key Space");
+		Assert.Equal(SceneManage.Jump, TestGame.Scene);
+		game.Run("wait 2");
+		Assert.Equal(SceneManage.Rising, TestGame.Scene);
+		game.Run("wait 4");
+		Assert.Equal(SceneManage.Playing, TestGame.Scene);
+		Assert.True(TestGame.Script<HeightManage>("Scene").player_height > 0);
+	}
+
+	[Fact]
+	public void TutorialRunsItsStepsOnceAndOnlyTheAskedLanesCount()
+	{
+		TestGame game = new TestGame();
+		game.ToPlay();
+		GuiTutorial tutorial = TestGame.Script<GuiTutorial>("GUI");
+		Assert.True(tutorial.enabled);
+		Assert.Contains("label: PUNCH THE ROBOTS TO CLIMB! TAP TO CONTINUE", game.Show());
+		game.Run("key A");
+		Assert.Equal(2, tutorial.tutorialStep);
+		/* step 2 accepts the 3rd lane only */
+		game.Run("key A", "key S");
+		Assert.Equal(2, tutorial.tutorialStep);
+		Assert.True(tutorial.showStep);
+		Assert.Contains("label: TAP LANE 3", game.Show());
+
+		game.Tutorial();
+		Assert.False(tutorial.enabled);
+		Assert.Equal(0, Prefs.GetTutorial());
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(TestGame.Script<GUIPlay>("GUI").enabled);
+	}
+
+	[Fact]
+	public void LaneCommandsAreQueuedCountedAndPunchedInOrder()
+	{
+		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); });
+		game.ToPlay();
+		FelixBehaviour felix = TestGame.Script<FelixBehaviour>("Felix");
+		for (int i = 0; i < 4; i++)
+			felix.addStackKey(2);
+		Assert.Equal(3, felix.countStack(2));
+		Assert.Equal(0, felix.countStack(1));
+		Assert.Equal(3, felix.commandStack.length);
+		game.Run("wait 3");
+		Assert.Equal(0, felix.commandStack.length);
+	}
+
+	[Fact]
+	public void RoundEndsWithTheFallAndTheScoreScreenAndTheTitleShowsTheBest()
+	{
+		TestGame game = new TestGame();
+		game.ToPlay();
+		game.Tutorial();
+		game.ToScore();
+		Assert.Equal(SceneManage.Impacting, TestGame.Scene);
+		Assert.True(TestGame.Script<GUIScore>("GUI").enabled);
+		string seen = game.Show();
+		int height = (int)(Prefs.GetLastHeight() / Ref.HEIGHT_F);
+		Assert.True(height > 0);
+		Assert.Contains("text: heightText: " + height, seen);
+		Assert.Equal(Prefs.GetBestHeight(), Prefs.GetLastHeight());
+		Application.Quit();
+
+		TestGame next = new TestGame(game.PrefsPath);
+		seen = next.Run("wait 3", "show");
+		Assert.Contains("text: bestScoreText: BEST " + height, seen);
+		Assert.Contains("scoreTitle", seen);
+	}
+
+	[Fact]
+	public void ArenaRestartReturnsTheBossToItsPlace()
+	{
+		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); });
+		game.Run("wait 3");
+		Transform boss = GameObject.Find("Boss").transform;
+		float start = boss.position.y;
+		game.ToPlay();
+		Assert.NotEqual(start, boss.position.y);
+		TestGame.Script<SceneManage>("Scene").gameReset();
+		game.Run("wait 0.1");
+		Assert.Equal(start, boss.position.y);
+		Assert.Equal(SceneManage.Arena, TestGame.Scene);
+	}
+}
+
+/* the in-app store and the coin wallet */
+public class StoreTests
+{
+	[Fact]
+	public void StorePurchaseEndsUnpaidAndCoinsLastAcrossRuns()
+	{
+		TestGame game = new TestGame(null, () => Prefs.AddTotalScrap(1234));
+		game.ToPlay();
+		game.Tutorial();
+		game.ToScore();
+		int coins = Prefs.GetTotalScrap();
+		Assert.True(coins >= 1234);
+		game.Run("tap storeButton", "wait 1");
+		Assert.Contains("text: doublerPrice: " + Unibiller.AllPurchasableItems[3].localizedPriceString, game.Show());
+		game.Run("tap CoinDoubler", "wait 0.5");
+		Assert.Contains("label: Failed...", game.Show());
+		/* the store's return button */
+		game.Run("click 384 208", "wait 1");
+		Assert.True(TestGame.Script<GUIScore>("GUI").enabled);
+		game.Run("tap storeButton", "wait 1", "tap Restore", "wait 0.5", "click 384 208", "wait 1");
+		Assert.Equal(0, Prefs.GetCD());
+		Assert.Equal(coins, Prefs.GetTotalScrap());
+		Application.Quit();
+
+		new TestGame(game.PrefsPath);
+		Assert.Equal(coins, Prefs.GetTotalScrap());
+	}
+}
