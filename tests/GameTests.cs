@@ -87,17 +87,16 @@ public class FlowTests
 	}
 
 	[Fact]
-	public void LaneCommandsAreQueuedCountedAndPunchedInOrder()
+	public void LaneCommandsAreCountedAndPunchedUntilTheQueueIsEmpty()
 	{
 		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); });
 		game.ToPlay();
 		FelixBehaviour felix = TestGame.Script<FelixBehaviour>("Felix");
-		for (int i = 0; i < 4; i++)
-			felix.addStackKey(2);
-		Assert.Equal(3, felix.countStack(2));
-		Assert.Equal(0, felix.countStack(1));
-		Assert.Equal(3, felix.commandStack.length);
-		game.Run("wait 3");
+		felix.startStack();
+		Assert.Equal(7, felix.commandStack.length);
+		Assert.Equal(3, felix.countStack(3));
+		Assert.Equal(2, felix.countStack(0));
+		game.Run("wait 5");
 		Assert.Equal(0, felix.commandStack.length);
 	}
 
