@@ -24,14 +24,8 @@ public class tk2dUIItem : MonoBehaviour
 		if (item == null) return false;
 		Vector3 w = go.transform.position;
 		Camera cam = Camera.main;
-		if (cam == null) item.touch.position = new Vector2(w.x, w.y);
-		else
-		{
-			// inverse of the orthographic camera's ScreenToWorldPoint
-			float k = 2f * cam.orthographicSize / Screen.height;
-			Vector3 c = cam.transform.position;
-			item.touch.position = new Vector2((w.x - c.x) / k + Screen.width / 2f, (w.y - c.y) / k + Screen.height / 2f);
-		}
+		Vector3 p = cam == null ? w : cam.WorldToScreenPoint(w);
+		item.touch.position = new Vector2(p.x, p.y);
 		if (item.OnUp != null) item.OnUp();
 		if (item.OnUpUIItem != null) item.OnUpUIItem(item);
 		return true;
