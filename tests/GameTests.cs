@@ -43,6 +43,20 @@ public class TitleTests
 		Assert.Equal("nothing to tap: playManual\n", game.Run("tap playManual"));
 		Assert.Equal(SceneManage.Intro, TestGame.Scene);
 	}
+	[Fact]
+	public void CreditsOpenFromTheTitleFromLevelFiveAndLeadBackToIt()
+	{
+		TestGame low = new TestGame(null, () => Prefs.SetLevel(4));
+		Assert.Equal("nothing to tap: creditsTitle\n", low.Run("wait 3", "tap creditsTitle"));
+
+		TestGame game = new TestGame(null, () => Prefs.SetLevel(5));
+		game.Run("wait 3", "tap creditsTitle", "wait 5");
+		Assert.Equal(SceneManage.Credits, TestGame.Scene);
+		Assert.Contains("label: game design", game.Show());
+		game.Run("tap backCredits", "wait 2");
+		Assert.Equal(SceneManage.Intro, TestGame.Scene);
+		Assert.Equal(0, Application.loadedLevel);
+	}
 }
 
 /* the arena, the launch, the rise and the play */
@@ -164,5 +178,26 @@ public class StoreTests
 
 		new TestGame(game.PrefsPath);
 		Assert.Equal(coins, Prefs.GetTotalScrap());
+	}
+
+	[Fact]
+	public void ShopSellsAnUnlockedGloveForItsPriceAndSelectsIt()
+	{
+		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetLevel(Ref.UNLOCK_F2); Prefs.SetLastHeight(3000); Prefs.AddTotalScrap(2500); });
+		game.Run("wait 3", "tap scoreTitle", "wait 4");
+		Assert.Contains("text: coinsText: 2500", game.Show());
+		/* the bear glove is not unlocked at this level */
+		game.Run("tap glove3", "wait 0.5");
+		Assert.False(Prefs.GetBearFistPurchased());
+		game.Run("tap glove2", "wait 0.5");
+		Assert.True(Prefs.GetDiyFistPurchased());
+		Assert.Equal(Ref.FISTDIY, Prefs.GetActiveFist());
+		Assert.Equal(2500 - Ref.GLOVEPRICES[Ref.FISTDIY], Prefs.GetTotalScrap());
+		Assert.Contains("text: coinsText: 500", game.Show());
+		/* too few coins for the next one */
+		Prefs.SetLevel(Ref.UNLOCK_F3);
+		game.Run("tap glove3", "wait 0.5");
+		Assert.False(Prefs.GetBearFistPurchased());
+		Assert.Equal(500, Prefs.GetTotalScrap());
 	}
 }
