@@ -160,10 +160,7 @@ public static class Levels
 
 	static GameObject Obj(string name, Transform parent, params Type[] scripts)
 	{
-		GameObject go = EngineHost.Create(name, parent);
-		foreach (Type t in scripts)
-			EngineHost.Add(go, t);
-		return go;
+		return Attach(EngineHost.Create(name, parent), scripts);
 	}
 
 	static GameObject Prefab(string name, string tag, params Type[] scripts)
@@ -171,6 +168,11 @@ public static class Levels
 		GameObject go = EngineHost.CreatePrefab(name);
 		if (tag != null)
 			go.tag = tag;
+		return Attach(go, scripts);
+	}
+
+	static GameObject Attach(GameObject go, Type[] scripts)
+	{
 		foreach (Type t in scripts)
 			EngineHost.Add(go, t);
 		return go;

@@ -32,9 +32,12 @@ public class Player
 			Application.Quit();
 	}
 
+	/* frames a second: the game's Application.targetFrameRate, 30 until it sets one */
+	static int Rate { get { return Application.targetFrameRate > 0 ? Application.targetFrameRate : 30; } }
+
 	public void Frames(int n)
 	{
-		float dt = 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30);
+		float dt = 1f / Rate;
 		for (int i = 0; i < n && !EngineHost.QuitRequested; i++)
 			EngineHost.Frame(dt);
 	}
@@ -47,7 +50,7 @@ public class Player
 		float x, y;
 		KeyCode key;
 		if (w[0] == "wait" && w.Length == 2 && float.TryParse(w[1], out x))
-			Frames((int)Math.Round(x * (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30)));
+			Frames((int)Math.Round(x * Rate));
 		else if (w[0] == "key" && w.Length == 2 && Enum.TryParse(w[1], true, out key))
 		{
 			EngineHost.PressKey(key);
