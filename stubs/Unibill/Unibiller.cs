@@ -18,18 +18,10 @@ public class PurchasableItem
 // The biller behind Unibiller.biller.
 public class Biller
 {
-	Dictionary<string, int> history = new Dictionary<string, int>();
 	public bool Ready { get; internal set; }
 
-	// Number of recorded purchases of that item; nothing is ever bought here, so 0 unless a test recorded one.
-	public int getPurchaseHistory(string id)
-	{
-		int n;
-		return history.TryGetValue(id, out n) ? n : 0;
-	}
-
-	// For tests only: record one purchase of the item.
-	public void recordPurchase(string id) { history[id] = getPurchaseHistory(id) + 1; }
+	// Number of purchases of that item: nothing is ever bought here.
+	public int getPurchaseHistory(string id) { return 0; }
 }
 
 public static class Unibiller

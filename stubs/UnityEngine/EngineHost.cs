@@ -28,7 +28,6 @@ namespace UnityEngine
 			c.Changed();
 			return c;
 		}
-		public static T Add<T>(GameObject go) where T : Component { return (T)Add(go, typeof(T)); }
 
 		public static void Frame(float dt) { Scene.Frame(dt); }
 		public static void PressKey(KeyCode k) { Input.nextKeys.Add(k); }

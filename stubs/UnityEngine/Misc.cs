@@ -14,7 +14,6 @@ namespace UnityEngine
 		static float dt, scale = 1f;
 		public static float deltaTime { get { return dt; } }
 		public static float time { get { return (float)t; } }
-		public static float realtimeSinceStartup { get { return (float)real; } }
 		public static float timeScale { get { return scale; } set { scale = value; } }
 		internal static void Advance(float unscaled) { dt = unscaled * scale; t += dt; real += unscaled; }
 		internal static void Reset() { t = real = 0; dt = 0f; scale = 1f; }
@@ -97,7 +96,6 @@ namespace UnityEngine
 			}
 		}
 		internal static void Forget() { prefs = null; }
-		public static bool HasKey(string key) { return All.ContainsKey(key); }
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			return All.TryGetValue(key, out var v) && v.kind == 'i' ? int.Parse(v.value, CultureInfo.InvariantCulture) : defaultValue;

@@ -121,9 +121,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 	public tk2dSpriteAnimation Library;
 	tk2dPlayback state;
 
-	// Host helper: the clip playing or shown (null before Play and after Stop).
-	public string CurrentClipName { get { return state.clip == null ? null : state.clip.name; } }
-
 	// Overrides the current clip's fps until the next Play.
 	public float ClipFps { set { state.fps = value; } }
 
@@ -148,14 +145,10 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public tk2dSpriteAnimation Library;
 	tk2dPlayback state;
 
-	// Host helper: the clip playing or shown (null before Play and after Stop).
-	public string CurrentClipName { get { return state.clip == null ? null : state.clip.name; } }
-
 	// Overrides the current clip's fps until the next Play.
 	public float ClipFps { set { state.fps = value; } }
 
 	public void Play(string name) { tk2dClips.Play(ref state, Library, name); }
-	public void Stop() { tk2dClips.Stop(ref state, true); }
 	public void StopAndResetFrame() { tk2dClips.Stop(ref state, true); }
 
 	void Update()

@@ -16,10 +16,10 @@ public class tk2dBaseSprite : MonoBehaviour
 
 	public void SetSprite(string name) { spriteName = name; }
 
-	// Placeholder art size times |scale|, centred on the object.
+	// Placeholder art size times |scale|.
 	public Bounds GetBounds()
 	{
-		return new Bounds(transform.position, new Vector3(PlaceholderSize * Math.Abs(scale.x), PlaceholderSize * Math.Abs(scale.y), 0f));
+		return new Bounds(new Vector3(PlaceholderSize * Math.Abs(scale.x), PlaceholderSize * Math.Abs(scale.y), 0f));
 	}
 }
 
