@@ -37,6 +37,12 @@ public static class Levels
 		Obj("MemoryManager", null, typeof(MemoryManageBehaviour));
 		GameObject gui = Obj("GUI", null, typeof(GUITitle2), typeof(GUIPlay), typeof(GUIScore), typeof(GUIPause), typeof(GuiTutorial));
 		((Behaviour)gui.GetComponent(typeof(GuiTutorial))).enabled = false;
+		/* the pause overlay's buttons, as the inspector sized them: in GUIPause's 700x1000 units */
+		GUIPause pause = (GUIPause)gui.GetComponent(typeof(GUIPause));
+		pause.resumePos = 300;
+		pause.resumeScale = 200;
+		pause.restartPos = 700;
+		pause.restartScale = 200;
 	}
 
 	/* level 1: the arena, the rise and the play; pools first, their Start feeds SceneManage's */

@@ -137,6 +137,23 @@ public class FlowTests
 	}
 
 	[Fact]
+	public void PauseStopsTheClockResumeGoesOnAndRestartReturnsToTheTitle()
+	{
+		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); });
+		game.ToPlay();
+		HeightManage height = TestGame.Script<HeightManage>("Scene");
+		game.Run("click 100 1006");
+		float paused = height.run_time;
+		game.Run("wait 3");
+		Assert.Equal(paused, height.run_time);
+		game.Run("click 384 686", "wait 1");
+		Assert.True(height.run_time > paused);
+		Assert.True(TestGame.Script<GUIPlay>("GUI").enabled);
+		game.Run("key Escape", "click 384 264", "wait 1");
+		Assert.Equal(SceneManage.Intro, TestGame.Scene);
+	}
+
+	[Fact]
 	public void ArenaRestartReturnsTheBossToItsPlace()
 	{
 		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); });
