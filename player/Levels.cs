@@ -43,6 +43,23 @@ public static class Levels
 		pause.resumeScale = 200;
 		pause.restartPos = 700;
 		pause.restartScale = 200;
+
+		/* the groups that GUITitle2 and GUIScore find their items in, then show and hide as a whole */
+		Group("buttonsTitle", null, "soundTitle", "creditsTitle", "scoreTitle", "gamecenterTitle");
+		Group("MobileButtons", null, "mobileAnd", "mobileIOS", "mobileWin");
+		GameObject score = Group("GUISCORE", null, "LevelUpParticle", "ScorePart", "CoinsPart", "backButton", "storeButton",
+			"heightText", "levelText", "coinsText", "bestScore", "multiText", "barTop", "shelf1", "shelf2", "levelIcon",
+			"selectBox", "scrapCD", "tweetScore", "heightBarFelix", "heightBar", "PerksPart");
+		for (int i = 1; i <= 5; i++)
+			foreach (string name in new string[] { "heightPerk" + i, "heightPerk" + i + "Locked", "perkIcon" + i, "heightLevel" + i })
+				Obj(name, score.transform);
+		for (int i = 1; i <= 10; i++)
+			Obj("glove" + i, score.transform, typeof(GUIGloveButtonBEhaviour));
+		Group("levelUpGroup", score.transform, "levelUpDown", "levelUpTitle", "levelUpLine1", "levelUpLine2", "levelUpOK");
+		GameObject achievements = Group("Achievements", score.transform);
+		for (int i = 1; i <= 16; i++)
+			Obj("achieve" + i, achievements.transform);
+		Group("achieveDiscription", score.transform, "discText");
 	}
 
 	/* level 1: the arena, the rise and the play; pools first, their Start feeds SceneManage's */
@@ -67,6 +84,7 @@ public static class Levels
 		Obj("Button", trigger.transform);
 		Obj("Bar", null, typeof(BarBehaviour));
 		Obj("BigPimp", null, typeof(BigPimpBehaviour));
+		Group("baloonGroup", null, "pimpBaloon", "baloonText", "baloonTextUp");
 		Obj("FallFX", null, typeof(FallFXBehaviour));
 		Obj("Powers", null, typeof(PowersBehaviour));
 		Obj("SpecialFX", null, typeof(specialFXBehaviour));
@@ -91,8 +109,6 @@ public static class Levels
 			Obj("Number " + i, clock.transform, typeof(NumberBehaviour));
 		Obj("TriCounter", null, typeof(TriCounterBehaviour));
 		Obj("AnchorDownLeft", null, typeof(ae));
-		for (int i = 1; i <= 10; i++)
-			Obj("glove" + i, null, typeof(GUIGloveButtonBEhaviour));
 	}
 
 	/* level 2: the credits and the comics' fronts */
@@ -182,6 +198,15 @@ public static class Levels
 		foreach (Type t in scripts)
 			EngineHost.Add(go, t);
 		return go;
+	}
+
+	/* a blank object with blank children */
+	static GameObject Group(string name, Transform parent, params string[] children)
+	{
+		GameObject group = Obj(name, parent);
+		foreach (string child in children)
+			Obj(child, group.transform);
+		return group;
 	}
 
 	static ObjectPool Pool(string name, GameObject prefab)

@@ -44,6 +44,25 @@ public class TitleTests
 		Assert.Equal(SceneManage.Intro, TestGame.Scene);
 	}
 	[Fact]
+	public void TitleButtonsHideInPlayAndComeBackAndTheLevelUpDialogCloses()
+	{
+		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); Prefs.SetLevel(1); Prefs.SetAccumScrap(Ref.SCRAPLEVELS[1] - 1); });
+		Assert.DoesNotContain("soundTitle", game.Run("wait 0.2", "show"));
+		string title = game.Run("wait 3", "show");
+		Assert.Contains("soundTitle", title);
+		Assert.DoesNotContain("tweetScore", title);
+		game.ToPlay();
+		Assert.Equal("nothing to tap: soundTitle\n", game.Run("tap soundTitle"));
+		game.ToScore();
+		Assert.Contains("text: levelUpLine1: DIY Fist Unlocked!", game.Show());
+		game.Run("tap levelUpOKButton", "wait 0.5");
+		Assert.DoesNotContain("levelUpLine1", game.Show());
+		Assert.Equal("nothing to tap: levelUpOKButton\n", game.Run("tap levelUpOKButton"));
+		game.Run("wait 8", "tap backButton", "wait 3");
+		Assert.Contains("soundTitle", game.Show());
+	}
+
+	[Fact]
 	public void CreditsOpenFromTheTitleFromLevelFiveAndLeadBackToIt()
 	{
 		TestGame low = new TestGame(null, () => Prefs.SetLevel(4));

@@ -26,8 +26,13 @@ public class tk2dUIItem : MonoBehaviour
 		Camera cam = Camera.main;
 		Vector3 p = cam == null ? w : cam.WorldToScreenPoint(w);
 		item.touch.position = new Vector2(p.x, p.y);
-		if (item.OnUp != null) item.OnUp();
-		if (item.OnUpUIItem != null) item.OnUpUIItem(item);
+		// A handler's exception is logged and the game goes on, as in Unity.
+		try
+		{
+			if (item.OnUp != null) item.OnUp();
+			if (item.OnUpUIItem != null) item.OnUpUIItem(item);
+		}
+		catch (Exception e) { Console.Error.WriteLine("tk2dUIItem " + go.name + ": " + e); }
 		return true;
 	}
 }
