@@ -25,6 +25,8 @@ public class TestGame
 			before();
 			PlayerPrefs.Save();
 		}
+		/* what the game prints itself (URLs it would open, calls into the web page) comes out with the commands' output */
+		Console.SetOut(output);
 		player = new Player(output);
 	}
 
