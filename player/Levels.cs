@@ -111,12 +111,24 @@ public static class Levels
 		Obj("AnchorDownLeft", null, typeof(ae));
 	}
 
-	/* level 2: the credits and the comics' fronts */
+	/* level 2: the credits, their two characters and the comics, each front over its back. The camera
+	   arrives at y -1406, so a screen point (x, y) is the world point (x, y - 1974); a touch hits an
+	   object from its position up to its 128-pixel placeholder's size */
 	public static void Credits()
 	{
 		GameObject credits = Obj("CreditsScene", null, typeof(GUICredits), typeof(CreditsBehaviour));
+		GameObject prideza = Obj("Prideza", credits.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		prideza.transform.position = new Vector3(100, -1100, 0);
+		Obj("PridezaEyes", prideza.transform, typeof(tk2dSpriteAnimator));
+		GameObject norvavio = Obj("Norvavio", credits.transform, typeof(tk2dSprite), typeof(tk2dSpriteAnimator));
+		norvavio.transform.position = new Vector3(540, -1100, 0);
+		Obj("NorvavioEyes", norvavio.transform, typeof(tk2dSpriteAnimator));
 		for (int i = 1; i <= 4; i++)
-			Obj("Pic" + i + "Front", credits.transform, typeof(PictureBehaviour));
+		{
+			Vector3 at = new Vector3(40 + 184 * (i - 1), -1900, 0);
+			Obj("Pic" + i + "Back", credits.transform, typeof(tk2dSprite)).transform.position = at;
+			Obj("Pic" + i + "Front", credits.transform, typeof(PictureBehaviour)).transform.position = at;
+		}
 	}
 
 	/* levels 3-6: a comic page carries no script */

@@ -76,6 +76,28 @@ public class TitleTests
 		Assert.Equal(SceneManage.Intro, TestGame.Scene);
 		Assert.Equal(0, Application.loadedLevel);
 	}
+
+	[Fact]
+	public void CreditsTouchesOpenTheStudiosPagesAndTheUnlockedComicsOnly()
+	{
+		TestGame game = new TestGame(null, () => Prefs.SetLevel(Ref.UNLOCK_PIC2));
+		game.Run("wait 3", "tap creditsTitle", "wait 5");
+		/* empty space, then the comics 3 and 4, still locked */
+		foreach (string miss in new string[] { "click 384 600", "click 472 138", "click 656 138" })
+		{
+			string seen = game.Run(miss, "wait 2", "show");
+			Assert.DoesNotContain("Would open", seen);
+			Assert.Contains("label: TOM HALE", seen);
+		}
+		Assert.Equal("Would open URL: https://www.facebook.com/artbitgames\n", game.Run("click 164 938", "wait 2"));
+		Assert.Equal("Would open URL: https://twitter.com/TeltanorStudios\n", game.Run("click 604 938", "wait 2"));
+		/* a comic hides the credits until the next touch */
+		foreach (string comic in new string[] { "click 104 138", "click 288 138" })
+		{
+			Assert.DoesNotContain("label: TOM HALE", game.Run(comic, "wait 1", "show"));
+			Assert.Contains("label: TOM HALE", game.Run("click 10 10", "wait 1", "show"));
+		}
+	}
 }
 
 /* the arena, the launch, the rise and the play */
