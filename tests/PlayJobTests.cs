@@ -3,8 +3,6 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-namespace PlayJobTests;
-
 /* the title's links out: the mobile stores and the Kongregate page */
 public class OutsideTests
 {
