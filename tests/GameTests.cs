@@ -46,7 +46,7 @@ public class TitleTests
 	[Fact]
 	public void TitleButtonsHideInPlayAndComeBackAndTheLevelUpDialogCloses()
 	{
-		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); Prefs.SetLevel(1); Prefs.SetAccumScrap(Ref.SCRAPLEVELS[1] - 1); });
+		TestGame game = new TestGame(null, TestGame.Returning(1, () => Prefs.SetAccumScrap(Ref.SCRAPLEVELS[1] - 1)));
 		Assert.DoesNotContain("soundTitle", game.Run("wait 0.2", "show"));
 		string title = game.Run("wait 3", "show");
 		Assert.Contains("soundTitle", title);
@@ -144,7 +144,7 @@ public class FlowTests
 	[Fact]
 	public void LaneCommandsAreCountedAndPunchedUntilTheQueueIsEmpty()
 	{
-		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); });
+		TestGame game = new TestGame(null, TestGame.Returning());
 		game.ToPlay();
 		FelixBehaviour felix = TestGame.Script<FelixBehaviour>("Felix");
 		felix.startStack();
@@ -180,7 +180,7 @@ public class FlowTests
 	[Fact]
 	public void PauseStopsTheClockResumeGoesOnAndRestartReturnsToTheTitle()
 	{
-		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); });
+		TestGame game = new TestGame(null, TestGame.Returning());
 		game.ToPlay();
 		HeightManage height = TestGame.Script<HeightManage>("Scene");
 		game.Run("click 100 1006");
@@ -197,7 +197,7 @@ public class FlowTests
 	[Fact]
 	public void ArenaRestartReturnsTheBossToItsPlace()
 	{
-		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); });
+		TestGame game = new TestGame(null, TestGame.Returning());
 		game.Run("wait 3");
 		Transform boss = GameObject.Find("Boss").transform;
 		float start = boss.position.y;

@@ -19,7 +19,7 @@ public class OutsideTests
 	[Fact]
 	public void KongregateSetsTheUserAndGetsOnlyANewBestHeight()
 	{
-		TestGame game = new TestGame(null, NoTutorial);
+		TestGame game = new TestGame(null, TestGame.Returning());
 		game.Run("wait 3", "send KongregateAPI OnKongregateAPILoaded 1|felix|token");
 		KongregateAPI kongregate = TestGame.Script<KongregateAPI>("KongregateAPI");
 		Assert.True(kongregate.isKongregate);
@@ -33,19 +33,13 @@ public class OutsideTests
 		Assert.Contains("Would call in the web page: kongregate.stats.submit(Highscore, " + best + ")", round);
 
 		float high = Ref.HEIGHTLEVELS[3] * Ref.HEIGHT_F;
-		TestGame beaten = new TestGame(null, () => { NoTutorial(); Prefs.SetBestHeight(high); });
+		TestGame beaten = new TestGame(null, TestGame.Returning(0, () => Prefs.SetBestHeight(high)));
 		beaten.ToPlay();
 		round = beaten.Run("wait 75");
 		Assert.Equal(SceneManage.Impacting, TestGame.Scene);
 		Assert.True(Prefs.GetLastHeight() > 0);
 		Assert.Equal(high, Prefs.GetBestHeight());
 		Assert.DoesNotContain("kongregate.stats.submit", round);
-	}
-
-	private static void NoTutorial()
-	{
-		Prefs.SetOpenedOnce(1);
-		Prefs.SetTutorial(0);
 	}
 }
 
@@ -106,7 +100,7 @@ public class RoundTests
 	[Fact]
 	public void ARoundGoesFromTheTitleToTheScoreAndBackWithoutAnyAd()
 	{
-		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); });
+		TestGame game = new TestGame(null, TestGame.Returning());
 		string errors = Errors(() =>
 		{
 			game.ToPlay();
@@ -124,7 +118,7 @@ public class RoundTests
 	/* a game without tutorial at that level, with what the last one earned, in play */
 	private static TestGame Play(int level, Action earned)
 	{
-		TestGame game = new TestGame(null, () => { Prefs.SetOpenedOnce(1); Prefs.SetTutorial(0); Prefs.SetLevel(level); earned(); });
+		TestGame game = new TestGame(null, TestGame.Returning(level, earned));
 		game.ToPlay();
 		return game;
 	}

@@ -1,25 +1,9 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 /* the end of a round and the score screen: the impact endings, the coin count, perks, achievements and the tweet */
 public class ScoreJobTests
 {
-	/* a player past the first game, at a level; no achievement left unacknowledged by an earlier test, as at a new start of the app */
-	private static Action Player(int level, Action more = null)
-	{
-		return () =>
-		{
-			Array.Clear(Achievements.newAchievements, 0, Achievements.newAchievements.Length);
-			Prefs.SetOpenedOnce(1);
-			Prefs.SetTutorial(0);
-			Prefs.SetShowedManual(1);
-			Prefs.SetLevel(level);
-			if (more != null)
-				more();
-		};
-	}
-
 	/* plays a round whose height is set through the game's HeightManage, and presses during the fall until Felix hits */
 	private static void FallFrom(TestGame game, int meters)
 	{
@@ -53,7 +37,7 @@ public class ScoreJobTests
 	[Fact]
 	public void FallFromTenThousandMetersFromLevelThreeBreaksTheRing()
 	{
-		TestGame game = new TestGame(null, Player(3));
+		TestGame game = new TestGame(null, TestGame.Returning(3));
 		FallFrom(game, 10500);
 		ReachesTheScoreScreen(game);
 		Assert.NotNull(GameObject.Find("RingFrontBroke"));
@@ -63,7 +47,7 @@ public class ScoreJobTests
 	[Fact]
 	public void FirstFallFromThirtyThousandMetersFromLevelNineDestroysTheArena()
 	{
-		TestGame game = new TestGame(null, Player(9));
+		TestGame game = new TestGame(null, TestGame.Returning(9));
 		FallFrom(game, 31000);
 		ReachesTheScoreScreen(game);
 		Assert.NotNull(GameObject.Find("Crater"));
@@ -76,7 +60,7 @@ public class ScoreJobTests
 	[Fact]
 	public void FirstFallFromSixtyThousandMetersFromLevelSixteenDestroysThePlanet()
 	{
-		TestGame game = new TestGame(null, Player(16));
+		TestGame game = new TestGame(null, TestGame.Returning(16));
 		FallFrom(game, 61000);
 		ReachesTheScoreScreen(game);
 		Assert.NotNull(GameObject.Find("Earth"));
@@ -89,7 +73,7 @@ public class ScoreJobTests
 	[Fact]
 	public void ClickWhileTheCoinsCountEndsTheCountAtOnce()
 	{
-		TestGame game = new TestGame(null, Player(1));
+		TestGame game = new TestGame(null, TestGame.Returning(1));
 		game.ToPlay();
 		/* the coins caught in play, as HeightManage.caughtScrap hands them to the HUD */
 		TestGame.Script<GUIPlay>("GUI").setScrap(450);
@@ -109,7 +93,7 @@ public class ScoreJobTests
 	[Fact]
 	public void PerksChargedByHeightAndLevelAreSpentByTheNextGame()
 	{
-		TestGame game = new TestGame(null, Player(9, () => Prefs.SetReachedTier3(1)));
+		TestGame game = new TestGame(null, TestGame.Returning(9, () => Prefs.SetReachedTier3(1)));
 		FallFrom(game, 46000);
 		ReachesTheScoreScreen(game);
 		/* 45000 meters charge the fourth perk from level 12 only */
@@ -136,7 +120,7 @@ public class ScoreJobTests
 	[Fact]
 	public void ThirdPerfectLaunchIsAcknowledgedOnTheScoreScreenAndRaisesTheMultiplier()
 	{
-		TestGame game = new TestGame(null, Player(1, () => Prefs.SetPerfectLaunches(2)));
+		TestGame game = new TestGame(null, TestGame.Returning(1, () => Prefs.SetPerfectLaunches(2)));
 		game.Run("wait 3", "tap ZEZButton", "wait 5");
 		Assert.Equal(SceneManage.Arena, TestGame.Scene);
 		/* the launch as the meter's top light comes on */
@@ -152,7 +136,7 @@ public class ScoreJobTests
 	[Fact]
 	public void AchieveButtonShowsItsDescriptionAndCounter()
 	{
-		TestGame game = new TestGame(null, Player(2, () => { Prefs.SetLastHeight(3000); Prefs.SetPerfectLaunches(2); }));
+		TestGame game = new TestGame(null, TestGame.Returning(2, () => { Prefs.SetLastHeight(3000); Prefs.SetPerfectLaunches(2); }));
 		game.Run("wait 3", "tap scoreTitle", "wait 1");
 		Assert.DoesNotContain("discText", game.Show());
 		game.Run("tap achieve1");
@@ -162,7 +146,7 @@ public class ScoreJobTests
 	[Fact]
 	public void TweetButtonOpensTheTweetWithTheBestScore()
 	{
-		TestGame game = new TestGame(null, Player(2, () => { Prefs.SetLastHeight(3000); Prefs.SetBestHeight(12345 * Ref.HEIGHT_F); }));
+		TestGame game = new TestGame(null, TestGame.Returning(2, () => { Prefs.SetLastHeight(3000); Prefs.SetBestHeight(12345 * Ref.HEIGHT_F); }));
 		game.Run("wait 3", "tap scoreTitle", "wait 1");
 		string opened = game.Run("tap tweetScore");
 		Assert.Contains("Would open URL: twitter:///post?message=Scored%2012345%20on%20ZEZ!", opened);

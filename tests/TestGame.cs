@@ -20,6 +20,8 @@ public class TestGame
 		PrefsPath = prefsPath ?? Path.Combine(Path.GetTempPath(), "zez-test-" + Guid.NewGuid().ToString("N") + ".txt");
 		Environment.SetEnvironmentVariable("ZEZ_PREFS", PrefsPath);
 		EngineHost.Reset();
+		/* a new start of the app: no achievement left unacknowledged by an earlier game */
+		Array.Clear(Achievements.newAchievements, 0, Achievements.newAchievements.Length);
 		if (before != null)
 		{
 			before();
@@ -40,6 +42,20 @@ public class TestGame
 	}
 
 	public string Show() { return Run("show"); }
+
+	/* the prefs of a player past the first game (no tutorial, the manual seen) at a level, then what the test adds */
+	public static Action Returning(int level = 0, Action more = null)
+	{
+		return () =>
+		{
+			Prefs.SetOpenedOnce(1);
+			Prefs.SetTutorial(0);
+			Prefs.SetShowedManual(1);
+			Prefs.SetLevel(level);
+			if (more != null)
+				more();
+		};
+	}
 
 	/* the game's own script on a named object */
 	public static T Script<T>(string name) where T : Component
