@@ -49,7 +49,7 @@ public class ObstacleSpawner : UnityEngine.MonoBehaviour
 		float leftEdge = Coords.getEdgeLeft();
 		float gameWidth = Coords.gameWidth();
 		float spacing = gameWidth / 4;
-		int side = UnityEngine.Mathf.RoundToInt(2 * UnityEngine.Random.value);
+		int side = UnityEngine.Mathf.RoundToInt(UnityEngine.Random.value);
 		float xPosit = leftEdge + spacing + 2 * spacing * side;
 		UnityEngine.GameObject warningitem = null;
 		warningitem = warningpool.GetRobotForUse();

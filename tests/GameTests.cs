@@ -53,6 +53,8 @@ public class TitleTests
 		Assert.DoesNotContain("tweetScore", title);
 		game.ToPlay();
 		Assert.Equal("nothing to tap: soundTitle\n", game.Run("tap soundTitle"));
+		/* the coin that fills the level, as HeightManage.caughtScrap hands it to the HUD */
+		TestGame.Script<GUIPlay>("GUI").setScrap(1);
 		game.ToScore();
 		Assert.Contains("text: levelUpLine1: DIY Fist Unlocked!", game.Show());
 		game.Run("tap levelUpOKButton", "wait 0.5");
@@ -192,6 +194,59 @@ public class FlowTests
 		Assert.True(TestGame.Script<GUIPlay>("GUI").enabled);
 		game.Run("key Escape", "click 384 264", "wait 1");
 		Assert.Equal(SceneManage.Intro, TestGame.Scene);
+	}
+
+	[Fact]
+	public void AMatchAfterAnArenaRestartRisesEndsAndKeepsOnlyItsOwnHeight()
+	{
+		TestGame game = new TestGame(null, TestGame.Returning());
+		game.ToPlay();
+		HeightManage height = TestGame.Script<HeightManage>("Scene");
+		height.player_height = 3000 * Ref.HEIGHT_F;
+		game.Run("wait 60");
+		for (int i = 0; i < 40 && TestGame.Scene != SceneManage.Impacting; i++)
+			game.Run("key Space", "wait 1");
+		float first = Prefs.GetLastHeight();
+		Assert.True(first > 2900 * Ref.HEIGHT_F);
+
+		/* the clips whose frames reach the game's event handler */
+		tk2dAnimatedSprite felix = TestGame.Script<tk2dAnimatedSprite>("Felix");
+		tk2dAnimatedSprite.AnimationEventDelegate events = felix.animationEventDelegate;
+		System.Collections.Generic.List<string> clips = new System.Collections.Generic.List<string>();
+		felix.animationEventDelegate = (sprite, clip, frame, n) => { clips.Add(clip.name); events(sprite, clip, frame, n); };
+		TestGame.Script<SceneManage>("Scene").gameReset();
+		game.Run("wait 1", "key Space");
+		/* the launch meter blinks its lights again */
+		BarBehaviour bar = TestGame.Script<BarBehaviour>("Bar");
+		int blinks = 0;
+		for (int i = 0; i < 15; i++)
+		{
+			Color light = bar.bars[0].color;
+			game.Run("wait 0.034");
+			if (bar.bars[0].color != light)
+				blinks++;
+		}
+		Assert.True(blinks >= 2);
+		game.Run("wait 7");
+		Assert.Equal(SceneManage.Playing, TestGame.Scene);
+		Assert.Contains("Rise1", clips);
+
+		/* the robots of the first match, back from the pool, leave as slowly as the first time */
+		System.Collections.ArrayList pool = TestGame.Script<ObjectPool>("RobotPool").robotsFree;
+		int free = pool.Count;
+		for (int i = 0; i < 30 * 62 && !height.fallprep; i++)
+		{
+			free = pool.Count;
+			game.Run("wait 0.034");
+		}
+		Assert.True(height.fallprep);
+		Assert.Equal(free, pool.Count);
+		game.Run("wait 1");
+		Assert.Equal(free + 12, pool.Count);
+		for (int i = 0; i < 40 && TestGame.Scene != SceneManage.Impacting; i++)
+			game.Run("key Space", "wait 1");
+		Assert.Equal(SceneManage.Impacting, TestGame.Scene);
+		Assert.True(Prefs.GetLastHeight() < first);
 	}
 
 	[Fact]

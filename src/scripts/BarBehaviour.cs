@@ -85,6 +85,7 @@ public class BarBehaviour : MonoBehaviour {
 	public virtual float CheckLevel() {
 		going = false;
 		blinking = true;
+		blinkTime = 0;
 		switchDuration = 1 / barValue;
 		return barValue;
 	}
@@ -186,6 +187,7 @@ public class BarBehaviour : MonoBehaviour {
 		}
 		barShine.active = false;
 		showing = true;
+		showTime = 0;
 	}
 	
 	// required empty Main for each object in UnityScript

@@ -834,7 +834,7 @@ public class RobotSpawner : MonoBehaviour {
 		            r00 = (RobotBehaviour)matrix[i,0].GetComponent(typeof(RobotBehaviour));
 		            r10 = (RobotBehaviour)matrix[i,1].GetComponent(typeof(RobotBehaviour));
 		            r20 = (RobotBehaviour)matrix[i,2].GetComponent(typeof(RobotBehaviour));
-		            newBlock = Mathf.RoundToInt(Random.value*1000);
+		            newBlock = 1+Mathf.RoundToInt(Random.value*1000);
 		            
 		            if (r00.type == r10.type && r10.type == r20.type && r20.block == 0)
 		            {
@@ -1053,7 +1053,7 @@ public class RobotSpawner : MonoBehaviour {
 			}
 			if (lst.length > 0)
 			{
-				int random = Mathf.FloorToInt(((lst.length-1)*Random.value)-.01f);
+				int random = Mathf.FloorToInt((lst.length*Random.value)-.01f);
 				random = Mathf.Clamp(random,0,lst.length-1);
 				roboB = (RobotBehaviour)lst[random];
 				roboB.makeSpecial();
@@ -1081,7 +1081,7 @@ public class RobotSpawner : MonoBehaviour {
 			}
 			if (lst.length > 0)
 			{
-				int random = Mathf.FloorToInt(((lst.length-1)*Random.value)-.01f);
+				int random = Mathf.FloorToInt((lst.length*Random.value)-.01f);
 				random = Mathf.Clamp(random,0,lst.length-1);
 				roboB = (RobotBehaviour)lst[random];
 				roboB.makeSpecial();

@@ -442,6 +442,11 @@ public class GUITitle2 : MonoBehaviour
 		RiseUpDown();
 		musicLoop();
 		popCredits();
+	}
+
+	/* a key press lasts one frame: read it once a frame */
+	public virtual void Update()
+	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.Quit();

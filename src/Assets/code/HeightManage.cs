@@ -36,6 +36,8 @@ public class HeightManage : MonoBehaviour
     [HideInInspector]
     public int combo;//the multiple hits combo for robots, adding more height upwards and more scrap in the end
     private bool felixIsHome;//felix parameter for the bouncer, whenever felix is flying or not
+    private float yVelocity;//smoothing velocity of felix's bounce, kept between steps
+    private float yVelocity2;//smoothing velocity of the matrix's bounce
     
     //private variables
     private GameObject hud;//the player's HUD, whenever hiding it
@@ -552,6 +554,7 @@ public class HeightManage : MonoBehaviour
         //darkness 0.2 to the scene
         scene.FlashBlack(0.2f,0.6f, true, true);
         scene.frenzy = true;//frenzy to true -> again multiple checkup (the frenzy verification is needed throughout the whole code in some extent)
+        AdjustRound();//the frenzy's shorter round delay
         GameObject[] pipelist;
         pipelist = GameObject.FindGameObjectsWithTag("pipe");
         foreach (var pipe in pipelist){//for each pipe, flash the pipes (lit them in red?)
@@ -579,6 +582,7 @@ public class HeightManage : MonoBehaviour
         scene.SetDarkness(0);//de-darken the scene
         scene.FlashBlack(0.4f,0.6f, true, false);//unflash the pipes
         scene.frenzy = false;//turn the function off
+        AdjustRound();//back to the normal round delay
         //flash the pipes off in the pipes pool
         GameObject[] pipelist;
         pipelist = GameObject.FindGameObjectsWithTag("pipe");
@@ -607,6 +611,8 @@ public class HeightManage : MonoBehaviour
         canSpawn = true;
         offsetF = 0;//flying felix height offset
         offsetM = 0;//matrix with the trees height (nhumbers) offset
+        ended = false;//a new match has not ended
+        roundMaxHeight = 0;//nor reached any height yet
         BouncerFelixPos(Ref.FELIXNORM );//define highest bouncing up
     }
     
@@ -1264,7 +1270,6 @@ public class HeightManage : MonoBehaviour
             
             //smooth callout to the functions and updates in the game
             float smoothTime = 0.1f;
-            float yVelocity = 0.0f;
 
             float sphereY = Mathf.SmoothDamp(felix.gameObject.transform.position.y, bouncerFelix + offsetF, ref yVelocity, smoothTime);
             Vector3 felixPos = felix.gameObject.transform.position;
@@ -1293,7 +1298,6 @@ public class HeightManage : MonoBehaviour
         offsetM -= Time.deltaTime * 250;//reduce offset
         offsetM = Mathf.Clamp(offsetM, 0, 100);
         float smoothTime2 = 0.01f;
-        float yVelocity2 = 0.0f;
         float sphereY2 = Mathf.SmoothDamp(matrix.transform.position.y, Ref.MATRIXNORM - offsetM, ref yVelocity2, smoothTime2);
         Vector3 matrixPos = matrix.transform.position;
         matrixPos.y = sphereY2;

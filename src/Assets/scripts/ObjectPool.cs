@@ -25,6 +25,8 @@ public class ObjectPool : UnityEngine.MonoBehaviour
 	
 	 public virtual void Restart()
 	{
+		foreach (UnityEngine.GameObject free in robotsFree)
+			UnityEngine.Object.Destroy(free);
 		Start();
 	} /* Restart */
 	

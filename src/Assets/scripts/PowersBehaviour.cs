@@ -60,6 +60,8 @@ public class PowersBehaviour : MonoBehaviour {
 	
 	public virtual void Restart() {
 		Start();
+		power1active = power2active = power3active = false;
+		s_frenzyMusic.pitch = 1f;
 	}
 	
 	public virtual void activating1() {
@@ -204,7 +206,7 @@ public class PowersBehaviour : MonoBehaviour {
 			} else if (power1Timer >= power1Duration - 2) {
 				deactivate1timer += Time.deltaTime;
 				
-				if (deactivate1timer >= 2) {
+				if (deactivate1timer >= 0.2f) {
 					power1.active = !power1.active;
 					deactivate1timer = 0;
 					s_frenzyMusic.pitch = 1f;
@@ -224,7 +226,7 @@ public class PowersBehaviour : MonoBehaviour {
 			} else if (power2Timer >= power2Duration - 2) {
 				deactivate2timer += Time.deltaTime;
 				
-				if (deactivate2timer >= 2) {
+				if (deactivate2timer >= 0.2f) {
 					power2.active = !power2.active;
 					deactivate2timer = 0;
 				}
@@ -243,7 +245,7 @@ public class PowersBehaviour : MonoBehaviour {
 			} else if (power3Timer >= power3Duration - 2) {
 				deactivate3timer += Time.deltaTime;
 				
-				if (deactivate3timer >= 2) {
+				if (deactivate3timer >= 0.2f) {
 					power3.active = !power3.active;
 					deactivate3timer = 0;
 				}

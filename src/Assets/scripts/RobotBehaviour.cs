@@ -677,6 +677,7 @@ public class RobotBehaviour : MonoBehaviour {
 	public virtual void Retreat()
 	{
 		exiting = true;
+		exitTime = 0;
 		
 		exitStartY = transform.position.y;
 		exitDeltaY = -300 - exitStartY;

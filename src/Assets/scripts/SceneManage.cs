@@ -622,7 +622,6 @@ public class SceneManage : MonoBehaviour
 			if(fadeTime > fadeDuration){
 				fadingFromWhite = false;
 				felixAnim.Play("Impact3Pos");
-				ShowScore();
 				Achievements.destroyedRing();
 			}
 		}
@@ -972,9 +971,11 @@ public class SceneManage : MonoBehaviour
 		arenaPos.x = x3;
 		GameObject.Find("ArenaScene").transform.position = arenaPos;
 		int x4 = 10000;
-		Vector3 coinsPos = GameObject.Find("PressedCoins").transform.position;
-		coinsPos.x = x4;
-		GameObject.Find("PressedCoins").transform.position = coinsPos;
+		if(GameObject.Find("PressedCoins") != null){
+			Vector3 coinsPos = GameObject.Find("PressedCoins").transform.position;
+			coinsPos.x = x4;
+			GameObject.Find("PressedCoins").transform.position = coinsPos;
+		}
 		((UnityEngine.Behaviour)hud.GetComponent(typeof(GUIPlay))).enabled = false;
 		earthDestroy = true;
 	}
@@ -983,7 +984,6 @@ public class SceneManage : MonoBehaviour
 	{
 		float shake = 1.1f;
 		float scaleShake = 1.1f + Mathf.Cos(Time.time*200)*(shake-1);
-		impactShakeTime -= (Time.deltaTime);
 		if(impactShakeTime <= 0){
 			scaleShake = 1;
 			shaking = false;
@@ -1299,6 +1299,7 @@ public class SceneManage : MonoBehaviour
 		((ArenaManager)arena.GetComponent(typeof(ArenaManager))).ArenaRestart();
 		
 		riseTime = 0;
+		felixState = -1;
 	}
 	
 	public virtual void ShowScore(){

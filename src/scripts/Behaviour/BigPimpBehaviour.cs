@@ -110,7 +110,7 @@ public class BigPimpBehaviour : MonoBehaviour {
 			else if (leave){
 				timer += Time.deltaTime;
 				
-				float posX = 300 * (timer/0.2f);
+				float posX = 50 + 250 * (timer/0.5f);
 				Vector3 newPos = transform.localPosition;
 				newPos.x = posX;
 				transform.localPosition = newPos;
@@ -137,10 +137,10 @@ public class BigPimpBehaviour : MonoBehaviour {
 	public void Show(int levelIn){
 		if( Prefs.GetTutorial() == 0){
 	        int bot = Prefs.GetBotSentence();
-	        Prefs.SetBotSentence(bot + 1);
 			if(levelIn > 10){
 				if(Random.value <= 0.8f) return;
 				if(bot > 12) return;
+		        Prefs.SetBotSentence(bot + 1);
 				playing = true;
 				
 				enter = true;

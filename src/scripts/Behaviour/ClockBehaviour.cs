@@ -31,7 +31,7 @@ public class ClockBehaviour : MonoBehaviour {
 		{
 				/// the global value that's being subtracted from 60 as the scenes is played, checks for it in the scene scrip.
 				float totalTime = 60 - this.height.run_time;
-				int intTime = (int)height.run_time;
+				int intTime = (int)totalTime;
 	
 				/// First number on the clock		
 				int a = Mathf.FloorToInt (totalTime / 10);

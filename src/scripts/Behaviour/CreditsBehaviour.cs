@@ -68,6 +68,7 @@ public class CreditsBehaviour : MonoBehaviour {
 	/// Coroutine for waiting 1sec to open the studio's Twitter page
 	/// </summary>
     public IEnumerator callTwitter() {
+		leftApp = false;
 		yield return new WaitForSeconds(1);
 		if(leftApp) leftApp = false;
 		else Application.OpenURL("https://twitter.com/TeltanorStudios");
@@ -82,6 +83,7 @@ public class CreditsBehaviour : MonoBehaviour {
 	/// Coroutine for waiting 1sec to open the Fb page
 	/// </summary>
     public IEnumerator callFacebook() {
+		leftApp = false;
 		yield return new WaitForSeconds(1);
 		if(leftApp) leftApp = false;
 		else Application.OpenURL("https://www.facebook.com/artbitgames");

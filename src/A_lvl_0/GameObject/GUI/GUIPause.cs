@@ -20,7 +20,7 @@ public class GUIPause : MonoBehaviour
     private Texture2D dark;
     private AudioSource s_Click;
 
-    public GUIPause()
+    public virtual void Awake()
     {
         this.heightF = (Screen.height / HEIGHT);
         this.widthF = (Screen.width / WIDTH);

@@ -88,7 +88,7 @@ public class GUIPlay : MonoBehaviour
     private TextMesh comboText;
     private bool calledAds;
 
-    public GUIPlay()
+    public virtual void Awake()
     {
         this.heightF = (Screen.height / HEIGHT);
         this.widthF = (Screen.width / WIDTH);
@@ -271,7 +271,7 @@ public class GUIPlay : MonoBehaviour
         Vector2 vector2 = this.scrapStyle.CalcSize(new GUIContent(this.totalScrap.ToString()));
         float num6 = (this.centerline * this.widthF) - (vector2.y / 2f);
         GUI.Label(new Rect(((((this.offset2 + Screen.width) - (num / 2f)) - (vector2.x / 2f)) + (30f * this.widthF)) + this.RandomOffsetXB, num6 + this.RandomOffsetYB, 1f, 1f), this.totalScrap.ToString(), this.scrapStyle);
-        this.scrapPos = Camera.main.ScreenToWorldPoint(new Vector3(((this.offset2 + Screen.width) - num) + (20f * this.widthF) + this.RandomOffsetYB, Screen.height - num6, 0f));
+        this.scrapPos = Camera.main.ScreenToWorldPoint(new Vector3(((this.offset2 + Screen.width) - num) + (20f * this.widthF) + this.RandomOffsetXB, Screen.height - num6, 0f));
     }
 
     public virtual void onTime()
@@ -434,7 +434,7 @@ public class GUIPlay : MonoBehaviour
                 Color color2 = this.pressedCoins.color;
                 color2.a = num2;
                 this.pressedCoins.color = color2;
-                this.pressedCoins.characterSize = (15f + (this.presses * 0.2f)) * this.popScaleP;
+                this.pressedCoins.characterSize = 15f + (this.presses * 0.2f);
                 if (this.pressedCoins.characterSize > 23f)
                 {
                     this.pressedCoins.characterSize = 23f;
@@ -538,14 +538,19 @@ public class GUIPlay : MonoBehaviour
             this.RandomOffsetYB = -5f + (UnityEngine.Random.value * 10f);
         }
         this.showCoins();
-        if (Input.GetKeyDown(KeyCode.Escape))
-        {
-            PauseGame();
-        }
         if ((this.heightManager.run_time > 60f) && !this.calledAds)
         {
             ShowAds();
             this.calledAds = true;
+        }
+    }
+
+    /* a key press lasts one frame: read it once a frame */
+    public virtual void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            PauseGame();
         }
     }
 

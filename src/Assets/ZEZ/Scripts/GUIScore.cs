@@ -373,7 +373,7 @@ public class GUIScore : MonoBehaviour
 	
 	public virtual IEnumerator TweetRoutine()
 	{	
-		
+		mIsAppLeft = false;
 		Application.OpenURL ("twitter:///post?message=Scored%20"+(Mathf.RoundToInt(Prefs.GetBestHeight()/Ref.HEIGHT_F).ToString()+"%20on%20ZEZ!%20I%20can%27t%20be%20beat!%20%23ZEZRise%20-%3E%20http%3A%2F%2Fwww.playgame.example"));
 		
 		yield return new WaitForSeconds (2.0f);
@@ -388,7 +388,7 @@ public class GUIScore : MonoBehaviour
 			
 			Application.OpenURL(TWITTER_ADDRESS +
 	            "?text=" + WWW.EscapeURL("Scored "+(Mathf.RoundToInt(Prefs.GetBestHeight()/Ref.HEIGHT_F).ToString()+" on ZEZ! Can't be beat! #ZEZRise -> http://www.playgame.example")) +
-	            "&amp;lang=" + WWW.EscapeURL(TWEET_LANGUAGE));
+	            "&lang=" + WWW.EscapeURL(TWEET_LANGUAGE));
 			
 		}
 		
@@ -1004,9 +1004,9 @@ public class GUIScore : MonoBehaviour
 					enterLevelUpTitleTime += Time.deltaTime;
 					
 					float newAlphaTitle = 0.0f+0.5f*(enterLevelUpTitleTime/0.15f);
-					Color newColorTitle = levelUpDown.color;
+					Color newColorTitle = levelUpTitle.color;
 					newColorTitle.a = newAlphaTitle;
-					levelUpDown.color = newColorTitle;
+					levelUpTitle.color = newColorTitle;
 					
 					levelUpTitle.active = true;
 				
@@ -1580,7 +1580,11 @@ public class GUIScore : MonoBehaviour
 	{
 		if(counting)
 		{
-			if(lastScrap <= 1)
+			if(lastScrap <= 0)
+			{
+				//no coin caught: nothing to count
+			}
+			else if(lastScrap <= 1)
 			{
 				showScrap += 1;
 				lastScrap -= 1;

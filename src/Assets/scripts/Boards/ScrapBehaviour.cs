@@ -17,6 +17,7 @@ public class ScrapBehaviour : MonoBehaviour {
   private float randSpread;
   private SceneManage scene;
   private tk2dSprite spriteComp;
+  private Vector3 velocity, srecva; //smoothing velocities of the catch and the spread, kept between frames
 
   public int sign;
   public Vector3 target;
@@ -44,7 +45,6 @@ public class ScrapBehaviour : MonoBehaviour {
       this.moveTime += Time.deltaTime;
       if (this.catching) {
         float smoothTime = 0.05f;
-        Vector3 velocity = Vector3.zero;
         base.transform.position = Vector3.SmoothDamp(base.transform.position, this.target, ref velocity, smoothTime);
         if (UnityEngine.Mathf.Abs(base.transform.position.y - this.target.y) <= 40)
           this.height.caughtScrap(base.gameObject);
@@ -52,7 +52,6 @@ public class ScrapBehaviour : MonoBehaviour {
 		 
       if (this.spreading) {
         float smoothTime = 0.09f;
-        Vector3 srecva = Vector3.zero;
         Vector3 srec = new Vector3(this.SPREADX, this.SPREADY, (float)Coords.zScrap);
         base.transform.position = Vector3.SmoothDamp(base.transform.position, srec, ref srecva, smoothTime);
         if (this.moveTime >= this.roundDelay) {
@@ -72,6 +71,7 @@ public class ScrapBehaviour : MonoBehaviour {
     
     public virtual void  Free () {
     this.moveTime = 0;
+    this.velocity = this.srecva = Vector3.zero;
     this.spreading = false;
     this.catching = false;
     this.activated = false;

@@ -20,7 +20,7 @@ public class Ease : MonoBehaviour {
   public static float inCubic (float t, float b, float c, float d) {
     t = t / d;
     float t2 = t * t;
-    return b + c * t2;
+    return b + c * t2 * t;
   }
 	
   public static float outCubic (float t, float b, float c, float d) {

@@ -70,6 +70,7 @@ public static class Achievements
 
     public static void failedLaunch()
     {
+        perfectSeqLaunches = 0;
         Prefs.SetPerfectSeqLaunches(0);
     }
 

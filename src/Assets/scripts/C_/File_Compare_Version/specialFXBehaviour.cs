@@ -24,7 +24,8 @@ public class specialFXBehaviour : MonoBehaviour
 
     public void Restart()
     {
-        Awake();
+        lineDown.active = false;
+        lineSide.active = false;
     }
 
     public void Update()
