@@ -158,6 +158,38 @@ public class FlowTests
 	}
 
 	[Fact]
+	public void TheClockShowsTheTenthsAndHundredthsOfTheTimeLeft()
+	{
+		TestGame game = new TestGame(null, TestGame.Returning());
+		game.ToPlay();
+		HeightManage height = TestGame.Script<HeightManage>("Scene");
+		NumberBehaviour tenths = TestGame.Script<NumberBehaviour>("Number 3");
+		NumberBehaviour hundredths = TestGame.Script<NumberBehaviour>("Number 4");
+		for (int i = 0; i < 6; i++)
+		{
+			game.Run("wait 0.034");
+			float left = 60 - height.run_time;
+			float part = left - Mathf.FloorToInt(left);
+			int b = Mathf.FloorToInt(part * 10);
+			Assert.True(Shows(tenths, b));
+			Assert.True(Shows(hundredths, Mathf.FloorToInt(part * 100 - b * 10)));
+		}
+	}
+
+	/* whether a number of the clock shows the digit: its segments stay as NumberBehaviour draws that digit */
+	private static bool Shows(NumberBehaviour n, int digit)
+	{
+		string shown = Segments(n);
+		n.setNumber(digit);
+		return Segments(n) == shown;
+	}
+
+	private static string Segments(NumberBehaviour n)
+	{
+		return string.Join(" ", new float[] { n.one.color.a, n.two.color.a, n.three.color.a, n.four.color.a, n.five.color.a, n.six.color.a, n.seven.color.a });
+	}
+
+	[Fact]
 	public void RoundEndsWithTheFallAndTheScoreScreenAndTheTitleShowsTheBest()
 	{
 		TestGame game = new TestGame();

@@ -98,6 +98,27 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void AGreenSpecialRobotSlowsTheMusicUntilItsPowerRunsOut()
+	{
+		TestGame game = Play(0, () => { });
+		/* the flash that marks a special robot, after an arena restart */
+		specialFXBehaviour flash = TestGame.Script<specialFXBehaviour>("SpecialFX");
+		flash.Restart();
+		FourRobotLine();
+		Robot(TestGame.Script<RobotSpawner>("RiseScene"), 0, 2).makeSpecial();
+		flash.Activate(100, 100);
+		game.Run("wait 0.034");
+		Assert.NotNull(GameObject.Find("specialFXDown"));
+		AudioSource music = TestGame.Script<AudioSource>("GameTheme4");
+		game.Run("key A", "wait 1.5");
+		Assert.True(TestGame.Script<PowersBehaviour>("Powers").power1active);
+		Assert.Equal(0.5f, music.pitch);
+		game.Run("wait 10");
+		Assert.False(TestGame.Script<PowersBehaviour>("Powers").power1active);
+		Assert.Equal(1f, music.pitch);
+	}
+
+	[Fact]
 	public void ARoundGoesFromTheTitleToTheScoreAndBackWithoutAnyAd()
 	{
 		TestGame game = new TestGame(null, TestGame.Returning());

@@ -51,6 +51,7 @@ public class ScoreJobTests
 		FallFrom(game, 31000);
 		ReachesTheScoreScreen(game);
 		Assert.NotNull(GameObject.Find("Crater"));
+		Assert.Equal(1, Prefs.GetGamesNum());
 		Assert.Equal(1, Prefs.GetAchievement5());
 		Assert.Contains("text: discText: Destroy the arena", WaitFor(game, "Destroy the arena", 30));
 		/* 1x, +0.5 for 30000 meters, +0.5 for the arena */
@@ -68,6 +69,14 @@ public class ScoreJobTests
 		Assert.Equal(1, Prefs.GetAchievement6());
 		Assert.Contains("text: discText: Destroy the planet", WaitFor(game, "Destroy the planet", 30));
 		Assert.Contains("text: multiText: launch multiplier: 2x", WaitFor(game, "multiText", 10));
+
+		/* the same fall without a press during it */
+		TestGame quiet = new TestGame(null, TestGame.Returning(16));
+		quiet.ToPlay();
+		TestGame.Script<HeightManage>("Scene").player_height = 61000 * Ref.HEIGHT_F;
+		quiet.Run("wait 100");
+		ReachesTheScoreScreen(quiet);
+		Assert.True(Prefs.GetBestHeight() > 60000 * Ref.HEIGHT_F);
 	}
 
 	[Fact]
@@ -131,6 +140,18 @@ public class ScoreJobTests
 		Assert.Equal(1, Prefs.GetAchievement1());
 		Assert.Contains("text: discText: Perform 3 perfect launches  (3)", WaitFor(game, "discText", 30));
 		Assert.Contains("text: multiText: launch multiplier: 1.5x", WaitFor(game, "multiText", 10));
+	}
+
+	[Fact]
+	public void AFailedLaunchEndsTheStreakOfPerfectLaunches()
+	{
+		TestGame game = new TestGame(null, TestGame.Returning(1, () => Prefs.SetPerfectSeqLaunches(4)));
+		game.Run("wait 3");
+		/* as HeightManage.Jump reports two launches of one session */
+		Achievements.failedLaunch();
+		Achievements.perfectLaunch();
+		Assert.Equal(1, Prefs.GetPerfectSeqLaunches());
+		Assert.Equal(0, Prefs.GetAchievement7());
 	}
 
 	[Fact]
