@@ -36,8 +36,6 @@ public class HeightManage : MonoBehaviour
     [HideInInspector]
     public int combo;//the multiple hits combo for robots, adding more height upwards and more scrap in the end
     private bool felixIsHome;//felix parameter for the bouncer, whenever felix is flying or not
-    private float yVelocity;//smoothing velocity of felix's bounce, kept between steps
-    private float yVelocity2;//smoothing velocity of the matrix's bounce
     
     //private variables
     private GameObject hud;//the player's HUD, whenever hiding it
@@ -1270,6 +1268,7 @@ public class HeightManage : MonoBehaviour
             
             //smooth callout to the functions and updates in the game
             float smoothTime = 0.1f;
+            float yVelocity = 0.0f;
 
             float sphereY = Mathf.SmoothDamp(felix.gameObject.transform.position.y, bouncerFelix + offsetF, ref yVelocity, smoothTime);
             Vector3 felixPos = felix.gameObject.transform.position;
@@ -1298,6 +1297,7 @@ public class HeightManage : MonoBehaviour
         offsetM -= Time.deltaTime * 250;//reduce offset
         offsetM = Mathf.Clamp(offsetM, 0, 100);
         float smoothTime2 = 0.01f;
+        float yVelocity2 = 0.0f;
         float sphereY2 = Mathf.SmoothDamp(matrix.transform.position.y, Ref.MATRIXNORM - offsetM, ref yVelocity2, smoothTime2);
         Vector3 matrixPos = matrix.transform.position;
         matrixPos.y = sphereY2;
