@@ -834,7 +834,7 @@ public class RobotSpawner : MonoBehaviour {
 		            r00 = (RobotBehaviour)matrix[i,0].GetComponent(typeof(RobotBehaviour));
 		            r10 = (RobotBehaviour)matrix[i,1].GetComponent(typeof(RobotBehaviour));
 		            r20 = (RobotBehaviour)matrix[i,2].GetComponent(typeof(RobotBehaviour));
-		            newBlock = 1+Mathf.RoundToInt(Random.value*1000);
+		            newBlock = 3002+i+4*Mathf.RoundToInt(Random.value*1000);// above the row's ids (1 to 3001), one column's own
 		            
 		            if (r00.type == r10.type && r10.type == r20.type && r20.block == 0)
 		            {

@@ -140,7 +140,7 @@ public class BigPimpBehaviour : MonoBehaviour {
 			if(levelIn > 10){
 				if(Random.value <= 0.8f) return;
 				if(bot > 12) return;
-		        Prefs.SetBotSentence(bot + 1);
+				Prefs.SetBotSentence(bot + 1);
 				playing = true;
 				
 				enter = true;
