@@ -232,12 +232,8 @@ public class FlowTests
 	public void AMatchAfterAnArenaRestartRisesEndsAndKeepsOnlyItsOwnHeight()
 	{
 		TestGame game = new TestGame(null, TestGame.Returning());
-		game.ToPlay();
+		ScoreJobTests.FallFrom(game, 3000);
 		HeightManage height = TestGame.Script<HeightManage>("Scene");
-		height.player_height = 3000 * Ref.HEIGHT_F;
-		game.Run("wait 60");
-		for (int i = 0; i < 40 && TestGame.Scene != SceneManage.Impacting; i++)
-			game.Run("key Space", "wait 1");
 		float first = Prefs.GetLastHeight();
 		Assert.True(first > 2900 * Ref.HEIGHT_F);
 

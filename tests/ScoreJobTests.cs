@@ -5,7 +5,7 @@ using Xunit;
 public class ScoreJobTests
 {
 	/* plays a round whose height is set through the game's HeightManage, and presses during the fall until Felix hits */
-	private static void FallFrom(TestGame game, int meters)
+	internal static void FallFrom(TestGame game, int meters)
 	{
 		game.ToPlay();
 		HeightManage height = TestGame.Script<HeightManage>("Scene");
