@@ -17,20 +17,18 @@ public class FirstArrowsBehaviour : MonoBehaviour
 		arrowRight =((tk2dSprite)GameObject.Find("RightArrow").GetComponent(typeof(tk2dSprite))) ;
 		arrowLeft.active = false;
 		arrowRight.active = false;
-		Vector3 _V04 = arrowLeft.transform.position;
-		float _LeftArrowLeftXPosition09 = _V04.x = Coords.getEdgeLeft();
-		arrowLeft.transform.position = _V04;
-		float _LeftArrowRestY10 = Coords.offsetY() + Coords.getLaneOffset() + 2.5f * Coords.getLaneHeight();
-		Vector3 _V05 = arrowLeft.transform.position;
-		float _V06 = _V05.y = _LeftArrowRestY10;
-		arrowLeft.transform.position = _V05;
-		Vector3 _V07 = arrowRight.transform.position;
-		float _RightArrowRightXPosition11 = _V07.x = Coords.getEdgeRight();
-		arrowRight.transform.position = _V07;
-		float _V08 = arrowLeft.transform.position.y;
-		Vector3 _V09 = arrowRight.transform.position;
-		float _V010 = _V09.y = _V08;
-		arrowRight.transform.position = _V09;
+		Vector3 pos = arrowLeft.transform.position;
+		pos.x = Coords.getEdgeLeft();
+		arrowLeft.transform.position = pos;
+		pos = arrowLeft.transform.position;
+		pos.y = Coords.offsetY() + Coords.getLaneOffset() + 2.5f * Coords.getLaneHeight();
+		arrowLeft.transform.position = pos;
+		pos = arrowRight.transform.position;
+		pos.x = Coords.getEdgeRight();
+		arrowRight.transform.position = pos;
+		pos = arrowRight.transform.position;
+		pos.y = arrowLeft.transform.position.y;
+		arrowRight.transform.position = pos;
 	}
 		
 	public virtual void ActivateArrows()

@@ -36,117 +36,96 @@ public class FirstLineBehaviour : MonoBehaviour
 		
 		firstQuad = (tk2dSprite)GameObject.Find("FirstQuad").GetComponent(typeof(tk2dSprite));
 		
-		float _CenterVertX35 = Coords.getMiddle();
-		Vector3 _V017 = firstQuad.transform.position;
-		float _V018 = _V017.x = _CenterVertX35;
-		firstQuad.transform.position = _V017;
+		Vector3 pos = firstQuad.transform.position;
+		pos.x = Coords.getMiddle();
+		firstQuad.transform.position = pos;
 		
-		float _FirstQuadY16 = Coords.offsetY() + 2.6f * Coords.getLaneHeight() + Coords.getLaneOffset();
-		Vector3 _V019 = firstQuad.transform.position;
-		float _V020 = _V019.y = _FirstQuadY16;
-		firstQuad.transform.position = _V019;
-		int _vScale015 = 0;
-		Vector3 _V021 = firstQuad.scale;
-		float _V022 = _V021.y = _vScale015;
-		firstQuad.scale = _V021;
+		pos = firstQuad.transform.position;
+		pos.y = Coords.offsetY() + 2.6f * Coords.getLaneHeight() + Coords.getLaneOffset();
+		firstQuad.transform.position = pos;
+		Vector3 scale = firstQuad.scale;
+		scale.y = 0;
+		firstQuad.scale = scale;
 		
  		((HighlightsBehaviour)firstQuad.GetComponent( typeof( HighlightsBehaviour ) )).isquad = true;
 		
 		firstTri = (tk2dSprite)GameObject.Find("FirstTri").GetComponent(typeof(tk2dSprite));
 		
-		float _FirstTriLocation16 = Coords.getEdgeLeft() + 1.5f * Coords.getLaneWidth();
-		Vector3 _V023 = firstTri.transform.position;
-		float _V024 = _V023.x = _FirstTriLocation16;
-		firstTri.transform.position = _V023;
+		pos = firstTri.transform.position;
+		pos.x = Coords.getEdgeLeft() + 1.5f * Coords.getLaneWidth();
+		firstTri.transform.position = pos;
 		
-		float _FirstTriY14 = Coords.offsetY() + 2.6f * Coords.getLaneHeight() + Coords.getLaneOffset();
-		Vector3 _V025 = firstTri.transform.position;
-		float _V026 = _V025.y = _FirstTriY14;
-		firstTri.transform.position = _V025;
-		int _vScale016 = 0;
-		Vector3 _V027 = firstTri.scale;
-		float _V028 = _V027.y = _vScale016;
-		firstTri.scale = _V027;
+		pos = firstTri.transform.position;
+		pos.y = Coords.offsetY() + 2.6f * Coords.getLaneHeight() + Coords.getLaneOffset();
+		firstTri.transform.position = pos;
+		scale = firstTri.scale;
+		scale.y = 0;
+		firstTri.scale = scale;
 		
 		secTri = (tk2dSprite)GameObject.Find("SecTri").GetComponent(typeof(tk2dSprite));
 		
-		float _SecTriPosition09 = Coords.getEdgeLeft() + 2.5f * Coords.getLaneWidth();
-		Vector3 _V029 = secTri.transform.position;
-		float _V030 = _V029.x = _SecTriPosition09;
-		secTri.transform.position = _V029;
+		pos = secTri.transform.position;
+		pos.x = Coords.getEdgeLeft() + 2.5f * Coords.getLaneWidth();
+		secTri.transform.position = pos;
 		
-		float _SecTriY06 = Coords.offsetY() + 2.6f * Coords.getLaneHeight() + Coords.getLaneOffset();
-		Vector3 _V031 = secTri.transform.position;
-		float _V032 = _V031.y = _SecTriY06;
-		secTri.transform.position = _V031;
-		int _vScale017 = 0;
-		Vector3 _V033 = secTri.scale;
-		float _V034 = _V033.y = _vScale017;
-		secTri.scale = _V033;
+		pos = secTri.transform.position;
+		pos.y = Coords.offsetY() + 2.6f * Coords.getLaneHeight() + Coords.getLaneOffset();
+		secTri.transform.position = pos;
+		scale = secTri.scale;
+		scale.y = 0;
+		secTri.scale = scale;
 		
 		firstCol = (tk2dSprite)GameObject.Find("FirstCol").GetComponent(typeof(tk2dSprite));
 		
-		float _FirstColPosition18 = Coords.getEdgeLeft() + 0.5f * Coords.getLaneWidth();
-		Vector3 _V035 = firstCol.transform.position;
-		float _V036 = _V035.x = _FirstColPosition18;
-		firstCol.transform.position = _V035;
+		pos = firstCol.transform.position;
+		pos.x = Coords.getEdgeLeft() + 0.5f * Coords.getLaneWidth();
+		firstCol.transform.position = pos;
 		
-		float _FirstX68 = Coords.offsetY() + 1.5f * Coords.getLaneHeight() + Coords.getLaneOffset();
-		Vector3 _V037 = firstCol.transform.position;
-		float _V038 = _V037.y = _FirstX68;
-		firstCol.transform.position = _V037;
-		int _vScale018 = 0;
-		Vector3 _V039 = firstCol.scale;
-		float _V040 = _V039.x = _vScale018;
-		firstCol.scale = _V039;
+		pos = firstCol.transform.position;
+		pos.y = Coords.offsetY() + 1.5f * Coords.getLaneHeight() + Coords.getLaneOffset();
+		firstCol.transform.position = pos;
+		scale = firstCol.scale;
+		scale.x = 0;
+		firstCol.scale = scale;
 		
 		secCol = (tk2dSprite)GameObject.Find("SecCol").GetComponent(typeof(tk2dSprite));
 		
-		float _SecColPosition11 = Coords.getEdgeLeft() + 1.5f * Coords.getLaneWidth();
-		Vector3 _V041 = secCol.transform.position;
-		float _V042 = _V041.x = _SecColPosition11;
-		secCol.transform.position = _V041;
+		pos = secCol.transform.position;
+		pos.x = Coords.getEdgeLeft() + 1.5f * Coords.getLaneWidth();
+		secCol.transform.position = pos;
 		
-		float _SecY15 = Coords.offsetY() + 1.5f * Coords.getLaneHeight() + Coords.getLaneOffset();
-		Vector3 _V043 = secCol.transform.position;
-		float _V044 = _V043.y = _SecY15;
-		secCol.transform.position = _V043;
-		int _vScale019 = 0;
-		Vector3 _V045 = secCol.scale;
-		float _V046 = _V045.x = _vScale019;
-		secCol.scale = _V045;
+		pos = secCol.transform.position;
+		pos.y = Coords.offsetY() + 1.5f * Coords.getLaneHeight() + Coords.getLaneOffset();
+		secCol.transform.position = pos;
+		scale = secCol.scale;
+		scale.x = 0;
+		secCol.scale = scale;
 		
 		thirdCol = (tk2dSprite)GameObject.Find("ThirdCol").GetComponent(typeof(tk2dSprite));
 		
-		float _ThirdColX14 = Coords.getEdgeLeft() + 2.5f * Coords.getLaneWidth();
-		Vector3 _V047 = thirdCol.transform.position;
-		float _V048 = _V047.x = _ThirdColX14;
-		thirdCol.transform.position = _V047;
+		pos = thirdCol.transform.position;
+		pos.x = Coords.getEdgeLeft() + 2.5f * Coords.getLaneWidth();
+		thirdCol.transform.position = pos;
 		
-		float _ThirdColY24 = Coords.offsetY() + 1.5f * Coords.getLaneHeight() + Coords.getLaneOffset();
-		Vector3 _V049 = thirdCol.transform.position;
-		float _V050 = _V049.y = _ThirdColY24;
-		thirdCol.transform.position = _V049;
-		int _vScale020 = 0;
-		Vector3 _V051 = thirdCol.scale;
-		float _V052 = _V051.x = _vScale020;
-		thirdCol.scale = _V051;
+		pos = thirdCol.transform.position;
+		pos.y = Coords.offsetY() + 1.5f * Coords.getLaneHeight() + Coords.getLaneOffset();
+		thirdCol.transform.position = pos;
+		scale = thirdCol.scale;
+		scale.x = 0;
+		thirdCol.scale = scale;
 		
 		fourthCol = (tk2dSprite)GameObject.Find("FourthCol").GetComponent(typeof(tk2dSprite));
 		
-		float _FourthColPosition17 = Coords.getEdgeLeft() + 3.5f * Coords.getLaneWidth();
-		Vector3 _V053 = fourthCol.transform.position;
-		float _V054 = _V053.x = _FourthColPosition17;
-		fourthCol.transform.position = _V053;
+		pos = fourthCol.transform.position;
+		pos.x = Coords.getEdgeLeft() + 3.5f * Coords.getLaneWidth();
+		fourthCol.transform.position = pos;
 		
-		float _ThirdColY30 = Coords.offsetY() + 1.5f * Coords.getLaneHeight() + Coords.getLaneOffset();
-		Vector3 _V055 = fourthCol.transform.position;
-		float _V056 = _V055.y = _ThirdColY30;
-		fourthCol.transform.position = _V055;
-		int _vScale021 = 0;
-		Vector3 _V057 = fourthCol.scale;
-		float _V058 = _V057.x = _vScale021;
-		fourthCol.scale = _V057;
+		pos = fourthCol.transform.position;
+		pos.y = Coords.offsetY() + 1.5f * Coords.getLaneHeight() + Coords.getLaneOffset();
+		fourthCol.transform.position = pos;
+		scale = fourthCol.scale;
+		scale.x = 0;
+		fourthCol.scale = scale;
 	}
 	
 	public virtual void FixedUpdate()

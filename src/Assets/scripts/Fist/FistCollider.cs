@@ -12,10 +12,9 @@ public class FistCollider : MonoBehaviour
 	public virtual void Start()
 	{
 		GameObject.Find("Fist").transform.parent = GameObject.Find("Felix").transform;
-		int _V022 = -10;
-		Vector3 _V059 = GameObject.Find("Fist").transform.localPosition;
-		float _V060 = _V059.z = _V022;
-		GameObject.Find("Fist").transform.localPosition = _V059;
+		Vector3 pos = GameObject.Find("Fist").transform.localPosition;
+		pos.z = -10;
+		GameObject.Find("Fist").transform.localPosition = pos;
 	}
 		
 	public virtual void Update()
