@@ -28,7 +28,7 @@ public static class Publicity
 	
 	 public static void receivedAd()
 	{
-		GUIScore gs = (GUIScore) ((UnityEngine.GameObject)UnityEngine.GameObject.Find("GUI")).GetComponent(typeof(GUIScore));
+		GUIScore gs = (GUIScore) UnityEngine.GameObject.Find("GUI").GetComponent(typeof(GUIScore));
 		if(gs != null)
 		{
 			gs.WPLayout();

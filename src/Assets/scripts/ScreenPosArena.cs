@@ -18,7 +18,7 @@ public class ScreenPosArena : UnityEngine.MonoBehaviour
 	 public virtual void Start()
 	{
 		start_y = Coords.getY(this.transform.position.y);
-		heightmanager = (HeightManage) ((UnityEngine.GameObject)UnityEngine.GameObject.Find("Scene")).GetComponent(typeof(HeightManage));
+		heightmanager = (HeightManage) UnityEngine.GameObject.Find("Scene").GetComponent(typeof(HeightManage));
 	} /* Start */
 	
 	 public virtual void Restart()

@@ -35,9 +35,9 @@ public class Scrolling : UnityEngine.MonoBehaviour
 	
 	 public virtual void Start()
 	{
-		heightManage = (HeightManage) ((UnityEngine.GameObject)UnityEngine.GameObject.Find("Scene")).GetComponent(typeof(HeightManage));
-		SpriteComp = (tk2dSprite) ((UnityEngine.GameObject)this.gameObject).GetComponent(typeof(tk2dSprite));
-		scene = (SceneManage) ((UnityEngine.GameObject)UnityEngine.GameObject.Find("Scene")).GetComponent(typeof(SceneManage));
+		heightManage = (HeightManage) UnityEngine.GameObject.Find("Scene").GetComponent(typeof(HeightManage));
+		SpriteComp = (tk2dSprite) this.gameObject.GetComponent(typeof(tk2dSprite));
+		scene = (SceneManage) UnityEngine.GameObject.Find("Scene").GetComponent(typeof(SceneManage));
 	} /* Start */
 	
 	 public virtual void Update()
@@ -82,7 +82,7 @@ public class Scrolling : UnityEngine.MonoBehaviour
 		}
 		startH = 0f;
 		scrolling = false;
-		pool.FreeRobot(((UnityEngine.GameObject)this.gameObject));
+		pool.FreeRobot(this.gameObject);
 		SpriteComp.color = new UnityEngine.Color(1f,1f,1f,1f);
 	} /* Deactivate */
 	
