@@ -42,8 +42,7 @@ public class BarBehaviour : MonoBehaviour {
 	public virtual void Start() {
 		s_max = ((AudioSource)(GameObject.Find("S_EnergyBar").GetComponent(typeof(AudioSource))));
 		s_blink = ((AudioSource)(GameObject.Find("S_BarBlink").GetComponent(typeof(AudioSource))));
-		int barY = 2000;
-		transform.position = new Vector3(transform.position.x, barY = barY, transform.position.z);
+		transform.position = new Vector3(transform.position.x, 2000, transform.position.z);
 		bars = new tk2dSprite[14];
 		barShine = (GameObject.Find("BarShine"));
 		bars[0] = ((tk2dSprite)(GameObject.Find("Bar1").GetComponent(typeof(tk2dSprite))));
@@ -73,11 +72,10 @@ public class BarBehaviour : MonoBehaviour {
 		if (showing) {
 			showTime += Time.deltaTime;
 			float yy = 2000 - (Ease.outCubic(showTime, 0, 1300, 0.7f));
-			transform.position = new Vector3(transform.position.x, yy = yy, transform.position.z);
+			transform.position = new Vector3(transform.position.x, yy, transform.position.z);
 			if (showTime >= 0.7f) {
 				showing = false;
-				int barY = 700;
-				transform.position = new Vector3(transform.position.x, barY = barY, transform.position.z);
+				transform.position = new Vector3(transform.position.x, 700, transform.position.z);
 			}
 		}
 	}
@@ -172,8 +170,7 @@ public class BarBehaviour : MonoBehaviour {
 	}
 	
 	public virtual void Deactivate() {
-		int barY = 2000;
-		transform.position = new Vector3(transform.position.x, barY = barY, transform.position.z);
+		transform.position = new Vector3(transform.position.x, 2000, transform.position.z);
 		going = false;
 	}
 	

@@ -42,7 +42,6 @@ public class BarFrenzyBehaviour : MonoBehaviour {
 	
 	public virtual void BuildBar() {
 		bool top = true;
-		Vector3 topNow = new Vector3(0, 0, 0);
 		for (int i = 0; (i < parts.Length); ++i) {
 			if (top) {
 				parts[i] = ((GameObject)(Instantiate(down, new Vector3(Coords.getEdgeLeft() + (18 * i), 0, 0), Quaternion.identity)));
@@ -68,7 +67,7 @@ public class BarFrenzyBehaviour : MonoBehaviour {
 		float maxTime = height.GetFrenzyDuration();
 		float time = height.frenzyTime;
 		float comboPercent = height.combo;
-		int show = (int)0f;
+		int show = 0;
 		if (time > 0) {
 			show = (int)((float)(parts.Length) * (time / maxTime));
 			for (int i = 0; (i < parts.Length); ++i) {
@@ -94,7 +93,7 @@ public class BarFrenzyBehaviour : MonoBehaviour {
 				}
 				if (!place) {
 					float yy = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
-					parts[i].transform.position = new Vector3(parts[i].transform.position.x, yy = yy, parts[i].transform.position.z);
+					parts[i].transform.position = new Vector3(parts[i].transform.position.x, yy, parts[i].transform.position.z);
 				}
 			}
 			place = true;

@@ -75,8 +75,7 @@ public class StarSpawner : MonoBehaviour
 
     public void SpawnStar()
     {
-        GameObject newobj = null;
-        newobj = pool.GetRobotForUse();
+        GameObject newobj = pool.GetRobotForUse();
         newobj.transform.position = new Vector3(pos + Random.value * Coords.getLaneWidth()/2,
                                                 0,
                                                 Coords.zStars);

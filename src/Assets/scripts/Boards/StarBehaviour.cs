@@ -29,8 +29,7 @@ public class StarBehaviour : MonoBehaviour {
 	
 	// Update is called once per frame
   public virtual void  Update () {
-    bool bla = true;
-    if (moving == bla) {
+    if (moving) {
       base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y - Coords.getY(heightmanager.player_speed) * Time.deltaTime * 0.6f, base.transform.position.z);
       if (base.transform.position.y >= Coords.totalHeight())
         this.Free();
