@@ -36,8 +36,8 @@ public class specialFXBehaviour : MonoBehaviour
             {
                 lineDown.active = true;
                 enterLineDownTime += Time.deltaTime;
-                float tempA = 3 - 3 * Ease.outCubic(enterLineDownTime, 0, 1, 0.1f);
-                lineDown.transform.localScale = new Vector3(tempA,
+                float scaleX = 3 - 3 * Ease.outCubic(enterLineDownTime, 0, 1, 0.1f);
+                lineDown.transform.localScale = new Vector3(scaleX,
                                                             lineDown.transform.localScale.y,
                                                             lineDown.transform.localScale.z);
                 if (enterLineDownTime >= 0.1f)
@@ -52,9 +52,9 @@ public class specialFXBehaviour : MonoBehaviour
             {
                 lineSide.active = true;
                 enterLineSideTime += Time.deltaTime;
-                float tempB = 1 - Ease.outCubic(enterLineSideTime, 0, 1, 0.3f);
+                float scaleY = 1 - Ease.outCubic(enterLineSideTime, 0, 1, 0.3f);
                 lineSide.transform.localScale = new Vector3(lineSide.transform.localScale.x,
-                                                            tempB,
+                                                            scaleY,
                                                             lineSide.transform.localScale.z);
                 if (enterLineSideTime >= 0.3f)
                 {

@@ -17,7 +17,7 @@ public class ScrapBehaviour : MonoBehaviour {
   private float randSpread;
   private SceneManage scene;
   private tk2dSprite spriteComp;
-  private Vector3 velocity, srecva; //smoothing velocities of the catch and the spread, kept between frames
+  private Vector3 velocity, spreadVelocity; //smoothing velocities of the catch and the spread, kept between frames
 
   public int sign;
   public Vector3 target;
@@ -52,8 +52,8 @@ public class ScrapBehaviour : MonoBehaviour {
 		 
       if (this.spreading) {
         float smoothTime = 0.09f;
-        Vector3 srec = new Vector3(this.SPREADX, this.SPREADY, (float)Coords.zScrap);
-        base.transform.position = Vector3.SmoothDamp(base.transform.position, srec, ref srecva, smoothTime);
+        Vector3 spreadTarget = new Vector3(this.SPREADX, this.SPREADY, (float)Coords.zScrap);
+        base.transform.position = Vector3.SmoothDamp(base.transform.position, spreadTarget, ref spreadVelocity, smoothTime);
         if (this.moveTime >= this.roundDelay) {
           this.spreading = false;
           this.catching = true;
@@ -71,7 +71,7 @@ public class ScrapBehaviour : MonoBehaviour {
     
     public virtual void  Free () {
     this.moveTime = 0;
-    this.velocity = this.srecva = Vector3.zero;
+    this.velocity = this.spreadVelocity = Vector3.zero;
     this.spreading = false;
     this.catching = false;
     this.activated = false;
