@@ -108,7 +108,7 @@ public static class Levels
 		for (int i = 1; i <= 4; i++)
 			Obj("Number " + i, clock.transform, typeof(NumberBehaviour));
 		Obj("TriCounter", null, typeof(TriCounterBehaviour));
-		Obj("AnchorDownLeft", null, typeof(ae));
+		Obj("AnchorDownLeft", null, typeof(OffsetPos));
 	}
 
 	/* level 2: the credits, their two characters and the comics, each front over its back. The camera

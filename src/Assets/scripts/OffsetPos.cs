@@ -3,7 +3,7 @@ using System;
 using UnityScript.Lang;
 
 [Serializable]
-public class ae : UnityEngine.MonoBehaviour
+public class OffsetPos : UnityEngine.MonoBehaviour
 {
 	 public virtual void Start()
 	{
@@ -20,4 +20,4 @@ public class ae : UnityEngine.MonoBehaviour
 	 public virtual void Main()
 	{
 	} /* Main */
-} /* ae */
+} /* OffsetPos */
