@@ -622,7 +622,7 @@ public class RobotBehaviour : MonoBehaviour {
 		{
 			GlowComp.SetSprite("tag_white");
 			
-			int setOffY = (int)(Ref.GLOWOFFSET[type][1]);
+			int setOffY = Ref.GLOWOFFSET[type][1];
 			Vector3 tempVec3 = transform.Find("Glow").transform.localPosition;
 			tempVec3.y = setOffY;
 			transform.Find("Glow").transform.localPosition = tempVec3;
@@ -635,7 +635,7 @@ public class RobotBehaviour : MonoBehaviour {
 			else if (type == Ref.ROBO2) GlowComp.SetSprite("tag_blue");
 			else if (type == Ref.ROBO3) GlowComp.SetSprite("tag_red");
 			
-			int setOffY = (int)(Ref.GLOWOFFSET[type][1]) + 20;
+			int setOffY = Ref.GLOWOFFSET[type][1] + 20;
 			Vector3 tempVec3 = transform.Find("Glow").transform.localPosition;
 			tempVec3.y = setOffY;
 			transform.Find("Glow").transform.localPosition = tempVec3;
@@ -889,12 +889,12 @@ public class RobotBehaviour : MonoBehaviour {
 		
 		Vector2 localPos;
 		
-		int setOffX = (int)(Ref.GLOWOFFSET[intype][0]);
+		int setOffX = Ref.GLOWOFFSET[intype][0];
 		Vector3 tempVec3 = transform.Find("Glow").transform.localPosition;
 		tempVec3.x = setOffX;
 		transform.Find("Glow").transform.localPosition = tempVec3;
 		
-		int setOffY = (int)(Ref.GLOWOFFSET[intype][1]);
+		int setOffY = Ref.GLOWOFFSET[intype][1];
 		tempVec3 = transform.Find("Glow").transform.localPosition;
 		tempVec3.y = setOffY;
 		transform.Find("Glow").transform.localPosition = tempVec3;
@@ -920,12 +920,12 @@ public class RobotBehaviour : MonoBehaviour {
 		SpriteComp.Play("LeftEnterEnd");
 		
 		
-		int setLowOffX = (int)(Ref.GLOWOFFSET[intype][0]);
+		int setLowOffX = Ref.GLOWOFFSET[intype][0];
 		Vector3 tempVecLow = SpecialComp.transform.localPosition;
 		tempVecLow.x = setLowOffX;
 		SpecialComp.transform.localPosition = tempVecLow;
 		
-		int setLowOffY = (int)(Ref.GLOWOFFSET[intype][1]);
+		int setLowOffY = Ref.GLOWOFFSET[intype][1];
 		tempVecLow = SpecialComp.transform.localPosition;
 		tempVecLow.y = setLowOffY;
 		SpecialComp.transform.localPosition = tempVecLow;
