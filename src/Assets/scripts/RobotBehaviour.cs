@@ -141,9 +141,8 @@ public class RobotBehaviour : MonoBehaviour {
 				
 		//Glow
 		GlowComp = (tk2dSprite)transform.Find("Glow").GetComponent(typeof(tk2dSprite));
-		int gA = 0;
 		Color gC = GlowComp.color;
-		gC.a = gA;
+		gC.a = 0;
 		GlowComp.color = gC;
 		
 		SpriteComp.animationCompleteDelegate = new tk2dAnimatedSprite.AnimationCompleteDelegate(AnimComplete);
@@ -163,14 +162,12 @@ public class RobotBehaviour : MonoBehaviour {
 		makeUnspecial();
 		
 		//Reset position
-		float resetZ = Coords.zRobots;
 		Vector3 resetPos = transform.position;
-		resetPos.z = resetZ;
+		resetPos.z = Coords.zRobots;
 		transform.position = resetPos;
 		
-		float resetScaleY = 1;
 		Vector3 resetScale = transform.localScale;
-		resetScale.y = resetScaleY;
+		resetScale.y = 1;
 		transform.localScale = resetScale;
 		
 		//Set defaults
@@ -191,41 +188,34 @@ public class RobotBehaviour : MonoBehaviour {
 		transform.parent = null;
 		
 		//Resets for pop-related variables
-		int gA = 0;
 		Color gC = GlowComp.color;
-		gC.a = gA;
+		gC.a = 0;
 		GlowComp.color = gC;
 		
-		int gScaleY = 0;
 		Vector3 gTemp = GlowComp.scale;
-		gTemp.x = gScaleY;
+		gTemp.x = 0;
 		GlowComp.scale = gTemp;
 		
-		gScaleY = 0;
 		gTemp = GlowComp.scale;
-		gTemp.y = gScaleY;
+		gTemp.y = 0;
 		GlowComp.scale = gTemp;
 		
-		float r_sX = 1;
 		gTemp = SpriteComp.scale;
-		gTemp.x = r_sX;
+		gTemp.x = 1;
 		SpriteComp.scale = gTemp;
 		
-		float r_sY = 1;
 		gTemp = SpriteComp.scale;
-		gTemp.y = r_sY;
+		gTemp.y = 1;
 		SpriteComp.scale = gTemp;
 		
 		popping = false;
 		
-		int r_boopX = 0;
 		Vector3 r_tempVec3 = transform.Find("Small_Robot").transform.localPosition;
-		r_tempVec3.x = r_boopX;
+		r_tempVec3.x = 0;
 		transform.Find("Small_Robot").transform.localPosition = r_tempVec3;
 		
-		int r_boopY = 0;
 		r_tempVec3 = transform.Find("Small_Robot").transform.localPosition;
-		r_tempVec3.y = r_boopY;
+		r_tempVec3.y = 0;
 		transform.Find("Small_Robot").transform.localPosition = r_tempVec3;
 		
 		float rY = -3000- SpriteComp.GetBounds().size.y;
@@ -365,14 +355,12 @@ public class RobotBehaviour : MonoBehaviour {
 			{
 				specialing = false;
 				
-				sX = 1f;
 				tempScale = SpecialComp.scale;
-				tempScale.x = sX;
+				tempScale.x = 1f;
 				SpecialComp.scale = tempScale;
 				
-				sY = 1f;
 				tempScale = SpecialComp.scale;
-				tempScale.y = sY;
+				tempScale.y = 1f;
 				SpecialComp.scale = tempScale;
 			}
 		}
@@ -401,9 +389,8 @@ public class RobotBehaviour : MonoBehaviour {
 			{
 				unspecialing = false;
 				
-				int sP2 = 0;
 				Color tempColor2 = SpecialComp.color;
-				tempColor2.a = sP2;
+				tempColor2.a = 0;
 				SpecialComp.color = tempColor2;
 				
 				makeUnspecial();
@@ -422,14 +409,12 @@ public class RobotBehaviour : MonoBehaviour {
 				shockTime = 0;
 				shockwave = false;
 				
-				int sinStopX = 0;
 				Vector3 tempSinStop = transform.Find("Small_Robot").transform.localPosition;
-				tempSinStop.x = sinStopX;
+				tempSinStop.x = 0;
 				transform.Find("Small_Robot").transform.localPosition = tempSinStop;
 				
-				int sinStopY = 0;
 				tempSinStop = transform.Find("Small_Robot").transform.localPosition;
-				tempSinStop.y = sinStopY;
+				tempSinStop.y = 0;
 				transform.Find("Small_Robot").transform.localPosition = tempSinStop;
 			}
 		}
@@ -453,19 +438,16 @@ public class RobotBehaviour : MonoBehaviour {
 					GlowComp.scale = gTempVec3;
 				}
 				else {
-					int gA = 1;
 					Color gC = GlowComp.color;
-					gC.a = gA;
+					gC.a = 1;
 					GlowComp.color = gC;
 					
-					float gX = 1.1f;
 					Vector3 gTempVec3 = GlowComp.scale;
-					gTempVec3.x = gX;
+					gTempVec3.x = 1.1f;
 					GlowComp.scale = gTempVec3;
 					
-					float gY = 1.1f;
 					gTempVec3 = GlowComp.scale;
-					gTempVec3.y = gY;
+					gTempVec3.y = 1.1f;
 					GlowComp.scale = gTempVec3;
 					
 					popTime = 0;
@@ -486,19 +468,16 @@ public class RobotBehaviour : MonoBehaviour {
 					GlowComp.scale = gTempVec3;
 				}
 				else {
-					int gA = 1;
 					Color gC = GlowComp.color;
-					gC.a = gA;
+					gC.a = 1;
 					GlowComp.color = gC;
 					
-					float gX = 1;
 					Vector3 gTempVec3 = GlowComp.scale;
-					gTempVec3.x = gX;
+					gTempVec3.x = 1;
 					GlowComp.scale = gTempVec3;
 					
-					float gY = 1;
 					gTempVec3 = GlowComp.scale;
-					gTempVec3.y = gY;
+					gTempVec3.y = 1;
 					GlowComp.scale = gTempVec3;
 					
 					popTime = 0;
@@ -530,14 +509,12 @@ public class RobotBehaviour : MonoBehaviour {
 				SpriteComp.scale = pTempVec3;
 			}
 			else {
-				int pX = 1;
 				Vector3 pTempVec3 = SpriteComp.scale;
-				pTempVec3.x = pX;
+				pTempVec3.x = 1;
 				SpriteComp.scale = pTempVec3;
 				
-				int pY = 1;
 				pTempVec3 = SpriteComp.scale;
-				pTempVec3.y = pY;
+				pTempVec3.y = 1;
 				SpriteComp.scale = pTempVec3;
 				
 				tipTime = 0;
@@ -571,9 +548,8 @@ public class RobotBehaviour : MonoBehaviour {
 				bounceUp = false;
 				bounceTime = 0;
 				
-				int boopY2 = -20;
 				tempVec3 = transform.Find("Small_Robot").transform.localPosition;
-				tempVec3.y = boopY2;
+				tempVec3.y = -20;
 				transform.Find("Small_Robot").transform.localPosition = tempVec3;
 			}
 		}
@@ -589,26 +565,22 @@ public class RobotBehaviour : MonoBehaviour {
 	public virtual void Bounce()
 	{
 		bounce = true;
-		int boopY = -70;
 		Vector3 tempVec3 = transform.Find("Small_Robot").transform.localPosition;
-		tempVec3.y = boopY;
+		tempVec3.y = -70;
 		transform.Find("Small_Robot").transform.localPosition = tempVec3;
 	}
 	public virtual void Tip()
 	{		
-		int Zup = Coords.zRobots;
 		Vector3 temp = transform.position;
-		temp.z = Zup;
+		temp.z = Coords.zRobots;
 		transform.position = temp;
 		
-		float eX = 1.5f;
 		Vector3 tempVec3 = SpriteComp.scale;
-		tempVec3.x = eX;
+		tempVec3.x = 1.5f;
 		SpriteComp.scale = tempVec3;
 		
-		float eY = 1.5f;
 		tempVec3 = SpriteComp.scale;
-		tempVec3.y = eY;
+		tempVec3.y = 1.5f;
 		SpriteComp.scale = tempVec3;
 		
 		tipping = true;
@@ -654,9 +626,8 @@ public class RobotBehaviour : MonoBehaviour {
 		popped = false;
 		popTime = 0;
 		
-		int o = 0;
 		Color tempColor = GlowComp.color;
-		tempColor.a = o;
+		tempColor.a = 0;
 		GlowComp.color = tempColor;
 		
 		popping = false;
@@ -700,14 +671,12 @@ public class RobotBehaviour : MonoBehaviour {
 				shakeY = (Mathf.Cos(Time.time*seedWave*10) *15) * (1-(shockTime/shockDuration)) * 1.3f;
 			}
 			
-			float moveShakeX = shakeX;
 			Vector3 temp1 = transform.Find("Small_Robot").transform.localPosition;
-			temp1.x = moveShakeX;
+			temp1.x = shakeX;
 			transform.Find("Small_Robot").transform.localPosition = temp1;
 			
-			float moveShakeY = shakeY;
 			temp1 = transform.Find("Small_Robot").transform.localPosition;
-			temp1.y = moveShakeY;
+			temp1.y = shakeY;
 			transform.Find("Small_Robot").transform.localPosition = temp1;
 		}
 	}
@@ -901,14 +870,12 @@ public class RobotBehaviour : MonoBehaviour {
 		
 		localPos = GetRobotPos(posX, posY, type);
 		
-		int setOffX2 = 0;
 		Vector3 tempVec32 = transform.Find("Small_Robot").transform.localPosition;
-		tempVec32.x = setOffX2;
+		tempVec32.x = 0;
 		transform.Find("Small_Robot").transform.localPosition = tempVec32;
 		
-		int setOffY2 = 0;
 		tempVec32 = transform.Find("Small_Robot").transform.localPosition;
-		tempVec32.y = setOffY2;
+		tempVec32.y = 0;
 		transform.Find("Small_Robot").transform.localPosition = tempVec32;
 		
 		transform.localPosition = new Vector3(localPos.x, localPos.y, Coords.zRobots);
@@ -974,9 +941,8 @@ public class RobotBehaviour : MonoBehaviour {
 		
 		if (posY == 0)
 		{
-			int r_Zup = Coords.zRobotsBack;
 			Vector3 r_temp = transform.position;
-			r_temp.z = r_Zup;
+			r_temp.z = Coords.zRobotsBack;
 			transform.position = r_temp;
 		}
 	}
@@ -995,9 +961,8 @@ public class RobotBehaviour : MonoBehaviour {
 		
 		if (special) s_special.Play();
 		
-		float newY = enterStartY;
 		Vector3 temp = transform.position;
-		temp.y = newY;
+		temp.y = enterStartY;
 		transform.position = temp;
 	}
 	
@@ -1008,9 +973,8 @@ public class RobotBehaviour : MonoBehaviour {
 		
 		enteringBegin = true;
 		
-		float newY = enterBeginStartY;
 		Vector3 temp = transform.position;
-		temp.y = newY;
+		temp.y = enterBeginStartY;
 		transform.position = temp;
 	}
 	
