@@ -393,8 +393,7 @@ public class GUITitle2 : MonoBehaviour
 
 	public virtual void ProcessAuthentication(bool status)
 	{
-		bool authenticated = true;
-		if (status == authenticated)
+		if (status)
 		{
 			Social.Active.ReportScore((long)(Prefs.GetBestHeight() / Ref.HEIGHT_F), "1", delegate
 			{
