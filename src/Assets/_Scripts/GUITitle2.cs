@@ -184,7 +184,7 @@ public class GUITitle2 : MonoBehaviour
 
 	private tk2dUIItem playManual;
 
-	private bool blackScreenTime;
+	private bool blackScreenStrobe;
 
 	private float beforeX;
 
@@ -984,7 +984,7 @@ public class GUITitle2 : MonoBehaviour
 			}
 			musicLoopingTime = 0;
 			musicLoopingTimeShort = 0;
-			blackScreenTime = false;
+			blackScreenStrobe = false;
 			blackScreen.active = true;
 		}
 		if (!(musicLoopingTime < 7.5f - musicLoopingTimeShortDur - 1))
@@ -996,7 +996,7 @@ public class GUITitle2 : MonoBehaviour
 		}
 		if (!(musicLoopingTime < 7.5f - musicLoopingTimeShortDur / 3f) && beatCounter == 2)
 		{
-			blackScreenTime = true;
+			blackScreenStrobe = true;
 			Color letterColor = ((TextMesh)ZEZtext.transform.FindChild("Z1text").GetComponent(typeof(TextMesh))).color;
 			letterColor.a = 1;
 			((TextMesh)ZEZtext.transform.FindChild("Z1text").GetComponent(typeof(TextMesh))).color = letterColor;
@@ -1014,7 +1014,7 @@ public class GUITitle2 : MonoBehaviour
 			darkColor.a = darkAlpha;
 			blackScreen.color = darkColor;
 		}
-		if (blackScreenTime && !showBlackScreen)
+		if (blackScreenStrobe && !showBlackScreen)
 		{
 			Color strobeColor = blackScreen.color;
 			strobeColor.a = 0.6f;
