@@ -36,16 +36,16 @@ public class PowersBehaviour : MonoBehaviour {
 	AudioSource s_frenzyMusic;
 	
 	public virtual void Start() {
-		power1 = ((tk2dSprite)(GameObject.Find("powerGreen").GetComponent(typeof(tk2dSprite))));
-		power2 = ((tk2dSprite)(GameObject.Find("powerBlue").GetComponent(typeof(tk2dSprite))));
-		power3 = ((tk2dSprite)(GameObject.Find("powerRed").GetComponent(typeof(tk2dSprite))));
+		power1 = (tk2dSprite)GameObject.Find("powerGreen").GetComponent(typeof(tk2dSprite));
+		power2 = (tk2dSprite)GameObject.Find("powerBlue").GetComponent(typeof(tk2dSprite));
+		power3 = (tk2dSprite)GameObject.Find("powerRed").GetComponent(typeof(tk2dSprite));
 		power1.active = false;
 		power2.active = false;
 		power3.active = false;
 		
-		s_specialActivate = ((AudioSource)(GameObject.Find("S_SpecialActivate").GetComponent(typeof(AudioSource))));
-		s_slowDown = ((AudioSource)(GameObject.Find("S_SlowDown").GetComponent(typeof(AudioSource))));
-		s_frenzyMusic = ((AudioSource)(GameObject.Find("GameTheme4").GetComponent(typeof(AudioSource))));
+		s_specialActivate = (AudioSource)GameObject.Find("S_SpecialActivate").GetComponent(typeof(AudioSource));
+		s_slowDown = (AudioSource)GameObject.Find("S_SlowDown").GetComponent(typeof(AudioSource));
+		s_frenzyMusic = (AudioSource)GameObject.Find("GameTheme4").GetComponent(typeof(AudioSource));
 	}
 	
 	public virtual void FixedUpdate() {
@@ -70,28 +70,22 @@ public class PowersBehaviour : MonoBehaviour {
 			activating1flasher += Time.deltaTime;
 			
 			if (activating1flasher >= 0.01f) {
-				float s = 0.3f + (Random.value * 4);
-				power1.scale = new Vector3(s = s, power1.scale.y, power1.scale.z);
-				float s2 = 0.3f + (Random.value * 4);
-				power1.scale = new Vector3(power1.scale.x, s2 = s2, power1.scale.z);
-				float g = Random.value;
-				power1.color = new Color(power1.color.r, power1.color.g, power1.color.b, g = g);
+				power1.scale = new Vector3(0.3f + (Random.value * 4), power1.scale.y, power1.scale.z);
+				power1.scale = new Vector3(power1.scale.x, 0.3f + (Random.value * 4), power1.scale.z);
+				power1.color = new Color(power1.color.r, power1.color.g, power1.color.b, Random.value);
 				
 				activating1flasher = 0;
 			}
 			
 			if (activating1Timer >= 0.5f) {
 				
-				int p = 1;
-				power1.color = new Color(power1.color.r, power1.color.g, power1.color.b, p = p);
+				power1.color = new Color(power1.color.r, power1.color.g, power1.color.b, 1);
 				isactivating1 = false;
 				activating1Timer = 0;
-				int v = 1;
-				power1.scale = new Vector3(v = v, power1.scale.y, power1.scale.z);
-				int b = 1;
-				power1.scale = new Vector3(power1.scale.x, b = b, power1.scale.z);
+				power1.scale = new Vector3(1, power1.scale.y, power1.scale.z);
+				power1.scale = new Vector3(power1.scale.x, 1, power1.scale.z);
 				
-				((ParticleSystem)(((Transform)power1.transform.Find("Particles")).GetComponent(typeof(ParticleSystem)))).Play();
+				((ParticleSystem)power1.transform.Find("Particles").GetComponent(typeof(ParticleSystem))).Play();
 			}
 		}
 	}
@@ -102,28 +96,22 @@ public class PowersBehaviour : MonoBehaviour {
 			activating2flasher += Time.deltaTime;
 			
 			if (activating2flasher >= 0.01f) {
-				float s = 0.3f + (Random.value * 4);
-				power2.scale = new Vector3(s = s, power2.scale.y, power2.scale.z);
-				float s2 = 0.3f + (Random.value * 4);
-				power2.scale = new Vector3(power2.scale.x, s2 = s2, power2.scale.z);
-				float g = Random.value;
-				power2.color = new Color(power2.color.r, power2.color.g, power2.color.b, g = g);
+				power2.scale = new Vector3(0.3f + (Random.value * 4), power2.scale.y, power2.scale.z);
+				power2.scale = new Vector3(power2.scale.x, 0.3f + (Random.value * 4), power2.scale.z);
+				power2.color = new Color(power2.color.r, power2.color.g, power2.color.b, Random.value);
 				
 				activating2flasher = 0;
 			}
 			
 			if (activating2Timer >= 0.5f) {
 				
-				int p = 1;
-				power2.color = new Color(power2.color.r, power2.color.g, power2.color.b, p = p);
+				power2.color = new Color(power2.color.r, power2.color.g, power2.color.b, 1);
 				isactivating2 = false;
 				activating2Timer = 0;
-				int v = 1;
-				power2.scale = new Vector3(v = v, power2.scale.y, power2.scale.z);
-				int b = 1;
-				power2.scale = new Vector3(power2.scale.x, b = b, power2.scale.z);
+				power2.scale = new Vector3(1, power2.scale.y, power2.scale.z);
+				power2.scale = new Vector3(power2.scale.x, 1, power2.scale.z);
 				
-				((ParticleSystem)(((Transform)power2.transform.Find("Particles")).GetComponent(typeof(ParticleSystem)))).Play();
+				((ParticleSystem)power2.transform.Find("Particles").GetComponent(typeof(ParticleSystem))).Play();
 			}
 		}
 	}
@@ -134,28 +122,22 @@ public class PowersBehaviour : MonoBehaviour {
 			activating3flasher += Time.deltaTime;
 			
 			if (activating3flasher >= 0.01f) {
-				float s = 0.3f + (Random.value * 4);
-				power3.scale = new Vector3(s = s, power3.scale.y, power3.scale.z);
-				float s2 = 0.3f + (Random.value * 4);
-				power3.scale = new Vector3(power3.scale.x, s2 = s2, power3.scale.z);
-				float g = Random.value;
-				power3.color = new Color(power3.color.r, power3.color.g, power3.color.b, g = g);
+				power3.scale = new Vector3(0.3f + (Random.value * 4), power3.scale.y, power3.scale.z);
+				power3.scale = new Vector3(power3.scale.x, 0.3f + (Random.value * 4), power3.scale.z);
+				power3.color = new Color(power3.color.r, power3.color.g, power3.color.b, Random.value);
 				
 				activating3flasher = 0;
 			}
 			
 			if (activating3Timer >= 0.5f) {
 				
-				int p = 1;
-				power3.color = new Color(power3.color.r, power3.color.g, power3.color.b, p = p);
+				power3.color = new Color(power3.color.r, power3.color.g, power3.color.b, 1);
 				isactivating3 = false;
 				activating3Timer = 0;
-				int v = 1;
-				power3.scale = new Vector3(v = v, power3.scale.y, power3.scale.z);
-				int b = 1;
-				power3.scale = new Vector3(power3.scale.x, b = b, power3.scale.z);
+				power3.scale = new Vector3(1, power3.scale.y, power3.scale.z);
+				power3.scale = new Vector3(power3.scale.x, 1, power3.scale.z);
 				
-				((ParticleSystem)(((Transform)power3.transform.Find("Particles")).GetComponent(typeof(ParticleSystem)))).Play();
+				((ParticleSystem)power3.transform.Find("Particles").GetComponent(typeof(ParticleSystem))).Play();
 			}
 		}
 	}
@@ -200,7 +182,7 @@ public class PowersBehaviour : MonoBehaviour {
 			power1Timer += Time.deltaTime;
 			
 			if (power1Timer >= power1Duration) {
-				((ParticleSystem)(((Transform)power1.transform.Find("Particles")).GetComponent(typeof(ParticleSystem)))).Play();
+				((ParticleSystem)power1.transform.Find("Particles").GetComponent(typeof(ParticleSystem))).Play();
 				power1active = false;
 				power1.active = false;
 			} else if (power1Timer >= power1Duration - 2) {
@@ -220,7 +202,7 @@ public class PowersBehaviour : MonoBehaviour {
 			power2Timer += Time.deltaTime;
 			
 			if (power2Timer >= power2Duration) {
-				((ParticleSystem)(((Transform)power2.transform.Find("Particles")).GetComponent(typeof(ParticleSystem)))).Play();
+				((ParticleSystem)power2.transform.Find("Particles").GetComponent(typeof(ParticleSystem))).Play();
 				power2active = false;
 				power2.active = false;
 			} else if (power2Timer >= power2Duration - 2) {
@@ -239,7 +221,7 @@ public class PowersBehaviour : MonoBehaviour {
 			power3Timer += Time.deltaTime;
 			
 			if (power3Timer >= power3Duration) {
-				((ParticleSystem)(((Transform)power3.transform.Find("Particles")).GetComponent(typeof(ParticleSystem)))).Play();
+				((ParticleSystem)power3.transform.Find("Particles").GetComponent(typeof(ParticleSystem))).Play();
 				power3active = false;
 				power3.active = false;
 			} else if (power3Timer >= power3Duration - 2) {
