@@ -144,20 +144,18 @@ public class FallFXBehaviour : MonoBehaviour
         Deactivate3();
         Deactivate4();
         flashing = false;
-        float _a = 0;
-        Color _col = darkness.color;
-        _a = _col.a = _a;
-        darkness.color = _col;
+        Color color = darkness.color;
+        color.a = 0;
+        darkness.color = color;
     }
     
     public virtual void Begin(float speed_factorIN) {
         if(speed_factorIN>0.6f) {
             flashing = true;
             flashTimer = 1;
-            float _a = 0.5f;
-            Color _col = darkness.color;
-            _a = _col.a = _a;
-            darkness.color = _col;
+            Color color = darkness.color;
+            color.a = 0.5f;
+            darkness.color = color;
         }
     }
     
