@@ -10,7 +10,7 @@ public class InterfereBehaviour : MonoBehaviour
 
 	public float posY ;
 
-	public float freq = 0.019999999552965f;
+	public float freq = 0.02f;
 
 	public float freqTime ;
 
@@ -32,7 +32,7 @@ public class InterfereBehaviour : MonoBehaviour
 		{
 			float newY = (this.transform.position.y + 200 * Time.deltaTime);
 			Vector3 position = this.transform.position;
-			float appliedY = (position.y = newY);
+			position.y = newY;
 			this.transform.position = position;
 			freqTime += Time.deltaTime;
 			if((freqTime >= freq))
@@ -42,9 +42,8 @@ public class InterfereBehaviour : MonoBehaviour
 			}
 			if((this.transform.position.y > Coords.totalHeight()))
 			{
-				float resetY = -sizeY;
 				Vector3 resetPosition = this.transform.position;
-				float appliedResetY = (resetPosition.y = resetY);
+				resetPosition.y = -sizeY;
 				this.transform.position = resetPosition;
 			}
 		}
