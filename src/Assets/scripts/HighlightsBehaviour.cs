@@ -39,21 +39,19 @@ public class HighlightsBehaviour : MonoBehaviour
 	{
 		if(activating)
 		{
-			float activateDura = 0.050000000744057f;
+			float activateDura = 0.05f;
 			if(orientation == 1)
 			{
 				if(isquad)
 				{
-					int stretch = 17;
 					Vector3 scale = spriteComp.scale;
-					float newScale = (scale.y = (float)stretch);
+					scale.y = 17;
 					spriteComp.scale = scale;
 				}
 				else
 				{
-					int stretch = 8;
 					Vector3 scale = spriteComp.scale;
-					float newScale = (scale.y = (float)stretch);
+					scale.y = 8;
 					spriteComp.scale = scale;
 				}
 			}
@@ -61,22 +59,19 @@ public class HighlightsBehaviour : MonoBehaviour
 			{
 				if(isquad)
 				{
-					int stretch = 20;
 					Vector3 scale = spriteComp.scale;
-					float newScale = (scale.x = (float)stretch);
+					scale.x = 20;
 					spriteComp.scale = scale;
 				}
 				else
 				{
-					int stretch = 10;
 					Vector3 scale = spriteComp.scale;
-					float newScale = (scale.x = (float)stretch);
+					scale.x = 10;
 					spriteComp.scale = scale;
 				}
 			}
-			float alpha = (1f - 0.300000011920929f * (activateTime / activateDura));
 			Color color = spriteComp.color;
-			float newAlpha = (color.a = alpha);
+			color.a = 1f - 0.3f * (activateTime / activateDura);
 			spriteComp.color = color;
 			if((activateTime >= activateDura))
 			{
@@ -86,16 +81,14 @@ public class HighlightsBehaviour : MonoBehaviour
 				activateTime = 0;
 				if(orientation == 1)
 				{
-					float restScale = 7f;
 					Vector3 scale = spriteComp.scale;
-					float newScale = (scale.y = restScale);
+					scale.y = 7f;
 					spriteComp.scale = scale;
 				}
 				else
 				{
-					float restScale = 7f;
 					Vector3 scale = spriteComp.scale;
-					float newScale = (scale.x = restScale);
+					scale.x = 7f;
 					spriteComp.scale = scale;
 				}
 			}
@@ -103,36 +96,32 @@ public class HighlightsBehaviour : MonoBehaviour
 		}
 		if(shrinking)
 		{
-			float shrinkDura = 0.800000011920929f;
+			float shrinkDura = 0.8f;
 			activatedTime += Time.deltaTime;
 			if(orientation == 1)
 			{
-				float shrunk = (3f - Ease.outCubic(activatedTime, 0, 3f, shrinkDura));
 				Vector3 scale = spriteComp.scale;
-				float newScale = (scale.y = shrunk);
+				scale.y = 3f - Ease.outCubic(activatedTime, 0, 3f, shrinkDura);
 				spriteComp.scale = scale;
 			}
 			else
 			{
-				float shrunk = (3f - Ease.outCubic(activatedTime, 0, 3f, shrinkDura));
 				Vector3 scale = spriteComp.scale;
-				float newScale = (scale.x = shrunk);
+				scale.x = 3f - Ease.outCubic(activatedTime, 0, 3f, shrinkDura);
 				spriteComp.scale = scale;
 			}
 			if((activatedTime >= shrinkDura))
 			{
 				if(orientation == 1)
 				{
-					int emptyScale = 0;
 					Vector3 scale = spriteComp.scale;
-					float newScale = (scale.y = (float)emptyScale);
+					scale.y = 0;
 					spriteComp.scale = scale;
 				}
 				else
 				{
-					int emptyScale = 0;
 					Vector3 scale = spriteComp.scale;
-					float newScale = (scale.x = (float)emptyScale);
+					scale.x = 0;
 					spriteComp.scale = scale;
 				}
 				shrinking = false;
@@ -154,7 +143,7 @@ public class HighlightsBehaviour : MonoBehaviour
 		{
 			activateTime = 0;
 			activatedTime = 0;
-			((Component)(spriteComp)).active = true;
+			spriteComp.active = true;
 			orientation = orient;
 			activating = true;
 			if(type == 1)
@@ -176,16 +165,14 @@ public class HighlightsBehaviour : MonoBehaviour
 	{
 		if(orientation == 1)
 		{
-			int emptyScale = 0;
 			Vector3 scale = spriteComp.scale;
-			float newScale = (scale.y = (float)emptyScale);
+			scale.y = 0;
 			spriteComp.scale = scale;
 		}
 		else if(orientation == 2)
 		{
-			int emptyScale = 0;
 			Vector3 scale = spriteComp.scale;
-			float newScale = (scale.x = (float)emptyScale);
+			scale.x = 0;
 			spriteComp.scale = scale;
 		}
 		activated = false;
