@@ -170,14 +170,14 @@ public class GUIPlay : MonoBehaviour
 
     public virtual void onBest()
     {
-        float num = 100f * this.widthF;
-        float num2 = 10f * this.widthF;
-        float y = (150f * this.heightF) - (num2 / 2f);
-        GUI.DrawTexture(new Rect(-this.offset1, y, num, num2), this.bestBanner, ScaleMode.StretchToFill);
+        float bannerWidth = 100f * this.widthF;
+        float bannerHeight = 10f * this.widthF;
+        float y = (150f * this.heightF) - (bannerHeight / 2f);
+        GUI.DrawTexture(new Rect(-this.offset1, y, bannerWidth, bannerHeight), this.bestBanner, ScaleMode.StretchToFill);
         this.bestStyle.fontSize = (int) (this.bestFont * this.widthF);
-        Vector2 vector = this.bestStyle.CalcSize(new GUIContent(RuntimeServices.op_Addition("BEST ", this.bestS)));
-        float top = (150f * this.heightF) - vector.y + (4f * this.widthF);
-        GUI.Label(new Rect((-this.offset1 + (num / 2f)) - (vector.x / 2f), top, 100f, 100f), RuntimeServices.op_Addition("BEST ", this.bestS), this.bestStyle);
+        Vector2 size = this.bestStyle.CalcSize(new GUIContent(RuntimeServices.op_Addition("BEST ", this.bestS)));
+        float top = (150f * this.heightF) - size.y + (4f * this.widthF);
+        GUI.Label(new Rect((-this.offset1 + (bannerWidth / 2f)) - (size.x / 2f), top, 100f, 100f), RuntimeServices.op_Addition("BEST ", this.bestS), this.bestStyle);
     }
 
     public virtual void onCombo()
@@ -186,8 +186,8 @@ public class GUIPlay : MonoBehaviour
         {
             this.comboStyle.fontSize = (int) (this.comboFont * this.widthF);
             this.comboStyle.normal.textColor = this.heightStyle.normal.textColor;
-            Vector2 vector = this.comboStyle.CalcSize(new GUIContent(this.comboS));
-            GUI.Label(new Rect((Screen.width / 2) - (vector.x / 2f), (400f * this.heightF) - (vector.y / 2f), 1f, 1f), this.comboS, this.comboStyle);
+            Vector2 size = this.comboStyle.CalcSize(new GUIContent(this.comboS));
+            GUI.Label(new Rect((Screen.width / 2) - (size.x / 2f), (400f * this.heightF) - (size.y / 2f), 1f, 1f), this.comboS, this.comboStyle);
         }
     }
 
@@ -208,27 +208,27 @@ public class GUIPlay : MonoBehaviour
 
     public virtual void onHeight()
     {
-        Color normal = this.heightStyle.normal.textColor;
-        normal.a = 1f;
-        this.heightStyle.normal.textColor = normal;
+        Color color = this.heightStyle.normal.textColor;
+        color.a = 1f;
+        this.heightStyle.normal.textColor = color;
         this.heightStyle.fontSize = (int) (this.heightFont * this.widthF);
-        int num = (int) (this.heightManager.player_height / Ref.HEIGHT_F);
-        int num2 = (int) Mathf.Floor((float) (num / 0x3e8));
-        int num3 = num - (num2 * 0x3e8);
+        int meters = (int) (this.heightManager.player_height / Ref.HEIGHT_F);
+        int thousands = (int) Mathf.Floor((float) (meters / 1000));
+        int rest = meters - (thousands * 1000);
         string str = null;
-        if (num2 != 0)
+        if (thousands != 0)
         {
-            str = RuntimeServices.op_Addition(RuntimeServices.op_Addition(num2.ToString(), " "), num3.ToString("000"));
+            str = RuntimeServices.op_Addition(RuntimeServices.op_Addition(thousands.ToString(), " "), rest.ToString("000"));
         }
         else
         {
-            str = num3.ToString();
+            str = rest.ToString();
         }
-        Vector2 vector = this.heightStyle.CalcSize(new GUIContent(str));
-        GUI.Label(new Rect(((Screen.width / 2) - (vector.x / 2f)) + this.RandomOffsetXH, (-this.offset1 + (this.centerline * this.widthF)) - (vector.y / 2f) + this.RandomOffsetYH, 1f, 1f), str, this.heightStyle);
+        Vector2 size = this.heightStyle.CalcSize(new GUIContent(str));
+        GUI.Label(new Rect(((Screen.width / 2) - (size.x / 2f)) + this.RandomOffsetXH, (-this.offset1 + (this.centerline * this.widthF)) - (size.y / 2f) + this.RandomOffsetYH, 1f, 1f), str, this.heightStyle);
         this.metersStyle.fontSize = (int) (this.metersFont * this.widthF);
-        Vector2 vector2 = this.metersStyle.CalcSize(new GUIContent("meters"));
-        GUI.Label(new Rect(((Screen.width / 2) - (vector2.x / 2f)) + this.RandomOffsetXM, (-this.offset1 + (80f * this.widthF)) + this.RandomOffsetYM, 1f, 1f), "meters", this.metersStyle);
+        Vector2 metersSize = this.metersStyle.CalcSize(new GUIContent("meters"));
+        GUI.Label(new Rect(((Screen.width / 2) - (metersSize.x / 2f)) + this.RandomOffsetXM, (-this.offset1 + (80f * this.widthF)) + this.RandomOffsetYM, 1f, 1f), "meters", this.metersStyle);
         if (this.heightManager.frenzy)
         {
             this.heightStyle.normal.textColor = this.scene.colorPipe;
@@ -243,11 +243,11 @@ public class GUIPlay : MonoBehaviour
 
     public virtual void onPause()
     {
-        float num = 88f * this.widthF;
-        float num2 = 39f * this.heightF;
-        float num3 = 100f * this.widthF;
-        GUI.DrawTexture(new Rect((-this.offset2 + (20f * this.widthF)) + this.RandomOffsetXB, num3 + this.RandomOffsetYB, num, num2), this.pauseBanner, ScaleMode.StretchToFill);
-        if (GUI.Button(new Rect(((-this.offset2 + (20f * this.widthF)) + this.RandomOffsetXB) - num, (num3 + this.RandomOffsetYB) - num2, num * 3f, num2 * 3f), string.Empty, this.bestStyle))
+        float width = 88f * this.widthF;
+        float height = 39f * this.heightF;
+        float top = 100f * this.widthF;
+        GUI.DrawTexture(new Rect((-this.offset2 + (20f * this.widthF)) + this.RandomOffsetXB, top + this.RandomOffsetYB, width, height), this.pauseBanner, ScaleMode.StretchToFill);
+        if (GUI.Button(new Rect(((-this.offset2 + (20f * this.widthF)) + this.RandomOffsetXB) - width, (top + this.RandomOffsetYB) - height, width * 3f, height * 3f), string.Empty, this.bestStyle))
         {
             this.PauseGame();
         }
@@ -255,56 +255,56 @@ public class GUIPlay : MonoBehaviour
 
     public virtual void onScrap()
     {
-        float num = 160f * this.widthF;
-        float num2 = 23f * this.widthF;
-        Vector2 vector = this.scrapStyle.CalcSize(new GUIContent(RuntimeServices.op_Addition("+", this.partialScrap.ToString())));
-        float num3 = (this.centerline * this.widthF) + (30f * this.widthF);
+        float bannerWidth = 160f * this.widthF;
+        float bannerHeight = 23f * this.widthF;
+        Vector2 partialSize = this.scrapStyle.CalcSize(new GUIContent(RuntimeServices.op_Addition("+", this.partialScrap.ToString())));
+        float partialTop = (this.centerline * this.widthF) + (30f * this.widthF);
         if (this.partialScrap > 0)
         {
-            GUI.Label(new Rect(((this.offset2 + Screen.width) - (num / 2f)) - (vector.x / 2f) + (30f * this.widthF) + this.RandomOffsetXB, (num3 + this.partialOffset) + this.RandomOffsetYB, 1f, 1f), RuntimeServices.op_Addition("+", this.partialScrap.ToString()), this.scrapStyle);
+            GUI.Label(new Rect(((this.offset2 + Screen.width) - (bannerWidth / 2f)) - (partialSize.x / 2f) + (30f * this.widthF) + this.RandomOffsetXB, (partialTop + this.partialOffset) + this.RandomOffsetYB, 1f, 1f), RuntimeServices.op_Addition("+", this.partialScrap.ToString()), this.scrapStyle);
         }
-        GUI.DrawTexture(new Rect(((this.offset2 + Screen.width) - num) + this.RandomOffsetXB, ((this.centerline * this.widthF) - (num2 / 2f)) + this.RandomOffsetYB, num, num2), this.scrapBanner, ScaleMode.StretchToFill);
-        float num4 = num2 * 3f;
-        float num5 = num2 * 3f;
-        GUI.DrawTexture(new Rect((((this.offset2 + Screen.width) - num) + (10f * this.widthF)) + this.RandomOffsetXB, ((this.centerline * this.widthF) - (num5 / 2f)) + this.RandomOffsetYB, num4, num5), this.scrapIcon, ScaleMode.StretchToFill);
+        GUI.DrawTexture(new Rect(((this.offset2 + Screen.width) - bannerWidth) + this.RandomOffsetXB, ((this.centerline * this.widthF) - (bannerHeight / 2f)) + this.RandomOffsetYB, bannerWidth, bannerHeight), this.scrapBanner, ScaleMode.StretchToFill);
+        float iconWidth = bannerHeight * 3f;
+        float iconHeight = bannerHeight * 3f;
+        GUI.DrawTexture(new Rect((((this.offset2 + Screen.width) - bannerWidth) + (10f * this.widthF)) + this.RandomOffsetXB, ((this.centerline * this.widthF) - (iconHeight / 2f)) + this.RandomOffsetYB, iconWidth, iconHeight), this.scrapIcon, ScaleMode.StretchToFill);
         this.scrapStyle.fontSize = (int) ((this.scrapFont * this.widthF) + this.popSize);
-        Vector2 vector2 = this.scrapStyle.CalcSize(new GUIContent(this.totalScrap.ToString()));
-        float num6 = (this.centerline * this.widthF) - (vector2.y / 2f);
-        GUI.Label(new Rect(((((this.offset2 + Screen.width) - (num / 2f)) - (vector2.x / 2f)) + (30f * this.widthF)) + this.RandomOffsetXB, num6 + this.RandomOffsetYB, 1f, 1f), this.totalScrap.ToString(), this.scrapStyle);
-        this.scrapPos = Camera.main.ScreenToWorldPoint(new Vector3(((this.offset2 + Screen.width) - num) + (20f * this.widthF) + this.RandomOffsetXB, Screen.height - num6, 0f));
+        Vector2 totalSize = this.scrapStyle.CalcSize(new GUIContent(this.totalScrap.ToString()));
+        float totalTop = (this.centerline * this.widthF) - (totalSize.y / 2f);
+        GUI.Label(new Rect(((((this.offset2 + Screen.width) - (bannerWidth / 2f)) - (totalSize.x / 2f)) + (30f * this.widthF)) + this.RandomOffsetXB, totalTop + this.RandomOffsetYB, 1f, 1f), this.totalScrap.ToString(), this.scrapStyle);
+        this.scrapPos = Camera.main.ScreenToWorldPoint(new Vector3(((this.offset2 + Screen.width) - bannerWidth) + (20f * this.widthF) + this.RandomOffsetXB, Screen.height - totalTop, 0f));
     }
 
     public virtual void onTime()
     {
-        float num = 160f * this.widthF;
-        float num2 = 23f * this.widthF;
-        float y = (this.centerline * this.widthF) - (num2 / 2f);
-        GUI.DrawTexture(new Rect(-this.offset2 + this.RandomOffsetXB, y + this.RandomOffsetYB, num, num2), this.scrapBanner, ScaleMode.StretchToFill);
+        float bannerWidth = 160f * this.widthF;
+        float bannerHeight = 23f * this.widthF;
+        float y = (this.centerline * this.widthF) - (bannerHeight / 2f);
+        GUI.DrawTexture(new Rect(-this.offset2 + this.RandomOffsetXB, y + this.RandomOffsetYB, bannerWidth, bannerHeight), this.scrapBanner, ScaleMode.StretchToFill);
         this.timeStyle.fontSize = (int) (this.timeFont * this.widthF);
-        int num4 = (int) Mathf.Ceil(60f - Mathf.Clamp(this.heightManager.run_time, 0f, 60f));
+        int seconds = (int) Mathf.Ceil(60f - Mathf.Clamp(this.heightManager.run_time, 0f, 60f));
         string str = null;
-        if (num4 == 60)
+        if (seconds == 60)
         {
             str = "1:00";
         }
-        else if (num4 < 10)
+        else if (seconds < 10)
         {
-            str = RuntimeServices.op_Addition("0:0", num4.ToString());
+            str = RuntimeServices.op_Addition("0:0", seconds.ToString());
         }
         else
         {
-            str = RuntimeServices.op_Addition("0:", num4.ToString());
+            str = RuntimeServices.op_Addition("0:", seconds.ToString());
         }
-        Vector2 vector = this.timeStyle.CalcSize(new GUIContent(str));
-        float num5 = (this.centerline * this.widthF) - (vector.y / 2f);
-        GUI.Label(new Rect(((-this.offset2 + (num / 2f)) - (vector.x / 2f)) + this.RandomOffsetXB, num5 + this.RandomOffsetYB, 1f, 1f), str, this.timeStyle);
+        Vector2 size = this.timeStyle.CalcSize(new GUIContent(str));
+        float top = (this.centerline * this.widthF) - (size.y / 2f);
+        GUI.Label(new Rect(((-this.offset2 + (bannerWidth / 2f)) - (size.x / 2f)) + this.RandomOffsetXB, top + this.RandomOffsetYB, 1f, 1f), str, this.timeStyle);
     }
 
     public virtual void PauseGame()
     {
         Time.timeScale = 0f;
         this.enabled = false;
-        ((GUIPause) GameObject.Find("GUI").GetComponent<GUIPause>()).enabled = true;
+        GameObject.Find("GUI").GetComponent<GUIPause>().enabled = true;
     }
 
     public virtual void Phase1()
@@ -375,36 +375,35 @@ public class GUIPlay : MonoBehaviour
     {
         if (this.presses > 0)
         {
-            float num;
-            float num2;
+            float duration;
+            float alpha;
             if (this.fallEnded)
             {
                 this.pressedCoinsAfter.active = true;
                 this.pressedCoins.active = false;
-                num2 = 1f;
+                alpha = 1f;
                 Color color = this.pressedCoinsAfter.color;
-                color.a = num2;
+                color.a = alpha;
                 this.pressedCoinsAfter.color = color;
                 this.pressedCoinsAfter.characterSize = 10f + (this.presses * 0.1f);
-                float num3 = Coords.getMiddleY() + 50f;
                 Vector3 position = this.pressedCoinsAfter.transform.position;
-                position.y = num3;
+                position.y = Coords.getMiddleY() + 50f;
                 this.pressedCoinsAfter.transform.position = position;
                 if (this.pressedCoinsAfter.characterSize > 25f)
                 {
                     this.pressedCoinsAfter.characterSize = 25f;
                 }
                 this.flashTime += Time.deltaTime;
-                num = 0.08f;
+                duration = 0.08f;
                 if (this.flashOn)
                 {
-                    this.pressedCoinsAfter.color = new Color(((1f * this.flashTime) / num) - 0.15f, 1f, 1f, 1f);
+                    this.pressedCoinsAfter.color = new Color(((1f * this.flashTime) / duration) - 0.15f, 1f, 1f, 1f);
                 }
                 else
                 {
-                    this.pressedCoinsAfter.color = new Color(1f, ((1f * this.flashTime) / num) - 0.15f, 1f, 1f);
+                    this.pressedCoinsAfter.color = new Color(1f, ((1f * this.flashTime) / duration) - 0.15f, 1f, 1f);
                 }
-                if (this.flashTime > num)
+                if (this.flashTime > duration)
                 {
                     this.flashOn = !this.flashOn;
                     this.flashTime = 0f;
@@ -414,25 +413,24 @@ public class GUIPlay : MonoBehaviour
             else
             {
                 this.pressedCoins.active = true;
-                num = 0.08f;
+                duration = 0.08f;
                 if (this.poppingP)
                 {
                     this.popTimerP += Time.deltaTime;
-                    this.popScaleP = 3f - (2f * (this.popTimerP / num));
-                    if (this.popTimerP >= num)
+                    this.popScaleP = 3f - (2f * (this.popTimerP / duration));
+                    if (this.popTimerP >= duration)
                     {
                         this.poppingP = false;
-                        this.popTimerP = num;
-                        int num4 = Coords.zPlayer + 20;
-                        Vector3 vector2 = this.pressedCoins.transform.position;
-                        vector2.z = num4;
-                        this.pressedCoins.transform.position = vector2;
+                        this.popTimerP = duration;
+                        Vector3 position = this.pressedCoins.transform.position;
+                        position.z = Coords.zPlayer + 20;
+                        this.pressedCoins.transform.position = position;
                         this.popScaleP = 1f;
                     }
                 }
-                num2 = 1f - (0.3f * (this.popTimerP / num));
+                alpha = 1f - (0.3f * (this.popTimerP / duration));
                 Color color2 = this.pressedCoins.color;
-                color2.a = num2;
+                color2.a = alpha;
                 this.pressedCoins.color = color2;
                 this.pressedCoins.characterSize = 15f + (this.presses * 0.2f);
                 if (this.pressedCoins.characterSize > 23f)
@@ -457,39 +455,38 @@ public class GUIPlay : MonoBehaviour
         this.pressedCoinsAfter.active = false;
         this.s_comboup = (AudioSource) GameObject.Find("S_ComboUp").GetComponent(typeof(AudioSource));
         this.best = Prefs.GetBestHeight() / Ref.HEIGHT_F;
-        int num = (int) Mathf.Floor((float) (this.best / 1000f));
-        int num2 = (int) (this.best - (num * 0x3e8));
-        if (num != 0)
+        int thousands = (int) Mathf.Floor(this.best / 1000f);
+        int rest = (int) (this.best - (thousands * 1000));
+        if (thousands != 0)
         {
-            this.bestS = RuntimeServices.op_Addition(RuntimeServices.op_Addition(num.ToString(), " "), num2.ToString("000"));
+            this.bestS = RuntimeServices.op_Addition(RuntimeServices.op_Addition(thousands.ToString(), " "), rest.ToString("000"));
         }
         else
         {
-            this.bestS = num2.ToString();
+            this.bestS = rest.ToString();
         }
         this.heightManager = (HeightManage) GameObject.Find("Scene").GetComponent(typeof(HeightManage));
         this.scene = (SceneManage) GameObject.Find("Scene").GetComponent(typeof(SceneManage));
         this.enabled = false;
         this.comboText = (TextMesh) GameObject.Find("comboText").GetComponent(typeof(TextMesh));
-        float middle = Coords.getMiddle();
         Vector3 position = this.comboText.transform.position;
-        position.x = middle;
+        position.x = Coords.getMiddle();
         this.comboText.transform.position = position;
         this.comboText.active = false;
     }
 
     public virtual void FixedUpdate()
     {
-        float num;
+        float duration;
         if (this.drawCount == 3)
         {
             this.drawCount = 0;
             if (this.entering1)
             {
                 this.enterTime1 += Time.deltaTime;
-                num = 0.2f;
-                this.offset1 = 200f - (200f * (this.enterTime1 / num));
-                if (this.enterTime1 >= num)
+                duration = 0.2f;
+                this.offset1 = 200f - (200f * (this.enterTime1 / duration));
+                if (this.enterTime1 >= duration)
                 {
                     this.entering1 = false;
                     this.offset1 = 0f;
@@ -498,9 +495,9 @@ public class GUIPlay : MonoBehaviour
             if (this.entering2)
             {
                 this.enterTime2 += Time.deltaTime;
-                num = 0.1f;
-                this.offset2 = 200f - (200f * (this.enterTime2 / num));
-                if (this.enterTime2 >= num)
+                duration = 0.1f;
+                this.offset2 = 200f - (200f * (this.enterTime2 / duration));
+                if (this.enterTime2 >= duration)
                 {
                     this.entering2 = false;
                     this.offset2 = 0f;
