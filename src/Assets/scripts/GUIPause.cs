@@ -44,22 +44,22 @@ public class GUIPause : MonoBehaviour
 
     public virtual void onResume()
     {
-        float num = this.resumeScale * this.widthF;
-        GUI.DrawTexture(new Rect((Screen.width / 2) - (num / 2f), this.resumePos * this.heightF, num, num), this.resumeIcon, ScaleMode.StretchToFill);
-        if (GUI.Button(new Rect((Screen.width / 2) - (num / 2f), this.resumePos * this.heightF, num, num), string.Empty, this.pauseStyle))
+        float size = this.resumeScale * this.widthF;
+        GUI.DrawTexture(new Rect((Screen.width / 2) - (size / 2f), this.resumePos * this.heightF, size, size), this.resumeIcon, ScaleMode.StretchToFill);
+        if (GUI.Button(new Rect((Screen.width / 2) - (size / 2f), this.resumePos * this.heightF, size, size), string.Empty, this.pauseStyle))
         {
             Time.timeScale = 1f;
             this.enabled = false;
-            ((GUIPlay) GameObject.Find("GUI").GetComponent<GUIPlay>()).enabled = true;
+            GameObject.Find("GUI").GetComponent<GUIPlay>().enabled = true;
         }
     }
 
     public virtual void onRestart()
     {
-        float num = (this.restartScale * this.widthF) * 0.7f;
-        float num2 = this.restartScale * this.widthF;
-        GUI.DrawTexture(new Rect((Screen.width / 2) - (num2 / 2f), this.restartPos * this.heightF, num2, num), this.restartIcon, ScaleMode.StretchToFill);
-        if (GUI.Button(new Rect((Screen.width / 2) - (num2 / 2f), (this.restartPos * this.heightF) - (num / 2f), num2, num * 2f), string.Empty, this.pauseStyle))
+        float height = (this.restartScale * this.widthF) * 0.7f;
+        float width = this.restartScale * this.widthF;
+        GUI.DrawTexture(new Rect((Screen.width / 2) - (width / 2f), this.restartPos * this.heightF, width, height), this.restartIcon, ScaleMode.StretchToFill);
+        if (GUI.Button(new Rect((Screen.width / 2) - (width / 2f), (this.restartPos * this.heightF) - (height / 2f), width, height * 2f), string.Empty, this.pauseStyle))
         {
             Time.timeScale = 1f;
             this.s_Click.Play();
