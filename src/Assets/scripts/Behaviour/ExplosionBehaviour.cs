@@ -121,19 +121,16 @@ public class ExplosionBehaviour : MonoBehaviour {
 	public void Free() {
 		
 		Vector3 scaleX = anim.scale;
-		float proportionX = 1;
-		scaleX.x = proportionX;
+		scaleX.x = 1;
 		anim.scale = scaleX;
 		Vector3 scaleY = anim.scale;
-		float proportionY = 1;
-		scaleY.y = proportionY;
+		scaleY.y = 1;
 		anim.scale = scaleY;
 		flashing = false;
 		anim.color = Color.white;
 		
 		Vector3 pos = transform.position;
-		float posY = -2000;
-		pos.y = posY;
+		pos.y = -2000;
 		transform.position = pos;
 		anim.StopAndResetFrame();
 		((ObjectPool)GameObject.Find("ExplosionPool").GetComponent(typeof(ObjectPool))).FreeRobot(gameObject);
@@ -146,12 +143,12 @@ public class ExplosionBehaviour : MonoBehaviour {
 		anim.Play("ExplosionMedium");
 		if(powers.power3active){
 			float proportion = 1.6f;
-			Vector3 scleX = anim.scale;
-			scleX.x = proportion;
-			anim.scale = scleX;
-			Vector3 scleY = anim.scale;
-			scleY.y = proportion;
-			anim.scale = scleY;
+			Vector3 scaleX = anim.scale;
+			scaleX.x = proportion;
+			anim.scale = scaleX;
+			Vector3 scaleY = anim.scale;
+			scaleY.y = proportion;
+			anim.scale = scaleY;
 		}
 	}
 	
@@ -162,12 +159,12 @@ public class ExplosionBehaviour : MonoBehaviour {
 		anim.Play("ExplosionSlow");
 		if(powers.power3active){
 			float proportion = 1.6f;
-			Vector3 scleX = anim.scale;
-			scleX.x = proportion;
-			anim.scale = scleX;
-			Vector3 scleY = anim.scale;
-			scleY.y = proportion;
-			anim.scale = scleY;
+			Vector3 scaleX = anim.scale;
+			scaleX.x = proportion;
+			anim.scale = scaleX;
+			Vector3 scaleY = anim.scale;
+			scaleY.y = proportion;
+			anim.scale = scaleY;
 		}
 	}
 	
