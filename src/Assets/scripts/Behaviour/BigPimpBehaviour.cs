@@ -88,10 +88,9 @@ public class BigPimpBehaviour : MonoBehaviour {
 					
 					baloonGroup.active = true;
 					
-					int phi = 50;
-					Vector3 newPosi = transform.localPosition;
-					newPosi.x = phi;
-					transform.localPosition = newPosi;
+					Vector3 endPos = transform.localPosition;
+					endPos.x = 50;
+					transform.localPosition = endPos;
 					
 					s_PimpEnter.Play ();
 				}
@@ -119,10 +118,9 @@ public class BigPimpBehaviour : MonoBehaviour {
 					leave = false;
 					timer = 0;
 					
-					int phi = 300;
-					Vector3 newPosi = transform.localPosition;
-					newPosi.x = phi;
-					transform.localPosition = newPosi;
+					Vector3 endPos = transform.localPosition;
+					endPos.x = 300;
+					transform.localPosition = endPos;
 				}
 			}
 		}
@@ -148,13 +146,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				
 				if(bot == 1){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 1.2f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 1.2f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 0.94f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 0.94f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "";
@@ -162,13 +158,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				}
 				if(bot == 2){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 3.3f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 3.3f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 0.94f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 0.94f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "";
@@ -176,13 +170,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				}
 				if(bot == 3){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 2.23f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 2.23f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 1.94f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 1.94f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "i bet you wont";
@@ -190,13 +182,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				}
 				if(bot == 4){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 2.49f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 2.49f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 1.94f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 1.94f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "How tall is this";
@@ -204,13 +194,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				}
 				if(bot == 5){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 4.03f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 4.03f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 1.94f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 1.94f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "where did you learn to punch??";
@@ -219,13 +207,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				
 				if(bot == 6){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 2.97f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 2.97f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 1.93f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 1.93f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "What do you have";
@@ -234,13 +220,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				
 				if(bot == 7){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 4.6f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 4.6f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 1.85f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 1.85f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "i'm making a movie about a robot";
@@ -249,13 +233,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				
 				if(bot == 8){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 2.91f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 2.91f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 1.94f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 1.94f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "you can do a lot in";
@@ -264,13 +246,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				
 				if(bot == 9){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 2.43f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 2.43f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 0.96f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 0.96f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "";
@@ -279,13 +259,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				
 				if(bot == 10){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 3.29f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 3.29f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 1.87f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 1.87f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "if only you had some kind";
@@ -294,13 +272,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				
 				if(bot == 11){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 3.7f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 3.7f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 1.9f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 1.9f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "tip: you can press the screen";
@@ -310,13 +286,11 @@ public class BigPimpBehaviour : MonoBehaviour {
 				
 				if(bot == 12){
 					Vector3 scaleXb = baloon.scale;
-					float proportionX = 2.9f;
-					scaleXb.x = proportionX;
+					scaleXb.x = 2.9f;
 					baloon.scale = scaleXb;
 					
 					Vector3 scaleYb = baloon.scale;
-					float proportionY = 1.9f;
-					scaleYb.y = proportionY;
+					scaleYb.y = 1.9f;
 					baloon.scale = scaleYb;
 					
 					baloonTextUp.text = "TOASTY!!";
