@@ -34,22 +34,22 @@ public class ClockBehaviour : MonoBehaviour {
 				int intTime = (int)totalTime;
 	
 				/// First number on the clock		
-				int a = Mathf.FloorToInt (totalTime / 10);
+				int tens = Mathf.FloorToInt (totalTime / 10);
 	
 				/// Removes the number just checked from the stream, leaving the next number intact		
-				int aA = Mathf.FloorToInt (totalTime - a * 10);			
+				int units = Mathf.FloorToInt (totalTime - tens * 10);			
 		
 				/// Removes all useless decimal values to get the tenths value (1/10)	
-				int b = Mathf.FloorToInt ((totalTime - intTime) * 10);
+				int tenths = Mathf.FloorToInt ((totalTime - intTime) * 10);
 			
 				/// Removes all useless decimal values to get the hundredths value (1/100)		
-				int c = Mathf.FloorToInt ((totalTime - intTime) * 100 - b * 10);	
+				int hundredths = Mathf.FloorToInt ((totalTime - intTime) * 100 - tenths * 10);	
     
 				/// Sets them into their objects.
-				number1.setNumber (a);
-				number2.setNumber (aA);
-				number3.setNumber (b);
-				number4.setNumber (c);
+				number1.setNumber (tens);
+				number2.setNumber (units);
+				number3.setNumber (tenths);
+				number4.setNumber (hundredths);
 		}
 	
 		/// Empty entry point of the script.
