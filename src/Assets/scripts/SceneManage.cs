@@ -572,11 +572,9 @@ public class SceneManage : MonoBehaviour
 				y = boss.transform.position.y + 50;
 				boss.transform.position = new Vector3(boss.transform.position.x, y, boss.transform.position.z);
 				
-				int z = Coords.zBossFront; 
-				boss.transform.position = new Vector3(boss.transform.position.x, boss.transform.position.y, z);
+				boss.transform.position = new Vector3(boss.transform.position.x, boss.transform.position.y, Coords.zBossFront);
 				
-				int z2 = Coords.zDarknessFront; 
-				darkness.transform.position = new Vector3(darkness.transform.position.x, darkness.transform.position.y, z2);
+				darkness.transform.position = new Vector3(darkness.transform.position.x, darkness.transform.position.y, Coords.zDarknessFront);
 				bossAnim.Play("ImpactMaxDestroy");
 			}
 		}
@@ -599,17 +597,14 @@ public class SceneManage : MonoBehaviour
 				rocks.active = false;
 				rope.active = false;
 				
-				int x0 = 312; 
-				felix.transform.position = new Vector3(x0, felix.transform.position.y, felix.transform.position.z);
+				felix.transform.position = new Vector3(312, felix.transform.position.y, felix.transform.position.z);
 				
-				int y = 10;
-				felix.transform.position = new Vector3(felix.transform.position.x, y, felix.transform.position.z);
+				felix.transform.position = new Vector3(felix.transform.position.x, 10, felix.transform.position.z);
 				
 				felixAnim.Play("Impact3Hold");
 				felixAnim.color = Color.white;
 				
-				int z = Coords.zDarknessBack; 
-				darkness.transform.position = new Vector3(darkness.transform.position.x, darkness.transform.position.y, z);
+				darkness.transform.position = new Vector3(darkness.transform.position.x, darkness.transform.position.y, Coords.zDarknessBack);
 				SetDarkness(0.6f);
 			}
 		}
@@ -714,8 +709,7 @@ public class SceneManage : MonoBehaviour
 		
 		shine.active = false;
 
-		int z = 10;
-		ringfront.transform.position = new Vector3(ringfront.transform.position.x, ringfront.transform.position.y, z);
+		ringfront.transform.position = new Vector3(ringfront.transform.position.x, ringfront.transform.position.y, 10);
 		ringfront.active = true;
 		
 		ringfloor.active = true;
@@ -731,21 +725,15 @@ public class SceneManage : MonoBehaviour
 		spreading = false;
 		spreadTime = 0;
 
-		int x = 0;
-		bossLeft.transform.position = new Vector3(x, bossLeft.transform.position.y, bossLeft.transform.position.z);
-		int y = 0;
-		bossLeft.transform.position = new Vector3(bossLeft.transform.position.x, y, bossLeft.transform.position.z);
+		bossLeft.transform.position = new Vector3(0, bossLeft.transform.position.y, bossLeft.transform.position.z);
+		bossLeft.transform.position = new Vector3(bossLeft.transform.position.x, 0, bossLeft.transform.position.z);
 
-		int x2 = 269;
-		bossRight.transform.position = new Vector3(x2, bossRight.transform.position.y, bossRight.transform.position.z);
-		int y2 = 0;
-		bossRight.transform.position = new Vector3(bossRight.transform.position.x, y2, bossRight.transform.position.z);
+		bossRight.transform.position = new Vector3(269, bossRight.transform.position.y, bossRight.transform.position.z);
+		bossRight.transform.position = new Vector3(bossRight.transform.position.x, 0, bossRight.transform.position.z);
 		
-		int z2 = Coords.zBossBack; 
-		boss.transform.position = new Vector3(boss.transform.position.x, boss.transform.position.y, z2);
+		boss.transform.position = new Vector3(boss.transform.position.x, boss.transform.position.y, Coords.zBossBack);
 		
-		int z3 = Coords.zDarknessBack; 
-		darkness.transform.position = new Vector3(darkness.transform.position.x, darkness.transform.position.y, z3);
+		darkness.transform.position = new Vector3(darkness.transform.position.x, darkness.transform.position.y, Coords.zDarknessBack);
 		
 		darkness.color = new Color(darkness.color.r, darkness.color.g, darkness.color.b, 0f);
 		
@@ -758,8 +746,7 @@ public class SceneManage : MonoBehaviour
 		
 		buildlevel();
 		
-		int y3 = 1; 
-		felix.transform.localScale = new Vector3(felix.transform.localScale.x, y3, felix.transform.localScale.z);
+		felix.transform.localScale = new Vector3(felix.transform.localScale.x, 1, felix.transform.localScale.z);
 		
 		felixAnim.color = Color.white;
 		fistAnim.color = Color.white;
@@ -878,11 +865,9 @@ public class SceneManage : MonoBehaviour
 
 		((FelixBehaviour)felix.GetComponent(typeof(FelixBehaviour))).Impact();
 		
-		int x = 250; 
-		felix.transform.position = new Vector3(x, felix.transform.position.y, felix.transform.position.z);
+		felix.transform.position = new Vector3(250, felix.transform.position.y, felix.transform.position.z);
 		
-		int y = 269; 
-		felix.transform.position = new Vector3(felix.transform.position.x, y, felix.transform.position.z);
+		felix.transform.position = new Vector3(felix.transform.position.x, 269, felix.transform.position.z);
 		
 		float x2 = boss.transform.position.x + -114; 
 		boss.transform.position = new Vector3(x2, boss.transform.position.y, boss.transform.position.z);
@@ -904,17 +889,13 @@ public class SceneManage : MonoBehaviour
 
 		((FelixBehaviour)felix.GetComponent(typeof(FelixBehaviour))).Impact();
 		
-		int x = 250; 
-		felix.transform.position = new Vector3(x, felix.transform.position.y, felix.transform.position.z);
+		felix.transform.position = new Vector3(250, felix.transform.position.y, felix.transform.position.z);
 		
-		int y = 269; 
-		felix.transform.position = new Vector3(felix.transform.position.x, y, felix.transform.position.z);
+		felix.transform.position = new Vector3(felix.transform.position.x, 269, felix.transform.position.z);
 		
-		int x2 = 135; 
-		boss.transform.position = new Vector3(x2, boss.transform.position.y, boss.transform.position.z);
+		boss.transform.position = new Vector3(135, boss.transform.position.y, boss.transform.position.z);
 		
-		int y2 = 176;
-		boss.transform.position = new Vector3(boss.transform.position.x, y2, boss.transform.position.z);
+		boss.transform.position = new Vector3(boss.transform.position.x, 176, boss.transform.position.z);
 		
 		felixAnim.Play("Impact2");
 		fistAnim.Play("Impact");
@@ -941,11 +922,9 @@ public class SceneManage : MonoBehaviour
 
 		pimp.gameObject.active = false;
 		
-		int x = 183; 
-		boss.transform.position = new Vector3(x, boss.transform.position.y, boss.transform.position.z);
+		boss.transform.position = new Vector3(183, boss.transform.position.y, boss.transform.position.z);
 		
-		int y = 188; 
-		boss.transform.position = new Vector3(boss.transform.position.x, y, boss.transform.position.z);
+		boss.transform.position = new Vector3(boss.transform.position.x, 188, boss.transform.position.z);
 
 		((ScreenPosArena)boss.GetComponent(typeof(ScreenPosArena))).isActive = false;
 		((FelixBehaviour)felix.GetComponent(typeof(FelixBehaviour))).Impact();
@@ -959,21 +938,17 @@ public class SceneManage : MonoBehaviour
 	
 	
 	public virtual void CallImpact4Animation (){
-		int x = 10000; 
-		trigger.transform.position = new Vector3(x, trigger.transform.position.y, trigger.transform.position.z);
+		trigger.transform.position = new Vector3(10000, trigger.transform.position.y, trigger.transform.position.z);
 
 		((FelixBehaviour)felix.GetComponent(typeof(FelixBehaviour))).Impact();
-		int x2 = 10000; 
-		felix.transform.position = new Vector3(x2, felix.transform.position.y, felix.transform.position.z);
+		felix.transform.position = new Vector3(10000, felix.transform.position.y, felix.transform.position.z);
 		
-		int x3 = 10000;
 		Vector3 arenaPos = GameObject.Find("ArenaScene").transform.position;
-		arenaPos.x = x3;
+		arenaPos.x = 10000;
 		GameObject.Find("ArenaScene").transform.position = arenaPos;
-		int x4 = 10000;
 		if(GameObject.Find("PressedCoins") != null){
 			Vector3 coinsPos = GameObject.Find("PressedCoins").transform.position;
-			coinsPos.x = x4;
+			coinsPos.x = 10000;
 			GameObject.Find("PressedCoins").transform.position = coinsPos;
 		}
 		((UnityEngine.Behaviour)hud.GetComponent(typeof(GUIPlay))).enabled = false;
@@ -1060,8 +1035,7 @@ public class SceneManage : MonoBehaviour
 		
 		obj.transform.position = new Vector3(obj.transform.position.x, y, obj.transform.position.z);
 		
-		int x = 0; 
-		obj.transform.position = new Vector3(x, obj.transform.position.y, obj.transform.position.z);
+		obj.transform.position = new Vector3(0, obj.transform.position.y, obj.transform.position.z);
 		
 		obj.transform.position = new Vector3(obj.transform.position.x, obj.transform.position.y, z);
 		((Scrolling)obj.GetComponent(typeof(Scrolling))).manager = this;
@@ -1293,8 +1267,7 @@ public class SceneManage : MonoBehaviour
 		CurrentScene = Arena;
 		heightmanager.Restart();
 		
-		GameObject arena = null;
-		arena = GameObject.Find("ArenaScene");
+		GameObject arena = GameObject.Find("ArenaScene");
 		
 		((ArenaManager)arena.GetComponent(typeof(ArenaManager))).ArenaRestart();
 		
@@ -1530,11 +1503,9 @@ public class SceneManage : MonoBehaviour
 				felixAnim.Play("Impact3");
 				fistAnim.Play("Impact3");
 				
-				int x = 288; 
-				felix.transform.position = new Vector3(x, felix.transform.position.y, felix.transform.position.z);
+				felix.transform.position = new Vector3(288, felix.transform.position.y, felix.transform.position.z);
 				
-				int y = 185; 
-				felix.transform.position = new Vector3(felix.transform.position.x, y, felix.transform.position.z);
+				felix.transform.position = new Vector3(felix.transform.position.x, 185, felix.transform.position.z);
 				
 				felixAnim.color = Color.gray;
 				fistAnim.color = Color.gray;
@@ -1578,68 +1549,50 @@ public class SceneManage : MonoBehaviour
 		GameObject shine = GameObject.Find("ShineBoss");
 		shineCounter++;
 		if(shineCounter == 1){
-			int x = 210; 
-			shine.transform.localPosition = new Vector3(x, shine.transform.localPosition.y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(210, shine.transform.localPosition.y, shine.transform.localPosition.z);
 			
-			int y = 168; 
-			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, 168, shine.transform.localPosition.z);
 			shineAnim.Play("Shine");
 			s_ImpactSplit3.Play();
 		}else if(shineCounter == 2){
-			int x = 90; 
-			shine.transform.localPosition = new Vector3(x, shine.transform.localPosition.y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(90, shine.transform.localPosition.y, shine.transform.localPosition.z);
 			
-			int y = 54; 
-			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, 54, shine.transform.localPosition.z);
 			shineAnim.Play("Shine");
 		}else if(shineCounter == 3){
-			int x = 200; 
-			shine.transform.localPosition = new Vector3(x, shine.transform.localPosition.y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(200, shine.transform.localPosition.y, shine.transform.localPosition.z);
 			
-			int y = 100; 
-			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, 100, shine.transform.localPosition.z);
 			shineAnim.Play("Shine");
 		}else if(shineCounter == 4){
-			int x = 100; 
-			shine.transform.localPosition = new Vector3(x, shine.transform.localPosition.y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(100, shine.transform.localPosition.y, shine.transform.localPosition.z);
 			
-			int y = 2; 
-			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, 2, shine.transform.localPosition.z);
 			shineAnim.Play("Shine");
 		}else if(shineCounter == 5){
-			int x = 180; 
-			shine.transform.localPosition = new Vector3(x, shine.transform.localPosition.y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(180, shine.transform.localPosition.y, shine.transform.localPosition.z);
 			
-			int y = 175; 
-			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, 175, shine.transform.localPosition.z);
 			shineAnim.Play("Shine");
 		}else if(shineCounter == 6){
-			int x = 120; 
-			shine.transform.localPosition = new Vector3(x, shine.transform.localPosition.y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(120, shine.transform.localPosition.y, shine.transform.localPosition.z);
 			
-			int y = 35; 
-			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, 35, shine.transform.localPosition.z);
 			shineAnim.Play("Shine");
 		}else if(shineCounter == 7){
-			int x = 180; 
-			shine.transform.localPosition = new Vector3(x, shine.transform.localPosition.y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(180, shine.transform.localPosition.y, shine.transform.localPosition.z);
 			
-			int y = 102; 
-			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, 102, shine.transform.localPosition.z);
 			shineAnim.Play("Shine");
 		}else if(shineCounter == 8){
-			int x = 120; 
-			shine.transform.localPosition = new Vector3(x, shine.transform.localPosition.y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(120, shine.transform.localPosition.y, shine.transform.localPosition.z);
 			
-			int y = 167; 
-			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, 167, shine.transform.localPosition.z);
 			shineAnim.Play("Shine");
 		}else if(shineCounter == 9){
-			int x = 150; 
-			shine.transform.localPosition = new Vector3(x, shine.transform.localPosition.y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(150, shine.transform.localPosition.y, shine.transform.localPosition.z);
 			
-			int y = 67; 
-			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, y, shine.transform.localPosition.z);
+			shine.transform.localPosition = new Vector3(shine.transform.localPosition.x, 67, shine.transform.localPosition.z);
 			shineAnim.Play("Shine");
 		}
 	}
@@ -1647,8 +1600,7 @@ public class SceneManage : MonoBehaviour
 	public virtual void FlashWhite (float duration, float alpha, bool fade)
 	{
 		flashingWhite = true;
-		float a = alpha;
-		whiteness.color = new Color(whiteness.color.r, whiteness.color.g, whiteness.color.b, a);
+		whiteness.color = new Color(whiteness.color.r, whiteness.color.g, whiteness.color.b, alpha);
 		flashingWhiteTime = duration;
 		flashingWhiteDuration = duration;
 		flashingWhiteAlpha = alpha;
@@ -1658,9 +1610,8 @@ public class SceneManage : MonoBehaviour
 	public virtual void FlashBlack (float duration, float alpha, bool fade, bool invert)
 	{
 		flashingBlack = true;
-		float a = alpha;
 		
-		darkness.color = new Color(darkness.color.r, darkness.color.g, darkness.color.b, a);
+		darkness.color = new Color(darkness.color.r, darkness.color.g, darkness.color.b, alpha);
 		flashingBlackTime = duration;
 		flashingBlackDuration = duration;
 		flashingBlackAlpha = alpha;
@@ -1670,8 +1621,7 @@ public class SceneManage : MonoBehaviour
 	
 	public virtual void SetDarkness (float alpha)
 	{
-		float a = alpha;
-		darkness.color = new Color(darkness.color.r, darkness.color.g, darkness.color.b, a);
+		darkness.color = new Color(darkness.color.r, darkness.color.g, darkness.color.b, alpha);
 		
 		darknessPermA = alpha;
 	}
