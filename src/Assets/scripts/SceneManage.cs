@@ -932,7 +932,7 @@ public class SceneManage : MonoBehaviour
 		fistAnim.Play("Clear");
 		bossAnim.Play("ImpactMaxPre");
 		((GUIPlay)hud.GetComponent(typeof(GUIPlay))).onDisable();
-		((UnityEngine.Behaviour)hud.GetComponent(typeof(GUIPlay))).enabled = false;
+		((GUIPlay)hud.GetComponent(typeof(GUIPlay))).enabled = false;
 		trigger.active = false;
 	}
 	
@@ -951,7 +951,7 @@ public class SceneManage : MonoBehaviour
 			coinsPos.x = 10000;
 			GameObject.Find("PressedCoins").transform.position = coinsPos;
 		}
-		((UnityEngine.Behaviour)hud.GetComponent(typeof(GUIPlay))).enabled = false;
+		((GUIPlay)hud.GetComponent(typeof(GUIPlay))).enabled = false;
 		earthDestroy = true;
 	}
 	
@@ -975,13 +975,13 @@ public class SceneManage : MonoBehaviour
 	{
 			lastIndex1 = 0;
 			lastCoord1 = Coords.totalHeight();
-			levelObjs1 = new int[(int)(90000)];
-			levelCoords1 = new float[(int)(90000)];
+			levelObjs1 = new int[90000];
+			levelCoords1 = new float[90000];
 			
 			lastIndex2 = 0;
 			lastCoord2 = Coords.totalHeight();
-			levelObjs2 = new int[(int)(90000)];
-			levelCoords2 = new float[(int)(90000)];
+			levelObjs2 = new int[90000];
+			levelCoords2 = new float[90000];
 					
 			buildPattern1();
 			
@@ -1277,8 +1277,8 @@ public class SceneManage : MonoBehaviour
 	
 	public virtual void ShowScore(){
 		((GUIPlay)hud.GetComponent(typeof(GUIPlay))).onDisable();
-		((UnityEngine.Behaviour)hud.GetComponent(typeof(GUIPlay))).enabled = false;
-		((UnityEngine.Behaviour)hud.GetComponent(typeof(GUIScore))).enabled = true;
+		((GUIPlay)hud.GetComponent(typeof(GUIPlay))).enabled = false;
+		((GUIScore)hud.GetComponent(typeof(GUIScore))).enabled = true;
 		((GUIScore)hud.GetComponent(typeof(GUIScore))).ShowDinamic();
 	}
 	
@@ -1518,7 +1518,7 @@ public class SceneManage : MonoBehaviour
 			}
 		}else if(clip.name == "ImpactMaxDestroy"){
 			if(frame.eventInt == 0){
-				((UnityEngine.Behaviour)hud.GetComponent(typeof(GUIPlay))).enabled = false;
+				((GUIPlay)hud.GetComponent(typeof(GUIPlay))).enabled = false;
 				FlashWhite(1/clip.fps, 0.6f, false);
 			}else if(frame.eventInt == 1){
 				FlashBlack(1/clip.fps, 1f, false, false);
