@@ -243,7 +243,7 @@ public class HeightManage : MonoBehaviour
             }
         }
         
-        if (run_time >= (60) && felix.attacking == false && !frenzy && !ended)
+        if (run_time >= 60 && felix.attacking == false && !frenzy && !ended)
         {
             //felix cant smash, so he stop bouncing and smashing the robots so the match can be ended
             felix.CantSmash();
@@ -268,7 +268,7 @@ public class HeightManage : MonoBehaviour
         {
             if(player_speed <= 0){
                 scene.CallHold();
-                Prefs.SetLastHeight((int)roundMaxHeight);
+                Prefs.SetLastHeight(roundMaxHeight);
                 Fall();
             }
 
@@ -416,9 +416,7 @@ public class HeightManage : MonoBehaviour
                 boostValue = 0;
                 
                 //player speed reduced, does 1000 force affect to the vertical velocity reduction
-                float speed_resistance;
-                speed_resistance = 0;
-                speed_resistance = player_speed + 1000;
+                float speed_resistance = player_speed + 1000;
                 
                 //reduce player velocity towards -1000
                 player_speed += -speed_resistance * Time.deltaTime;
@@ -512,8 +510,7 @@ public class HeightManage : MonoBehaviour
         if (powers.power3active)
             quant += quant;
         showBoostText((int)quant);
-        float boostLeft;
-        boostLeft = 0;
+        float boostLeft = 0;
         if (boostTime > 0)
             boostLeft = boostTime * boostValue / Ref.HEIGHT_F;
         float boostSum = quant + boostLeft;
@@ -553,11 +550,9 @@ public class HeightManage : MonoBehaviour
         scene.FlashBlack(0.2f,0.6f, true, true);
         scene.frenzy = true;//frenzy to true -> again multiple checkup (the frenzy verification is needed throughout the whole code in some extent)
         AdjustRound();//the frenzy's shorter round delay
-        GameObject[] pipelist;
-        pipelist = GameObject.FindGameObjectsWithTag("pipe");
+        GameObject[] pipelist = GameObject.FindGameObjectsWithTag("pipe");
         foreach (var pipe in pipelist){//for each pipe, flash the pipes (lit them in red?)
-                Scrolling scroll;
-                scroll = (Scrolling)pipe.GetComponent(typeof(Scrolling));
+                Scrolling scroll = (Scrolling)pipe.GetComponent(typeof(Scrolling));
                 scroll.Flash();
         }
         
@@ -570,8 +565,7 @@ public class HeightManage : MonoBehaviour
     //end the frenzy
     public void EndFrenzy()
     {
-        bool var = true;
-        if ( frenzy == var)
+        if (frenzy)
             s_FrenzyEnd.Play();
         
         frenzy = false;//turn the frenzy off
@@ -582,11 +576,9 @@ public class HeightManage : MonoBehaviour
         scene.frenzy = false;//turn the function off
         AdjustRound();//back to the normal round delay
         //flash the pipes off in the pipes pool
-        GameObject[] pipelist;
-        pipelist = GameObject.FindGameObjectsWithTag("pipe");
+        GameObject[] pipelist = GameObject.FindGameObjectsWithTag("pipe");
         foreach (var pipe in pipelist){
-            Scrolling scroll;
-            scroll = (Scrolling)pipe.GetComponent(typeof(Scrolling));
+            Scrolling scroll = (Scrolling)pipe.GetComponent(typeof(Scrolling));
             scroll.NoFlash();
         }
         
@@ -723,8 +715,7 @@ public class HeightManage : MonoBehaviour
     //method for jumping, boost player, through utilities in the game and Felix's smashes (Robots which initiate a boost)
     public void Jump()
     {
-        float level;
-        level =  bar.CheckLevel();//the length of the level to use as variables
+        float level = bar.CheckLevel();//the length of the level to use as variables
         scene.CallJumpAnimation((int)level);//jump to the top
         BouncerSuspend();//stop the bouncing
         ini_speed = (4000 + ((level/14) * 4000) ) *multiplier;//player speed increased (increasing force, getting higher up to the sky)
@@ -816,8 +807,7 @@ public class HeightManage : MonoBehaviour
         s_rocketFall.Play ();//idle loop
         s_rocketWind.Play ();//wind loop
         
-        int fist;
-        fist = Prefs.GetActiveFist();//get the active item
+        int fist = Prefs.GetActiveFist();//get the active item
         
         //get the respective audioSource for the falling state to be played, one rocket loop for each glove
 
@@ -930,16 +920,14 @@ public class HeightManage : MonoBehaviour
     //finger pressed on the scene while the falling is on-going: adds fall presses (rarely big ones) and starts the fast fall
     public void FallTouchYes()
     {
-        bool var = true;
-        if (scene.CurrentScene == SceneManage.Falling && FingerUp == var)
+        if (scene.CurrentScene == SceneManage.Falling && FingerUp)
         {
             float rand = Random.value;
             //check probabilities
             int easy = 1;
             int regular = 100;
             int rare = 500;
-            float prob;
-            prob = 0;
+            float prob = 0;
 
             if (rand <= 0.006f && player_level > 5 ) {
                 prob = rare;
@@ -953,7 +941,7 @@ public class HeightManage : MonoBehaviour
             }
             
             if (scrap_doubler) prob = 2 * prob;
-            fallPresses += (int)(prob);//fall presses get added for different situations in the button pressing falling process
+            fallPresses += (int)prob;//fall presses get added for different situations in the button pressing falling process
             guiPlay.popPresses(fallPresses);//show the presses on-screen
             FingerUp = false;//update fingerUp variable
             felix.FastFall ();
@@ -1085,12 +1073,8 @@ public class HeightManage : MonoBehaviour
                     else
                         Combo (combo + 1);
                     felix.combo = combo;
-                    float com1;
-                    float com2;
-                    com1 = (float)combo;
-                    com2 =(float) Ref.FRENZY_NUM;
                     
-                    scene.SetDarkness (0.25f * (com1/com2));
+                    scene.SetDarkness (0.25f * ((float)combo / Ref.FRENZY_NUM));
                     guiPlay.setCombo(combo);
                 }
                 else//otherwise reset the combo time
@@ -1208,8 +1192,7 @@ public class HeightManage : MonoBehaviour
     //adjust round delay, shorter during a frenzy
     public void AdjustRound()
     {
-        float delay;
-        delay = 0;
+        float delay = 0;
         if (scene.frenzy)
             delay = 0.1f;
         else
@@ -1238,8 +1221,7 @@ public class HeightManage : MonoBehaviour
     //start the scrap catching, answer the call of this machine
     public void caughtScrap(GameObject scrapIn)
     {
-        ScrapBehaviour script_scrap;
-        script_scrap = (ScrapBehaviour)scrapIn.GetComponent(typeof(ScrapBehaviour));//fetch value from game object
+        ScrapBehaviour script_scrap = (ScrapBehaviour)scrapIn.GetComponent(typeof(ScrapBehaviour));//fetch value from game object
         if (scrap_doubler) {
             scrap+= 2;//if coin doubler is activated by the item, double the scrap for the little cash register comparison and calculations
         }else
