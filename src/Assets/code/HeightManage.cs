@@ -1252,9 +1252,9 @@ public class HeightManage : MonoBehaviour
             float smoothTime = 0.1f;
             float yVelocity = 0.0f;
 
-            float sphereY = Mathf.SmoothDamp(felix.gameObject.transform.position.y, bouncerFelix + offsetF, ref yVelocity, smoothTime);
+            float felixY = Mathf.SmoothDamp(felix.gameObject.transform.position.y, bouncerFelix + offsetF, ref yVelocity, smoothTime);
             Vector3 felixPos = felix.gameObject.transform.position;
-            felixPos.y = sphereY;
+            felixPos.y = felixY;
             felix.gameObject.transform.position = felixPos;
 
 
@@ -1265,7 +1265,7 @@ public class HeightManage : MonoBehaviour
             else
                 fMax = 150;
                 
-            if (Mathf.Abs(sphereY - bouncerFelix) < fMax  && !felix.boostAnimation)
+            if (Mathf.Abs(felixY - bouncerFelix) < fMax  && !felix.boostAnimation)
             {
                 if (felixIsHome == false)
                     felix.isHome();
@@ -1280,9 +1280,9 @@ public class HeightManage : MonoBehaviour
         offsetM = Mathf.Clamp(offsetM, 0, 100);
         float smoothTime2 = 0.01f;
         float yVelocity2 = 0.0f;
-        float sphereY2 = Mathf.SmoothDamp(matrix.transform.position.y, Ref.MATRIXNORM - offsetM, ref yVelocity2, smoothTime2);
+        float matrixY = Mathf.SmoothDamp(matrix.transform.position.y, Ref.MATRIXNORM - offsetM, ref yVelocity2, smoothTime2);
         Vector3 matrixPos = matrix.transform.position;
-        matrixPos.y = sphereY2;
+        matrixPos.y = matrixY;
         matrix.transform.position = matrixPos;
     }
     
