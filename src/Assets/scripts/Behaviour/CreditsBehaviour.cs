@@ -12,8 +12,8 @@ public class CreditsBehaviour : MonoBehaviour {
 	private tk2dSpriteAnimator prideza;
 	private tk2dSpriteAnimator norvavio;
 	
-	private tk2dSpriteAnimator pEyes;
-	private tk2dSpriteAnimator zEyes;
+	private tk2dSpriteAnimator pridezaEyes;
+	private tk2dSpriteAnimator norvavioEyes;
 	
 	private tk2dSprite pic1;
 	private tk2dSprite pic2;
@@ -50,8 +50,8 @@ public class CreditsBehaviour : MonoBehaviour {
 		prideza = (tk2dSpriteAnimator)GameObject.Find("Prideza").GetComponent(typeof(tk2dSpriteAnimator));
 		norvavio = (tk2dSpriteAnimator)GameObject.Find("Norvavio").GetComponent(typeof(tk2dSpriteAnimator));
 		
-		pEyes = (tk2dSpriteAnimator)GameObject.Find("PridezaEyes").GetComponent(typeof(tk2dSpriteAnimator));
-		zEyes = (tk2dSpriteAnimator)GameObject.Find("NorvavioEyes").GetComponent(typeof(tk2dSpriteAnimator));
+		pridezaEyes = (tk2dSpriteAnimator)GameObject.Find("PridezaEyes").GetComponent(typeof(tk2dSpriteAnimator));
+		norvavioEyes = (tk2dSpriteAnimator)GameObject.Find("NorvavioEyes").GetComponent(typeof(tk2dSpriteAnimator));
 		
 		prideza.AnimationCompleted = AnimComplete;
 		norvavio.AnimationCompleted = AnimComplete;
@@ -97,7 +97,7 @@ public class CreditsBehaviour : MonoBehaviour {
 		if(pridezaBlink){
 			pridezaTime -= Time.deltaTime;
 			if(pridezaTime <= 0){
-				pEyes.Play("PridezaEyes");
+				pridezaEyes.Play("PridezaEyes");
 				pridezaTime = 3 + Random.value*3;
 			}
 		}
@@ -105,7 +105,7 @@ public class CreditsBehaviour : MonoBehaviour {
 		if(norvavioBlink){
 		norvavioTime -= Time.deltaTime;
 			if(norvavioTime <= 0){
-				zEyes.Play("NorvavioEyes");
+				norvavioEyes.Play("NorvavioEyes");
 				norvavioTime = 4 + Random.value*4;
 			}
 		}
@@ -126,7 +126,7 @@ public class CreditsBehaviour : MonoBehaviour {
 						if(prideza.transform.position.y + ((tk2dSprite)GameObject.Find("Prideza").GetComponent(typeof(tk2dSprite))).GetBounds().size.y > pos.y){
 							prideza.Play("helloPridezaPre");
 							pridezaBlink = false;
-							pEyes.active = false;
+							pridezaEyes.active = false;
 						}
 					}
 				}
@@ -138,7 +138,7 @@ public class CreditsBehaviour : MonoBehaviour {
 						if(norvavio.transform.position.y + ((tk2dSprite)GameObject.Find("Norvavio").GetComponent(typeof(tk2dSprite))).GetBounds().size.y > pos.y){
 							norvavio.Play("helloNorvavioPre");
 							norvavioBlink = false;
-							zEyes.active = false;
+							norvavioEyes.active = false;
 						}
 					}
 				}
@@ -214,11 +214,11 @@ public class CreditsBehaviour : MonoBehaviour {
 	public void AnimComplete (tk2dSpriteAnimator caller, tk2dSpriteAnimationClip currentClip){
 		
 		if(currentClip.name == "helloPrideza"){
-			pEyes.active = true;
+			pridezaEyes.active = true;
 			pridezaBlink = true;
 		}
 		else if(currentClip.name == "helloNorvavio"){
-			zEyes.active = true;
+			norvavioEyes.active = true;
 			norvavioBlink = true;
 		}
 		
