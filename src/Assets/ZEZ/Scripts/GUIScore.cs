@@ -624,17 +624,13 @@ public class GUIScore : MonoBehaviour
 			
 			float totalTime = 1.0f;
 			
-			double moveCoordinate = -183.0f-(1000.0f-Ease.outCubic(enteringAchieveTime,0,1000,totalTime));
+			Vector3 rowBotPos = GameObject.Find("achieveRowBot").transform.localPosition;
+			rowBotPos.y = -183.0f-(1000.0f-Ease.outCubic(enteringAchieveTime,0,1000,totalTime));
+			GameObject.Find("achieveRowBot").transform.localPosition = rowBotPos;
 			
-			Vector3 achievePos = GameObject.Find("achieveRowBot").transform.localPosition;
-			achievePos.y = (float)moveCoordinate;
-			GameObject.Find("achieveRowBot").transform.localPosition = achievePos;
-			
-			double moveCoordinate2 = -183.0f-(1000.0f-Ease.outCubic(enteringAchieveTime,0,1000,totalTime));
-			
-			Vector3 achievePos2 = GameObject.Find("achieveRowTop").transform.localPosition;
-			achievePos2.y = (float)moveCoordinate2;
-			GameObject.Find("achieveRowTop").transform.localPosition = achievePos2;
+			Vector3 rowTopPos = GameObject.Find("achieveRowTop").transform.localPosition;
+			rowTopPos.y = -183.0f-(1000.0f-Ease.outCubic(enteringAchieveTime,0,1000,totalTime));
+			GameObject.Find("achieveRowTop").transform.localPosition = rowTopPos;
 			
 			if(enteringAchieveTime >= totalTime)
 			{
@@ -730,14 +726,12 @@ public class GUIScore : MonoBehaviour
 				lvl.a = alphaLine1;
 				level1.color = lvl;
 				
-				float scaleLine1X = 2-perk1time/enterTime;
 				Vector3 scaleScrap = perk1.transform.localScale;
-				scaleScrap.x = scaleLine1X;
+				scaleScrap.x = 2-perk1time/enterTime;
 				perk1.transform.localScale = scaleScrap;
 				
-				float scaleLine1Y = 2-perk1time/enterTime;
 				Vector3 scaleScrap2 = perk1.transform.localScale;
-				scaleScrap2.y = scaleLine1Y;
+				scaleScrap2.y = 2-perk1time/enterTime;
 				perk1.transform.localScale = scaleScrap2;
 			}
 		}
@@ -753,14 +747,12 @@ public class GUIScore : MonoBehaviour
 				lvl.a = alphaLine1;
 				level2.color = lvl;
 				
-				float scaleLine1X = 2-perk2time/enterTime;
 				Vector3 scaleScrap = perk2.transform.localScale;
-				scaleScrap.x = scaleLine1X;
+				scaleScrap.x = 2-perk2time/enterTime;
 				perk2.transform.localScale = scaleScrap;
 				
-				float scaleLine1Y = 2-perk2time/enterTime;
 				Vector3 scaleScrap2 = perk2.transform.localScale;
-				scaleScrap2.y = scaleLine1Y;
+				scaleScrap2.y = 2-perk2time/enterTime;
 				perk2.transform.localScale = scaleScrap2;
 			}
 		}
@@ -776,14 +768,12 @@ public class GUIScore : MonoBehaviour
 				lvl.a = alphaLine1;
 				level3.color = lvl;
 				
-				float scaleLine1X = 2-perk3time/enterTime;
 				Vector3 scaleScrap = perk3.transform.localScale;
-				scaleScrap.x = scaleLine1X;
+				scaleScrap.x = 2-perk3time/enterTime;
 				perk3.transform.localScale = scaleScrap;
 				
-				float scaleLine1Y = 2-perk3time/enterTime;
 				Vector3 scaleScrap2 = perk3.transform.localScale;
-				scaleScrap2.y = scaleLine1Y;
+				scaleScrap2.y = 2-perk3time/enterTime;
 				perk3.transform.localScale = scaleScrap2;
 			}
 		}
@@ -799,14 +789,12 @@ public class GUIScore : MonoBehaviour
 				lvl.a = alphaLine1;
 				level4.color = lvl;
 				
-				float scaleLine1X = 2-perk4time/enterTime;
 				Vector3 scaleScrap = perk4.transform.localScale;
-				scaleScrap.x = scaleLine1X;
+				scaleScrap.x = 2-perk4time/enterTime;
 				perk4.transform.localScale = scaleScrap;
 				
-				float scaleLine1Y = 2-perk4time/enterTime;
 				Vector3 scaleScrap2 = perk4.transform.localScale;
-				scaleScrap2.y = scaleLine1Y;
+				scaleScrap2.y = 2-perk4time/enterTime;
 				perk4.transform.localScale = scaleScrap2;
 			}
 		}
@@ -822,14 +810,12 @@ public class GUIScore : MonoBehaviour
 				lvl.a = alphaLine1;
 				level5.color = lvl;
 				
-				float scaleLine1X = 2-perk5time/enterTime;
 				Vector3 scaleScrap = perk5.transform.localScale;
-				scaleScrap.x = scaleLine1X;
+				scaleScrap.x = 2-perk5time/enterTime;
 				perk5.transform.localScale = scaleScrap;
 				
-				float scaleLine1Y = 2-perk5time/enterTime;
 				Vector3 scaleScrap2 = perk5.transform.localScale;
-				scaleScrap2.y = scaleLine1Y;
+				scaleScrap2.y = 2-perk5time/enterTime;
 				perk5.transform.localScale = scaleScrap2;
 			}
 		}
@@ -895,9 +881,8 @@ public class GUIScore : MonoBehaviour
 							lastPos = level5.transform.position.x;
 					}
 					
-					float newPos = Ease.outQuartic(slidingHeightTime,0,lastPos,1.3f);
 					Vector3 felixPos = heightBarFelix.transform.position;
-					felixPos.x = newPos;
+					felixPos.x = Ease.outQuartic(slidingHeightTime,0,lastPos,1.3f);
 					heightBarFelix.transform.position = felixPos;
 					
 					if(slidingHeightTime >= 1.3f)
@@ -1346,54 +1331,44 @@ public class GUIScore : MonoBehaviour
 		glove9.active = true;
 		glove10.active = true;
 		
-		int moveFinger = -2000;
 		Vector3 pos1 = glove1.transform.position;
-		pos1.x = moveFinger;
+		pos1.x = -2000;
 		glove1.transform.position = pos1;
 		
-		int moveFinger2 = -2000;
 		Vector3 pos2 = glove2.transform.position;
-		pos2.x = moveFinger2;
+		pos2.x = -2000;
 		glove2.transform.position = pos2;
 		
-		int moveFinger3 = -2000;
 		Vector3 pos3 = glove3.transform.position;
-		pos3.x = moveFinger3;
+		pos3.x = -2000;
 		glove3.transform.position = pos3;
 		
-		int moveFinger4 = -2000;
 		Vector3 pos4 = glove4.transform.position;
-		pos4.x = moveFinger4;
+		pos4.x = -2000;
 		glove4.transform.position = pos4;
 		
-		int moveFinger5 = -2000;
 		Vector3 pos5 = glove5.transform.position;
-		pos5.x = moveFinger5;
+		pos5.x = -2000;
 		glove5.transform.position = pos5;
 		
-		int moveFinger6 = -2000;
 		Vector3 pos6 = glove6.transform.position;
-		pos6.x = moveFinger6;
+		pos6.x = -2000;
 		glove6.transform.position = pos6;
 		
-		int moveFinger7 = -2000;
 		Vector3 pos7 = glove7.transform.position;
-		pos7.x = moveFinger7;
+		pos7.x = -2000;
 		glove7.transform.position = pos7;
 		
-		int moveFinger8 = -2000;
 		Vector3 pos8 = glove8.transform.position;
-		pos8.x = moveFinger8;
+		pos8.x = -2000;
 		glove8.transform.position = pos8;
 		
-		int moveFinger9 = -2000;
 		Vector3 pos9 = glove9.transform.position;
-		pos9.x = moveFinger9;
+		pos9.x = -2000;
 		glove9.transform.position = pos9;
 		
-		int moveFinger10 = -2000;
 		Vector3 pos10 = glove10.transform.position;
-		pos10.x = moveFinger10;
+		pos10.x = -2000;
 		glove10.transform.position = pos10;
 		
 		checkFistState();
@@ -1719,16 +1694,14 @@ public class GUIScore : MonoBehaviour
 			
 			coinsText.text = showScrap.ToString();
 			
-			float newWidth = percent;
 			Vector3 scrapScale = barTop.scale;
-			scrapScale.x = newWidth;
+			scrapScale.x = percent;
 			barTop.scale = scrapScale;
 		}
 		else
 		{
-			int newWidth = 1;
 			Vector3 scrapScale = barTop.scale;
-			scrapScale.x = newWidth;
+			scrapScale.x = 1;
 			barTop.scale = scrapScale;
 		}
 	}
@@ -2171,9 +2144,8 @@ public class GUIScore : MonoBehaviour
 			
 			float totalTime = 0.5f;
 		
-			double moveCoordinate = Ease.outCubic(enteringScoreTime,-500,564,totalTime);
 			Vector3 scorePos = scoreBlock.transform.position;
-			scorePos.x = (float)moveCoordinate;
+			scorePos.x = Ease.outCubic(enteringScoreTime,-500,564,totalTime);
 			scoreBlock.transform.position = scorePos;
 			
 			if(enteringScoreTime >= totalTime)
@@ -2206,9 +2178,8 @@ public class GUIScore : MonoBehaviour
 			enteringCoinsTime += Time.deltaTime;
 			float totalTime = 0.5f;
 		
-			double moveCoordinate = 915-Ease.outQuartic(enteringCoinsTime,0,500,totalTime);
 			Vector3 coinsPos = coinsBlock.transform.position;
-			coinsPos.x = (float)moveCoordinate;
+			coinsPos.x = 915-Ease.outQuartic(enteringCoinsTime,0,500,totalTime);
 			coinsBlock.transform.position = coinsPos;
 			
 			if(enteringCoinsTime >= totalTime)
@@ -2236,14 +2207,12 @@ public class GUIScore : MonoBehaviour
 				shelf1.active = true;
 				shelf2.active = true;
 				
-				double moveCoordinate = 384-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*0,0,1000,totalTime));
 				Vector3 shelf1Pos = shelf1.transform.position;
-				shelf1Pos.x = (float)moveCoordinate;
+				shelf1Pos.x = 384-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*0,0,1000,totalTime));
 				shelf1.transform.position = shelf1Pos;
 				
-				double moveCoordinate2 = 384+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*0,0,1000,totalTime));
 				Vector3 shelf2Pos = shelf2.transform.position;
-				shelf2Pos.x = (float)moveCoordinate2;
+				shelf2Pos.x = 384+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*0,0,1000,totalTime));
 				shelf2.transform.position = shelf2Pos;
 			}
 			
@@ -2252,14 +2221,12 @@ public class GUIScore : MonoBehaviour
 				glove5.active = true;
 				glove6.active = true;
 				
-				double moveCoordinate3 = 616-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*1,0,1000,totalTime));
 				Vector3 glove5Pos = glove5.transform.position;
-				glove5Pos.x = (float)moveCoordinate3;
+				glove5Pos.x = 616-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*1,0,1000,totalTime));
 				glove5.transform.position = glove5Pos;
 				
-				double moveCoordinate4 = 146+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*1,0,1000,totalTime));
 				Vector3 glove6Pos = glove6.transform.position;
-				glove6Pos.x = (float)moveCoordinate4;
+				glove6Pos.x = 146+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*1,0,1000,totalTime));
 				glove6.transform.position = glove6Pos;
 			}
 			
@@ -2268,14 +2235,12 @@ public class GUIScore : MonoBehaviour
 				glove4.active = true;
 				glove7.active = true;
 				
-				double moveCoordinate5 = 494-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*2,0,1000,totalTime));
 				Vector3 glove4Pos = glove4.transform.position;
-				glove4Pos.x = (float)moveCoordinate5;
+				glove4Pos.x = 494-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*2,0,1000,totalTime));
 				glove4.transform.position = glove4Pos;
 				
-				double moveCoordinate6 = 265+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*2,0,1000,totalTime));
 				Vector3 glove7Pos = glove7.transform.position;
-				glove7Pos.x = (float)moveCoordinate6;
+				glove7Pos.x = 265+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*2,0,1000,totalTime));
 				glove7.transform.position = glove7Pos;
 			}
 			
@@ -2284,14 +2249,12 @@ public class GUIScore : MonoBehaviour
 				glove3.active = true;
 				glove8.active = true;
 				
-				double moveCoordinate7 = 384-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*3,0,1000,totalTime));
 				Vector3 glove3Pos = glove3.transform.position;
-				glove3Pos.x = (float)moveCoordinate7;
+				glove3Pos.x = 384-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*3,0,1000,totalTime));
 				glove3.transform.position = glove3Pos;
 				
-				double moveCoordinate8 = 384+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*3,0,1000,totalTime));
 				Vector3 glove8Pos = glove8.transform.position;
-				glove8Pos.x = (float)moveCoordinate8;
+				glove8Pos.x = 384+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*3,0,1000,totalTime));
 				glove8.transform.position = glove8Pos;
 			}
 			
@@ -2300,14 +2263,12 @@ public class GUIScore : MonoBehaviour
 				glove2.active = true;
 				glove9.active = true;
 				
-				double moveCoordinate9 = 265-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*4,0,1000,totalTime));
 				Vector3 glove2Pos = glove2.transform.position;
-				glove2Pos.x = (float)moveCoordinate9;
+				glove2Pos.x = 265-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*4,0,1000,totalTime));
 				glove2.transform.position = glove2Pos;
 				
-				double moveCoordinate10 = 493+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*4,0,1000,totalTime));
 				Vector3 glove9Pos = glove9.transform.position;
-				glove9Pos.x = (float)moveCoordinate10;
+				glove9Pos.x = 493+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*4,0,1000,totalTime));
 				glove9.transform.position = glove9Pos;
 			}
 			
@@ -2317,28 +2278,24 @@ public class GUIScore : MonoBehaviour
 				glove10.active = true;
 				multText.active = true;
 				
-				double moveCoordinate11 = 146-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*5,0,1000,totalTime));
 				Vector3 glove1Pos = glove1.transform.position;
-				glove1Pos.x = (float)moveCoordinate11;
+				glove1Pos.x = 146-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*5,0,1000,totalTime));
 				glove1.transform.position = glove1Pos;
 				
-				double moveCoordinate12 = 616+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*5,0,1000,totalTime));
 				Vector3 glove10Pos = glove10.transform.position;
-				glove10Pos.x = (float)moveCoordinate12;
+				glove10Pos.x = 616+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*5,0,1000,totalTime));
 				glove10.transform.position = glove10Pos;
 				
-				double moveCoordinate13 = 675+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*5,0,1000,totalTime));
 				Vector3 multTextPos = multText.transform.position;
-				multTextPos.x = (float)moveCoordinate13;
+				multTextPos.x = 675+(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*5,0,1000,totalTime));
 				multText.transform.position = multTextPos;
 				
 				activePerksBottom();
 				
 				if(Prefs.GetPerk1() == 1)
 				{
-					double moveCoordinate14 = 3-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*5,0,1000,totalTime));
 					Vector3 perksPartPos = perksPart.transform.position;
-					perksPartPos.x = (float)moveCoordinate14;
+					perksPartPos.x = 3-(1000.0f-Ease.outCubic(enteringStoreTime-timeGap*5,0,1000,totalTime));
 					perksPart.transform.position = perksPartPos;
 				}
 			}
@@ -2365,9 +2322,8 @@ public class GUIScore : MonoBehaviour
 			back.active = true;
 			store.active = true;
 		
-			double moveCoordinate3 = 208-(1000.0f-Ease.outCubic(enteringButtonsTime,0,1000,totalTime));
 			Vector3 backPos = back.transform.position;
-			backPos.x = (float)moveCoordinate3;
+			backPos.x = 208-(1000.0f-Ease.outCubic(enteringButtonsTime,0,1000,totalTime));
 			back.transform.position = backPos;
 			
 			if(enteringButtonsTime >= totalTime)
