@@ -969,64 +969,54 @@ public class GUIScore : MonoBehaviour
 				
 				enterLevelUpDownTime += Time.deltaTime;
 				
-				float newAlphaDown = 0.0f+0.5f*(enterLevelUpDownTime/durationDown);
 				Color newColorDown = levelUpDown.color;
-				newColorDown.a = newAlphaDown;
+				newColorDown.a = 0.0f+0.5f*(enterLevelUpDownTime/durationDown);
 				levelUpDown.color = newColorDown;
 				
-				float newPosDown = 5.0f-(4.0f)*(enterLevelUpDownTime/durationDown);
 				Vector3 newScaleDown = levelUpDown.transform.localScale;	
-				newScaleDown.x = newPosDown;
+				newScaleDown.x = 5.0f-(4.0f)*(enterLevelUpDownTime/durationDown);
 				levelUpDown.transform.localScale = newScaleDown;
 				
-				float newPosDown2 = 5.0f-(4.0f)*(enterLevelUpDownTime/durationDown);
-				Vector3 newScaleDown2 = levelUpDown.transform.localScale;	
-				newScaleDown2.y = newPosDown2;
-				levelUpDown.transform.localScale = newScaleDown2;
+				newScaleDown = levelUpDown.transform.localScale;	
+				newScaleDown.y = 5.0f-(4.0f)*(enterLevelUpDownTime/durationDown);
+				levelUpDown.transform.localScale = newScaleDown;
 				
 				if(enterLevelUpDownTime >= durationDown-0.15f)
 				{
 					enterLevelUpTitleTime += Time.deltaTime;
 					
-					float newAlphaTitle = 0.0f+0.5f*(enterLevelUpTitleTime/0.15f);
 					Color newColorTitle = levelUpTitle.color;
-					newColorTitle.a = newAlphaTitle;
+					newColorTitle.a = 0.0f+0.5f*(enterLevelUpTitleTime/0.15f);
 					levelUpTitle.color = newColorTitle;
 					
 					levelUpTitle.active = true;
 				
-					float newPosTitle = 5.0f-(4.0f)*(enterLevelUpTitleTime/0.15f);
 					Vector3 newScaleTitle = levelUpTitle.transform.localScale;	
-					newScaleTitle.x = newPosTitle;
+					newScaleTitle.x = 5.0f-(4.0f)*(enterLevelUpTitleTime/0.15f);
 					levelUpTitle.transform.localScale = newScaleTitle;
 					
-					float newPosTitle2 = 5.0f-(4.0f)*(enterLevelUpTitleTime/0.15f);
-					Vector3 newScaleTitle2 = levelUpTitle.transform.localScale;	
-					newScaleTitle2.y = newPosTitle2;
-					levelUpTitle.transform.localScale = newScaleTitle2;
+					newScaleTitle = levelUpTitle.transform.localScale;	
+					newScaleTitle.y = 5.0f-(4.0f)*(enterLevelUpTitleTime/0.15f);
+					levelUpTitle.transform.localScale = newScaleTitle;
 				}
 				
 				if(enterLevelUpDownTime >= durationDown)
 				{
-					float newPosEnd = 1.0f;
-					Vector3 newScaleEnd = levelUpDown.transform.localScale;	
-					newScaleEnd.x = newPosEnd;
-					levelUpDown.transform.localScale = newScaleEnd;
+					newScaleDown = levelUpDown.transform.localScale;	
+					newScaleDown.x = 1.0f;
+					levelUpDown.transform.localScale = newScaleDown;
 					
-					float newPosEnd2 = 1.0f;
-					Vector3 newScaleEnd2 = levelUpDown.transform.localScale;	
-					newScaleEnd2.y = newPosEnd2;
-					levelUpDown.transform.localScale = newScaleEnd2;
+					newScaleDown = levelUpDown.transform.localScale;	
+					newScaleDown.y = 1.0f;
+					levelUpDown.transform.localScale = newScaleDown;
 					
-					float newPosDown3 = 1.0f;
-					Vector3 newScaleDown3 = levelUpTitle.transform.localScale;	
-					newScaleDown3.x = newPosDown3;
-					levelUpTitle.transform.localScale = newScaleDown3;
+					Vector3 newScaleTitle = levelUpTitle.transform.localScale;	
+					newScaleTitle.x = 1.0f;
+					levelUpTitle.transform.localScale = newScaleTitle;
 					
-					float newPosDown4 = 1.0f;
-					Vector3 newScaleDown4 = levelUpTitle.transform.localScale;	
-					newScaleDown4.y = newPosDown4;
-					levelUpTitle.transform.localScale = newScaleDown4;
+					newScaleTitle = levelUpTitle.transform.localScale;	
+					newScaleTitle.y = 1.0f;
+					levelUpTitle.transform.localScale = newScaleTitle;
 					
 					enterLevelUpDown = false;
 					fadeLevelUpDown = true;
@@ -1043,24 +1033,21 @@ public class GUIScore : MonoBehaviour
 				
 				fadeLevelUpDownTime += Time.deltaTime;
 				
-				float newAlphaDown = 0.5f-(0.5f)*(fadeLevelUpDownTime/durationDown);
 				Color newColorDown = levelUpDown.color;
-				newColorDown.a = newAlphaDown;
+				newColorDown.a = 0.5f-(0.5f)*(fadeLevelUpDownTime/durationDown);
 				levelUpDown.color = newColorDown;
 				
-				float newPosDown3 = 1.0f+(3.0f)*(fadeLevelUpDownTime/durationDown);
-				Vector3 newScaleDown3 = levelUpDown.transform.localScale;	
-				newScaleDown3.y = newPosDown3;
-				levelUpDown.transform.localScale = newScaleDown3;
+				Vector3 newScaleDown = levelUpDown.transform.localScale;	
+				newScaleDown.y = 1.0f+(3.0f)*(fadeLevelUpDownTime/durationDown);
+				levelUpDown.transform.localScale = newScaleDown;
 				
 				if(fadeLevelUpDownTime >= durationDown)
 				{
 					fadeLevelUpDown = false;
 					
-					int newAlphaDown2 = 0;
-					Color newColorDown2 = levelUpDown.color;
-					newColorDown2.a = newAlphaDown2;
-					levelUpDown.color = newColorDown2;
+					newColorDown = levelUpDown.color;
+					newColorDown.a = 0;
+					levelUpDown.color = newColorDown;
 					goDialog = false;
 				}
 			}
