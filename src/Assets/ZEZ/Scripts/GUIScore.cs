@@ -1103,49 +1103,49 @@ public class GUIScore : MonoBehaviour
 		if(Prefs.GetLevel() == Ref.UNLOCK_F2)
 		{
 			levelUpLine1.text = "DIY Fist Unlocked!";
-			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[1]+" to the launch multiplier.";
+			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[Ref.FISTDIY]+" to the launch multiplier.";
 		}
 		
 		if(Prefs.GetLevel() == Ref.UNLOCK_F3)
 		{
 			levelUpLine1.text = "BEAR Fist Unlocked!";
-			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[2]+" to the launch multiplier.";
+			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[Ref.FISTBEAR]+" to the launch multiplier.";
 		}
 		
 		if(Prefs.GetLevel() == Ref.UNLOCK_F4)
 		{
 			levelUpLine1.text = "ASTRO Fist Unlocked!";
-			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[3]+" to the launch multiplier.";
+			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[Ref.FISTASTRO]+" to the launch multiplier.";
 		}
 		
 		if(Prefs.GetLevel() == Ref.UNLOCK_F5)
 		{
 			levelUpLine1.text = "ZOMBIE Fist Unlocked!";
-			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[4]+" to the launch multiplier.";
+			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[Ref.FISTZOMBIE]+" to the launch multiplier.";
 		}
 		
 		if(Prefs.GetLevel() == Ref.UNLOCK_F6)
 		{
 			levelUpLine1.text = "MR. BUBBLES Fist Unlocked!";
-			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[5]+" to the launch multiplier.";
+			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[Ref.FIST6]+" to the launch multiplier.";
 		}
 		
 		if(Prefs.GetLevel() == Ref.UNLOCK_F7)
 		{
 			levelUpLine1.text = "POWER Fist Unlocked!";
-			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[6]+" to the launch multiplier.";
+			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[Ref.FIST7]+" to the launch multiplier.";
 		}
 		
 		if(Prefs.GetLevel() == Ref.UNLOCK_F8)
 		{
 			levelUpLine1.text = "GHOST Fist Unlocked!";
-			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[7]+" to the launch multiplier.";
+			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[Ref.FIST8]+" to the launch multiplier.";
 		}
 		
 		if(Prefs.GetLevel() == Ref.UNLOCK_F9)
 		{
 			levelUpLine1.text = "LAZER Fist Unlocked!";
-			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[8]+" to the launch multiplier.";
+			levelUpLine2.text = "Permanently add +"+Ref.GLOVEMULTS[Ref.FIST9]+" to the launch multiplier.";
 		}
 		
 		if(Prefs.GetLevel() == Ref.UNLOCK_F10)
@@ -1945,8 +1945,8 @@ public class GUIScore : MonoBehaviour
 		else if(unlockedFists(Ref.FISTDIY))
 		{
 			glove2.transform.Find("gloveBanner").active = true;	
-			((TextMesh)glove2.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[1].ToString();
-			((TextMesh)glove2.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[1]+"x";
+			((TextMesh)glove2.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[Ref.FISTDIY].ToString();
+			((TextMesh)glove2.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[Ref.FISTDIY]+"x";
 			glove2.color = new Color(1,1,1,0.5f);
 		}
 		else
@@ -1964,8 +1964,8 @@ public class GUIScore : MonoBehaviour
 		else if(unlockedFists(Ref.FISTBEAR))
 		{
 			glove3.transform.Find("gloveBanner").active = true;	
-			((TextMesh)glove3.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[2].ToString();
-			((TextMesh)glove3.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[2]+"x";
+			((TextMesh)glove3.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[Ref.FISTBEAR].ToString();
+			((TextMesh)glove3.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[Ref.FISTBEAR]+"x";
 			glove3.color = new Color(1,1,1,0.5f);
 		}
 		else
@@ -1983,8 +1983,8 @@ public class GUIScore : MonoBehaviour
 		else if(unlockedFists(Ref.FISTASTRO))
 		{
 			glove4.transform.Find("gloveBanner").active = true;	
-			((TextMesh)glove4.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[3].ToString();
-			((TextMesh)glove4.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[3]+"x";
+			((TextMesh)glove4.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[Ref.FISTASTRO].ToString();
+			((TextMesh)glove4.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[Ref.FISTASTRO]+"x";
 			glove4.color = new Color(1,1,1,0.5f);
 		}
 		else
@@ -2002,8 +2002,8 @@ public class GUIScore : MonoBehaviour
 		else if(unlockedFists(Ref.FISTZOMBIE))
 		{
 			glove5.transform.Find("gloveBanner").active = true;	
-			((TextMesh)glove5.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[4].ToString();
-			((TextMesh)glove5.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[4]+"x";
+			((TextMesh)glove5.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[Ref.FISTZOMBIE].ToString();
+			((TextMesh)glove5.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[Ref.FISTZOMBIE]+"x";
 			glove5.color = new Color(1,1,1,0.5f);
 		}
 		else
@@ -2021,8 +2021,8 @@ public class GUIScore : MonoBehaviour
 		else if(unlockedFists(Ref.FIST6))
 		{
 			glove6.transform.Find("gloveBanner").active = true;	
-			((TextMesh)glove6.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[5].ToString();
-			((TextMesh)glove6.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[5]+"x";
+			((TextMesh)glove6.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[Ref.FIST6].ToString();
+			((TextMesh)glove6.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[Ref.FIST6]+"x";
 			glove6.color = new Color(1,1,1,0.5f);
 		}
 		else
@@ -2040,8 +2040,8 @@ public class GUIScore : MonoBehaviour
 		else if(unlockedFists(Ref.FIST7))
 		{
 			glove7.transform.Find("gloveBanner").active = true;	
-			((TextMesh)glove7.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[6].ToString();
-			((TextMesh)glove7.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[6]+"x";
+			((TextMesh)glove7.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[Ref.FIST7].ToString();
+			((TextMesh)glove7.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[Ref.FIST7]+"x";
 			glove7.color = new Color(1,1,1,0.5f);
 		}
 		else
@@ -2059,8 +2059,8 @@ public class GUIScore : MonoBehaviour
 		else if(unlockedFists(Ref.FIST8))
 		{
 			glove8.transform.Find("gloveBanner").active = true;	
-			((TextMesh)glove8.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[7].ToString();
-			((TextMesh)glove8.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[7]+"x";
+			((TextMesh)glove8.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[Ref.FIST8].ToString();
+			((TextMesh)glove8.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[Ref.FIST8]+"x";
 			glove8.color = new Color(1,1,1,0.5f);
 		}
 		else
@@ -2078,8 +2078,8 @@ public class GUIScore : MonoBehaviour
 		else if(unlockedFists(Ref.FIST9))
 		{
 			glove9.transform.Find("gloveBanner").active = true;	
-			((TextMesh)glove9.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[8].ToString();
-			((TextMesh)glove9.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[8]+"x";
+			((TextMesh)glove9.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[Ref.FIST9].ToString();
+			((TextMesh)glove9.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[Ref.FIST9]+"x";
 			glove9.color = new Color(1,1,1,0.5f);
 		}
 		else
@@ -2097,8 +2097,8 @@ public class GUIScore : MonoBehaviour
 		else if(unlockedFists(Ref.FIST10))
 		{
 			glove10.transform.Find("gloveBanner").active = true;	
-			((TextMesh)glove10.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[9].ToString();
-			((TextMesh)glove10.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[9]+"x";
+			((TextMesh)glove10.transform.Find("gloveBanner").transform.Find("priceText").GetComponent(typeof(TextMesh))).text = Ref.GLOVEPRICES[Ref.FIST10].ToString();
+			((TextMesh)glove10.transform.Find("gloveBanner").transform.Find("multText").GetComponent(typeof(TextMesh))).text = "+"+Ref.GLOVEMULTS[Ref.FIST10]+"x";
 			glove10.color = new Color(1,1,1,0.5f);
 		}
 		else
