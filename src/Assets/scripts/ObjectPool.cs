@@ -38,12 +38,7 @@ public class ObjectPool : UnityEngine.MonoBehaviour
 			robo = InstantiateRobot();
 		} else
 		{
-			object item = robotsFree[0];
-			if(!(item is UnityEngine.GameObject))
-			{
-				item = global::Boo.Lang.Runtime.RuntimeServices.Coerce(item, typeof(UnityEngine.GameObject));
-			} /* if */
-			robo = (UnityEngine.GameObject) item;
+			robo = (UnityEngine.GameObject) robotsFree[0];
 			robo.active = true;
 			robotsFree.RemoveAt(0);
 		} /* if */
