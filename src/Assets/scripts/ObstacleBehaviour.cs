@@ -51,9 +51,8 @@ public class ObstacleBehaviour : MonoBehaviour {
 			if (delayTime >= delay) {
 				waiting = false;
 				moving = true;
-				int w = -1000;
 				Vector3 warningPos = warning.gameObject.transform.position;
-				warningPos.z = w;
+				warningPos.z = -1000;
 				warning.gameObject.transform.position = warningPos;
 				GameObject.Find ("WarningPool").GetComponent<ObjectPool>().FreeRobot(warning.gameObject);
 			}
@@ -89,8 +88,7 @@ public class ObstacleBehaviour : MonoBehaviour {
 	}
 
 	public virtual void OnTriggerEnter(Collider other){
-		bool param = true;
-		if (other.tag == "robot" && moving == param){
+		if (other.tag == "robot" && moving){
 			((RobotSpawner)GameObject.Find ("RiseScene").GetComponent(typeof(RobotSpawner))).ExplodeSingle(other.gameObject);
 		}
 		if (other.tag == "player" && !hitFelix) {
@@ -101,16 +99,15 @@ public class ObstacleBehaviour : MonoBehaviour {
 
 	public virtual void UpdateSpeed()
 	{
-		float hh = ((HeightManage)GameObject.Find("Scene").GetComponent(typeof(HeightManage))).player_height;
+		float playerHeight = ((HeightManage)GameObject.Find("Scene").GetComponent(typeof(HeightManage))).player_height;
 	}
 
 	public virtual void Interrupt()
 	{
 		if (waiting){
 			Free ();
-			int w = -1000;
 			Vector3 warningPos = warning.gameObject.transform.position;
-			warningPos.z = w;
+			warningPos.z = -1000;
 			warning.gameObject.transform.position = warningPos;
 			warning.active = false;
 		}
