@@ -36,9 +36,8 @@ public class ObstacleSpawner : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isActivated = true;
 		currentTimer = UnityEngine.Time.time;
-		if (activated == isActivated && currentTimer - startTimer > spawnTime)
+		if (activated && currentTimer - startTimer > spawnTime)
 		{
 			SpawnObstacle();
 		}
@@ -51,17 +50,15 @@ public class ObstacleSpawner : UnityEngine.MonoBehaviour
 		float spacing = gameWidth / 4;
 		int side = UnityEngine.Mathf.RoundToInt(UnityEngine.Random.value);
 		float xPosit = leftEdge + spacing + 2 * spacing * side;
-		UnityEngine.GameObject warningitem = null;
-		warningitem = warningpool.GetRobotForUse();
+		UnityEngine.GameObject warningitem = warningpool.GetRobotForUse();
 		warningitem.transform.parent = UnityEngine.GameObject.Find("Anchor").transform;
 		warningitem.transform.localPosition = new UnityEngine.Vector3(xPosit, 0.0f, 1.0f);
 		((WarningBehaviour)warningitem.GetComponent(typeof(WarningBehaviour))).pool = warningpool;
-		UnityEngine.GameObject elevatoritem = null;
 		startTimer = UnityEngine.Time.time;
-		elevatoritem = ElevatorPool.GetRobotForUse();
+		UnityEngine.GameObject elevatoritem = ElevatorPool.GetRobotForUse();
 		elevatoritem.transform.position = new UnityEngine.Vector3(xPosit, Coords.totalHeight(), (float)Coords.zObstacles);
 		lastElevator = (ObstacleBehaviour)elevatoritem.GetComponent(typeof(ObstacleBehaviour));
 		lastElevator.pool = ElevatorPool;
-		((ObstacleBehaviour)lastElevator.GetComponent(typeof(ObstacleBehaviour))).Begin(3, (tk2dSpriteAnimator)warningitem.GetComponent(typeof(tk2dSpriteAnimator)));
+		lastElevator.Begin(3, (tk2dSpriteAnimator)warningitem.GetComponent(typeof(tk2dSpriteAnimator)));
 	}
 }
