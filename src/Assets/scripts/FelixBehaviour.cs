@@ -252,12 +252,12 @@ public class FelixBehaviour : MonoBehaviour
 				if (flashOn && !(flashTime <= 0.05f))
 				{
 					flashOff = true;
-					Color felixColor = ((tk2dBaseSprite)felixAnim).color;
+					Color felixColor = felixAnim.color;
 					felixColor.a = 0;
-					((tk2dBaseSprite)felixAnim).color = felixColor;
-					Color fistColor = ((tk2dBaseSprite)fistAnim).color;
+					felixAnim.color = felixColor;
+					Color fistColor = fistAnim.color;
 					fistColor.a = 0;
-					((tk2dBaseSprite)fistAnim).color = fistColor;
+					fistAnim.color = fistColor;
 					flashOn = false;
 					flashTime = 0;
 				}
@@ -266,12 +266,12 @@ public class FelixBehaviour : MonoBehaviour
 					if (flashOff && !(flashTime <= 0.05f))
 					{
 						flashOff = false;
-						Color felixColor = ((tk2dBaseSprite)felixAnim).color;
+						Color felixColor = felixAnim.color;
 						felixColor.a = 1;
-						((tk2dBaseSprite)felixAnim).color = felixColor;
-						Color fistColor = ((tk2dBaseSprite)fistAnim).color;
+						felixAnim.color = felixColor;
+						Color fistColor = fistAnim.color;
 						fistColor.a = 1;
-						((tk2dBaseSprite)fistAnim).color = fistColor;
+						fistAnim.color = fistColor;
 						flashOn = true;
 						flashTime = 0;
 					}
@@ -282,12 +282,12 @@ public class FelixBehaviour : MonoBehaviour
 					flashOff = false;
 					flashOn = false;
 					flashTotalTime = 0;
-					Color felixColor = ((tk2dBaseSprite)felixAnim).color;
+					Color felixColor = felixAnim.color;
 					felixColor.a = 1;
-					((tk2dBaseSprite)felixAnim).color = felixColor;
-					Color fistColor = ((tk2dBaseSprite)fistAnim).color;
+					felixAnim.color = felixColor;
+					Color fistColor = fistAnim.color;
 					fistColor.a = 1;
-					((tk2dBaseSprite)fistAnim).color = fistColor;
+					fistAnim.color = fistColor;
 				}
 			}
 			if (teleportedStart)
@@ -296,32 +296,32 @@ public class FelixBehaviour : MonoBehaviour
 				felixTeleport.active = true;
 				if (teleportSide == 2)
 				{
-					float newX = ((Transform)felixTeleport.transform).localPosition.x + 1500 * Time.deltaTime;
-					Vector3 teleportPos = ((Transform)felixTeleport.transform).localPosition;
+					float newX = felixTeleport.transform.localPosition.x + 1500 * Time.deltaTime;
+					Vector3 teleportPos = felixTeleport.transform.localPosition;
 					teleportPos.x = newX;
-					((Transform)felixTeleport.transform).localPosition = teleportPos;
+					felixTeleport.transform.localPosition = teleportPos;
 				}
 				else
 				{
-					float newX = ((Transform)felixTeleport.transform).localPosition.x - 1000 * Time.deltaTime;
-					Vector3 teleportPos = ((Transform)felixTeleport.transform).localPosition;
+					float newX = felixTeleport.transform.localPosition.x - 1000 * Time.deltaTime;
+					Vector3 teleportPos = felixTeleport.transform.localPosition;
 					teleportPos.x = newX;
-					((Transform)felixTeleport.transform).localPosition = teleportPos;
+					felixTeleport.transform.localPosition = teleportPos;
 				}
 				float stretch = 1 + 2 * teleportStartTime / 0.1f;
-				Vector3 teleportScale = ((Transform)felixTeleport.transform).localScale;
+				Vector3 teleportScale = felixTeleport.transform.localScale;
 				teleportScale.x = stretch;
-				((Transform)felixTeleport.transform).localScale = teleportScale;
+				felixTeleport.transform.localScale = teleportScale;
 				if (!(teleportStartTime < 0.1f))
 				{
 					int resetX = 111;
-					Vector3 resetPos = ((Transform)felixTeleport.transform).localPosition;
+					Vector3 resetPos = felixTeleport.transform.localPosition;
 					resetPos.x = resetX;
-					((Transform)felixTeleport.transform).localPosition = resetPos;
+					felixTeleport.transform.localPosition = resetPos;
 					int resetScaleX = 1;
-					Vector3 resetScale = ((Transform)felixTeleport.transform).localScale;
+					Vector3 resetScale = felixTeleport.transform.localScale;
 					resetScale.x = resetScaleX;
-					((Transform)felixTeleport.transform).localScale = resetScale;
+					felixTeleport.transform.localScale = resetScale;
 					teleportStartTime = 0;
 					teleportEndTime = 0;
 					teleportedStart = false;
@@ -345,10 +345,10 @@ public class FelixBehaviour : MonoBehaviour
 	public virtual void teleportFelix()
 	{
 		int lanedest = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(commandStack[0]);
-		float xpos = Coords.getEdgeLeft() + ((lanedest) + 0.5f) * Coords.getLaneWidth() + (((Transform)felixAnim.transform).position.x - felixbounds.transform.position.x);
-		Vector3 felixPos = ((Transform)felixAnim.transform).position;
+		float xpos = Coords.getEdgeLeft() + ((lanedest) + 0.5f) * Coords.getLaneWidth() + (felixAnim.transform.position.x - felixbounds.transform.position.x);
+		Vector3 felixPos = felixAnim.transform.position;
 		felixPos.x = xpos;
-		((Transform)felixAnim.transform).position = felixPos;
+		felixAnim.transform.position = felixPos;
 	}
 	
 	public virtual void startStack()
@@ -398,7 +398,7 @@ public class FelixBehaviour : MonoBehaviour
 		}
 		if (dlane != -1 && countStack(dlane) < 3 && commandStack.length < 5 && scenemanager.CurrentScene == SceneManage.Playing)
 		{
-			if (!((Behaviour)GUITut).enabled)
+			if (!GUITut.enabled)
 			{
 				bool proceed = false;
 				proceed = robospawner.Pop(dlane);
@@ -444,7 +444,7 @@ public class FelixBehaviour : MonoBehaviour
 		}
 		if (dlane != -1 && countStack(dlane) < 3 && commandStack.length < 5 && scenemanager.CurrentScene == SceneManage.Playing)
 		{
-			if (!((Behaviour)GUITut).enabled)
+			if (!GUITut.enabled)
 			{
 				bool proceed = false;
 				proceed = robospawner.Pop(dlane);
@@ -540,14 +540,14 @@ public class FelixBehaviour : MonoBehaviour
 									if (GUITut.tutorialStep == 7)
 									{
 										GUITut.tutorialStep = GUITut.tutorialStep + 1;
-										((Behaviour)(GUIPlay)GameObject.Find("GUI").GetComponent(typeof(GUIPlay))).enabled = true;
+										((GUIPlay)GameObject.Find("GUI").GetComponent(typeof(GUIPlay))).enabled = true;
 									}
 									else
 									{
 										if (GUITut.tutorialStep == 8)
 										{
 											Time.timeScale = 1;
-											((Behaviour)GUITut).enabled = false;
+											GUITut.enabled = false;
 											Prefs.SetTutorial(0);
 										}
 									}
@@ -663,20 +663,20 @@ public class FelixBehaviour : MonoBehaviour
 	{
 		if (!scenemanager.frenzy)
 		{
-			float newY = ((Transform)this.transform).position.y - 2500 * Time.deltaTime;
-			Vector3 pos = ((Transform)this.transform).position;
+			float newY = this.transform.position.y - 2500 * Time.deltaTime;
+			Vector3 pos = this.transform.position;
 			pos.y = newY;
-			((Transform)this.transform).position = pos;
+			this.transform.position = pos;
 		}
 		else
 		{
-			float newY = ((Transform)this.transform).position.y - 2500 * Time.deltaTime;
-			Vector3 pos = ((Transform)this.transform).position;
+			float newY = this.transform.position.y - 2500 * Time.deltaTime;
+			Vector3 pos = this.transform.position;
 			pos.y = newY;
-			((Transform)this.transform).position = pos;
+			this.transform.position = pos;
 		}
 		heightmanager.BouncerSuspend();
-		if (!(((Transform)this.transform).position.y >= Coords.getLaneHeight() * 3 + Coords.getLaneOffset()))
+		if (!(this.transform.position.y >= Coords.getLaneHeight() * 3 + Coords.getLaneOffset()))
 		{
 			robospawner.GotContact(lane);
 			if (Prefs.GetTutorial() == 1)
@@ -847,10 +847,10 @@ public class FelixBehaviour : MonoBehaviour
 			{
 				return;
 			}
-			float newX = ((Transform)this.transform).position.x + Coords.getX(1) * dir;
-			Vector3 pos = ((Transform)this.transform).position;
+			float newX = this.transform.position.x + Coords.getX(1) * dir;
+			Vector3 pos = this.transform.position;
 			pos.x = newX;
-			((Transform)this.transform).position = pos;
+			this.transform.position = pos;
 		}
 	}
 	
@@ -873,7 +873,7 @@ public class FelixBehaviour : MonoBehaviour
 			FireStart();
 			float rand = UnityEngine.Random.value;
 			s_attack.Play();
-			if (((Behaviour)GUITut).enabled)
+			if (GUITut.enabled)
 			{
 				TutSmash = true;
 			}
@@ -962,16 +962,16 @@ public class FelixBehaviour : MonoBehaviour
 			percFire = speed_factor;
 			percFire = Mathf.Clamp(percFire, 0, 1);
 			float windAlpha = percFire;
-			Color windColor = ((tk2dBaseSprite)((tk2dSprite)wind.GetComponent(typeof(tk2dSprite)))).color;
+			Color windColor = ((tk2dSprite)wind.GetComponent(typeof(tk2dSprite))).color;
 			windColor.a = windAlpha;
-			((tk2dBaseSprite)((tk2dSprite)wind.GetComponent(typeof(tk2dSprite)))).color = windColor;
+			((tk2dSprite)wind.GetComponent(typeof(tk2dSprite))).color = windColor;
 		}
 		else
 		{
 			int windAlpha = 0;
-			Color windColor = ((tk2dBaseSprite)((tk2dSprite)wind.GetComponent(typeof(tk2dSprite)))).color;
+			Color windColor = ((tk2dSprite)wind.GetComponent(typeof(tk2dSprite))).color;
 			windColor.a = windAlpha;
-			((tk2dBaseSprite)((tk2dSprite)wind.GetComponent(typeof(tk2dSprite)))).color = windColor;
+			((tk2dSprite)wind.GetComponent(typeof(tk2dSprite))).color = windColor;
 		}
 		if (!(speed_factor <= 0.5f))
 		{
@@ -979,16 +979,16 @@ public class FelixBehaviour : MonoBehaviour
 			percFire2 = speed_factor;
 			percFire2 = Mathf.Clamp(percFire2, 0, 1);
 			float trailAlpha = percFire2;
-			Color trailColor = ((tk2dBaseSprite)((tk2dSprite)trail.GetComponent(typeof(tk2dSprite)))).color;
+			Color trailColor = ((tk2dSprite)trail.GetComponent(typeof(tk2dSprite))).color;
 			trailColor.a = trailAlpha;
-			((tk2dBaseSprite)((tk2dSprite)trail.GetComponent(typeof(tk2dSprite)))).color = trailColor;
+			((tk2dSprite)trail.GetComponent(typeof(tk2dSprite))).color = trailColor;
 		}
 		else
 		{
 			int trailAlpha = 0;
-			Color trailColor = ((tk2dBaseSprite)((tk2dSprite)trail.GetComponent(typeof(tk2dSprite)))).color;
+			Color trailColor = ((tk2dSprite)trail.GetComponent(typeof(tk2dSprite))).color;
 			trailColor.a = trailAlpha;
-			((tk2dBaseSprite)((tk2dSprite)trail.GetComponent(typeof(tk2dSprite)))).color = trailColor;
+			((tk2dSprite)trail.GetComponent(typeof(tk2dSprite))).color = trailColor;
 		}
 		if (!(speed_factor <= 0.75f) && !decided)
 		{
@@ -996,16 +996,16 @@ public class FelixBehaviour : MonoBehaviour
 			percFire3 = speed_factor;
 			percFire3 = Mathf.Clamp(percFire3, 0, 1);
 			float tearsAlpha = percFire3;
-			Color tearsColor = ((tk2dBaseSprite)((tk2dSprite)tears.GetComponent(typeof(tk2dSprite)))).color;
+			Color tearsColor = ((tk2dSprite)tears.GetComponent(typeof(tk2dSprite))).color;
 			tearsColor.a = tearsAlpha;
-			((tk2dBaseSprite)((tk2dSprite)tears.GetComponent(typeof(tk2dSprite)))).color = tearsColor;
+			((tk2dSprite)tears.GetComponent(typeof(tk2dSprite))).color = tearsColor;
 		}
 		else
 		{
 			int tearsAlpha = 0;
-			Color tearsColor = ((tk2dBaseSprite)((tk2dSprite)tears.GetComponent(typeof(tk2dSprite)))).color;
+			Color tearsColor = ((tk2dSprite)tears.GetComponent(typeof(tk2dSprite))).color;
 			tearsColor.a = tearsAlpha;
-			((tk2dBaseSprite)((tk2dSprite)tears.GetComponent(typeof(tk2dSprite)))).color = tearsColor;
+			((tk2dSprite)tears.GetComponent(typeof(tk2dSprite))).color = tearsColor;
 		}
 		float clipFps = slowFps + (fastFps - slowFps) * speed_factor;
 		((tk2dAnimatedSprite)GetComponent(typeof(tk2dAnimatedSprite))).ClipFps = clipFps;
@@ -1027,32 +1027,32 @@ public class FelixBehaviour : MonoBehaviour
 				float offsetY = Mathf.Cos(shakeTime * 50 * shakeFact) * 5 * shakeFact;
 				float offsetX = Mathf.Cos(shakeTime * 10 * shakeFact) * 2.5f * shakeFact;
 				float trailOffsetY = Mathf.Cos(shakeTime * 3) * 2;
-				float newY = ((Transform)this.transform).position.y + offsetY;
-				Vector3 posY = ((Transform)this.transform).position;
+				float newY = this.transform.position.y + offsetY;
+				Vector3 posY = this.transform.position;
 				posY.y = newY;
-				((Transform)this.transform).position = posY;
-				float newX = ((Transform)this.transform).position.x + offsetX;
-				Vector3 posX = ((Transform)this.transform).position;
+				this.transform.position = posY;
+				float newX = this.transform.position.x + offsetX;
+				Vector3 posX = this.transform.position;
 				posX.x = newX;
-				((Transform)this.transform).position = posX;
-				float trailY = ((Transform)trail.transform).position.y + trailOffsetY;
-				Vector3 trailPos = ((Transform)trail.transform).position;
+				this.transform.position = posX;
+				float trailY = trail.transform.position.y + trailOffsetY;
+				Vector3 trailPos = trail.transform.position;
 				trailPos.y = trailY;
-				((Transform)trail.transform).position = trailPos;
+				trail.transform.position = trailPos;
 			}
 			else
 			{
 				shakeTime += Time.deltaTime;
 				float offsetY = Mathf.Cos(shakeTime * 25 * shakeFact) * 2.5f * shakeFact;
 				float offsetX = Mathf.Cos(shakeTime * 5 * shakeFact) * 5 * shakeFact;
-				float newY = ((Transform)this.transform).position.y + offsetY;
-				Vector3 posY = ((Transform)this.transform).position;
+				float newY = this.transform.position.y + offsetY;
+				Vector3 posY = this.transform.position;
 				posY.y = newY;
-				((Transform)this.transform).position = posY;
-				float newX = ((Transform)this.transform).position.x + offsetX;
-				Vector3 posX = ((Transform)this.transform).position;
+				this.transform.position = posY;
+				float newX = this.transform.position.x + offsetX;
+				Vector3 posX = this.transform.position;
 				posX.x = newX;
-				((Transform)this.transform).position = posX;
+				this.transform.position = posX;
 			}
 		}
 	}
@@ -1063,7 +1063,7 @@ public class FelixBehaviour : MonoBehaviour
 		falling = false;
 		shaking = false;
 		turbulence = false;
-		AshEnd((tk2dSpriteAnimator)null, (tk2dSpriteAnimationClip)null);
+		AshEnd(null, null);
 		FireEnd();
 		SmokeEnd();
 		TrailEnd();
@@ -1176,10 +1176,10 @@ public class FelixBehaviour : MonoBehaviour
 		returning = false;
 		boostAnimation = false;
 		falling = true;
-		float newY = ((Transform)this.transform).position.y - 173;
-		Vector3 pos = ((Transform)this.transform).position;
+		float newY = this.transform.position.y - 173;
+		Vector3 pos = this.transform.position;
 		pos.y = newY;
-		((Transform)this.transform).position = pos;
+		this.transform.position = pos;
 		heightmanager.BouncerFelixAddPos(-173);
 		CantSmash();
 		FireEnd();
@@ -1203,12 +1203,12 @@ public class FelixBehaviour : MonoBehaviour
 			TrailEnd();
 			TrailStart();
 			FallBoost();
-			if (!(((Transform)this.transform).position.y <= 500))
+			if (!(this.transform.position.y <= 500))
 			{
-				float newY = ((Transform)this.transform).position.y - 50;
-				Vector3 pos = ((Transform)this.transform).position;
+				float newY = this.transform.position.y - 50;
+				Vector3 pos = this.transform.position;
 				pos.y = newY;
-				((Transform)this.transform).position = pos;
+				this.transform.position = pos;
 			}
 			heightmanager.BouncerFelixAddPos(-3);
 			SmokeStart();
@@ -1222,13 +1222,13 @@ public class FelixBehaviour : MonoBehaviour
 	public virtual void Fall(float factorIN)
 	{
 		int fireX = -90;
-		Vector3 firePosX = ((Transform)fire.transform).localPosition;
+		Vector3 firePosX = fire.transform.localPosition;
 		firePosX.x = fireX;
-		((Transform)fire.transform).localPosition = firePosX;
+		fire.transform.localPosition = firePosX;
 		int fireY = 0;
-		Vector3 firePosY = ((Transform)fire.transform).localPosition;
+		Vector3 firePosY = fire.transform.localPosition;
 		firePosY.y = fireY;
-		((Transform)fire.transform).localPosition = firePosY;
+		fire.transform.localPosition = firePosY;
 		FireStart();
 		speed_factor = factorIN;
 		shaking = true;
