@@ -296,16 +296,14 @@ public class FelixBehaviour : MonoBehaviour
 				felixTeleport.active = true;
 				if (teleportSide == 2)
 				{
-					float newX = felixTeleport.transform.localPosition.x + 1500 * Time.deltaTime;
 					Vector3 teleportPos = felixTeleport.transform.localPosition;
-					teleportPos.x = newX;
+					teleportPos.x += 1500 * Time.deltaTime;
 					felixTeleport.transform.localPosition = teleportPos;
 				}
 				else
 				{
-					float newX = felixTeleport.transform.localPosition.x - 1000 * Time.deltaTime;
 					Vector3 teleportPos = felixTeleport.transform.localPosition;
-					teleportPos.x = newX;
+					teleportPos.x -= 1000 * Time.deltaTime;
 					felixTeleport.transform.localPosition = teleportPos;
 				}
 				float stretch = 1 + 2 * teleportStartTime / 0.1f;
@@ -314,13 +312,11 @@ public class FelixBehaviour : MonoBehaviour
 				felixTeleport.transform.localScale = teleportScale;
 				if (!(teleportStartTime < 0.1f))
 				{
-					int resetX = 111;
 					Vector3 resetPos = felixTeleport.transform.localPosition;
-					resetPos.x = resetX;
+					resetPos.x = 111;
 					felixTeleport.transform.localPosition = resetPos;
-					int resetScaleX = 1;
 					Vector3 resetScale = felixTeleport.transform.localScale;
-					resetScale.x = resetScaleX;
+					resetScale.x = 1;
 					felixTeleport.transform.localScale = resetScale;
 					teleportStartTime = 0;
 					teleportEndTime = 0;
@@ -400,8 +396,7 @@ public class FelixBehaviour : MonoBehaviour
 		{
 			if (!GUITut.enabled)
 			{
-				bool proceed = false;
-				proceed = robospawner.Pop(dlane);
+				bool proceed = robospawner.Pop(dlane);
 				if (proceed)
 				{
 					commandStack.Push(dlane);
@@ -446,8 +441,7 @@ public class FelixBehaviour : MonoBehaviour
 		{
 			if (!GUITut.enabled)
 			{
-				bool proceed = false;
-				proceed = robospawner.Pop(dlane);
+				bool proceed = robospawner.Pop(dlane);
 				if (proceed)
 				{
 					commandStack.Push(dlane);
@@ -663,16 +657,14 @@ public class FelixBehaviour : MonoBehaviour
 	{
 		if (!scenemanager.frenzy)
 		{
-			float newY = this.transform.position.y - 2500 * Time.deltaTime;
 			Vector3 pos = this.transform.position;
-			pos.y = newY;
+			pos.y -= 2500 * Time.deltaTime;
 			this.transform.position = pos;
 		}
 		else
 		{
-			float newY = this.transform.position.y - 2500 * Time.deltaTime;
 			Vector3 pos = this.transform.position;
-			pos.y = newY;
+			pos.y -= 2500 * Time.deltaTime;
 			this.transform.position = pos;
 		}
 		heightmanager.BouncerSuspend();
@@ -847,9 +839,8 @@ public class FelixBehaviour : MonoBehaviour
 			{
 				return;
 			}
-			float newX = this.transform.position.x + Coords.getX(1) * dir;
 			Vector3 pos = this.transform.position;
-			pos.x = newX;
+			pos.x += Coords.getX(1) * dir;
 			this.transform.position = pos;
 		}
 	}
@@ -862,8 +853,7 @@ public class FelixBehaviour : MonoBehaviour
 	
 	public virtual void Smash()
 	{
-		bool v = true;
-		if (cansmash == v && !attacking)
+		if (cansmash && !attacking)
 		{
 			felixAnim.Play("AttackDown");
 			fistAnim.Play("AttackDown");
@@ -958,53 +948,47 @@ public class FelixBehaviour : MonoBehaviour
 		}
 		if (!(speed_factor <= 0.3f))
 		{
-			float percFire = (speed_factor - 0.25f) / 0.1f;
-			percFire = speed_factor;
-			percFire = Mathf.Clamp(percFire, 0, 1);
-			float windAlpha = percFire;
+			float windAlpha = (speed_factor - 0.25f) / 0.1f;
+			windAlpha = speed_factor;
+			windAlpha = Mathf.Clamp(windAlpha, 0, 1);
 			Color windColor = ((tk2dSprite)wind.GetComponent(typeof(tk2dSprite))).color;
 			windColor.a = windAlpha;
 			((tk2dSprite)wind.GetComponent(typeof(tk2dSprite))).color = windColor;
 		}
 		else
 		{
-			int windAlpha = 0;
 			Color windColor = ((tk2dSprite)wind.GetComponent(typeof(tk2dSprite))).color;
-			windColor.a = windAlpha;
+			windColor.a = 0;
 			((tk2dSprite)wind.GetComponent(typeof(tk2dSprite))).color = windColor;
 		}
 		if (!(speed_factor <= 0.5f))
 		{
-			float percFire2 = (speed_factor - 0.5f) / 0.2f;
-			percFire2 = speed_factor;
-			percFire2 = Mathf.Clamp(percFire2, 0, 1);
-			float trailAlpha = percFire2;
+			float trailAlpha = (speed_factor - 0.5f) / 0.2f;
+			trailAlpha = speed_factor;
+			trailAlpha = Mathf.Clamp(trailAlpha, 0, 1);
 			Color trailColor = ((tk2dSprite)trail.GetComponent(typeof(tk2dSprite))).color;
 			trailColor.a = trailAlpha;
 			((tk2dSprite)trail.GetComponent(typeof(tk2dSprite))).color = trailColor;
 		}
 		else
 		{
-			int trailAlpha = 0;
 			Color trailColor = ((tk2dSprite)trail.GetComponent(typeof(tk2dSprite))).color;
-			trailColor.a = trailAlpha;
+			trailColor.a = 0;
 			((tk2dSprite)trail.GetComponent(typeof(tk2dSprite))).color = trailColor;
 		}
 		if (!(speed_factor <= 0.75f) && !decided)
 		{
-			float percFire3 = (speed_factor - 0.75f) / 0.1f;
-			percFire3 = speed_factor;
-			percFire3 = Mathf.Clamp(percFire3, 0, 1);
-			float tearsAlpha = percFire3;
+			float tearsAlpha = (speed_factor - 0.75f) / 0.1f;
+			tearsAlpha = speed_factor;
+			tearsAlpha = Mathf.Clamp(tearsAlpha, 0, 1);
 			Color tearsColor = ((tk2dSprite)tears.GetComponent(typeof(tk2dSprite))).color;
 			tearsColor.a = tearsAlpha;
 			((tk2dSprite)tears.GetComponent(typeof(tk2dSprite))).color = tearsColor;
 		}
 		else
 		{
-			int tearsAlpha = 0;
 			Color tearsColor = ((tk2dSprite)tears.GetComponent(typeof(tk2dSprite))).color;
-			tearsColor.a = tearsAlpha;
+			tearsColor.a = 0;
 			((tk2dSprite)tears.GetComponent(typeof(tk2dSprite))).color = tearsColor;
 		}
 		float clipFps = slowFps + (fastFps - slowFps) * speed_factor;
@@ -1027,17 +1011,14 @@ public class FelixBehaviour : MonoBehaviour
 				float offsetY = Mathf.Cos(shakeTime * 50 * shakeFact) * 5 * shakeFact;
 				float offsetX = Mathf.Cos(shakeTime * 10 * shakeFact) * 2.5f * shakeFact;
 				float trailOffsetY = Mathf.Cos(shakeTime * 3) * 2;
-				float newY = this.transform.position.y + offsetY;
 				Vector3 posY = this.transform.position;
-				posY.y = newY;
+				posY.y += offsetY;
 				this.transform.position = posY;
-				float newX = this.transform.position.x + offsetX;
 				Vector3 posX = this.transform.position;
-				posX.x = newX;
+				posX.x += offsetX;
 				this.transform.position = posX;
-				float trailY = trail.transform.position.y + trailOffsetY;
 				Vector3 trailPos = trail.transform.position;
-				trailPos.y = trailY;
+				trailPos.y += trailOffsetY;
 				trail.transform.position = trailPos;
 			}
 			else
@@ -1045,13 +1026,11 @@ public class FelixBehaviour : MonoBehaviour
 				shakeTime += Time.deltaTime;
 				float offsetY = Mathf.Cos(shakeTime * 25 * shakeFact) * 2.5f * shakeFact;
 				float offsetX = Mathf.Cos(shakeTime * 5 * shakeFact) * 5 * shakeFact;
-				float newY = this.transform.position.y + offsetY;
 				Vector3 posY = this.transform.position;
-				posY.y = newY;
+				posY.y += offsetY;
 				this.transform.position = posY;
-				float newX = this.transform.position.x + offsetX;
 				Vector3 posX = this.transform.position;
-				posX.x = newX;
+				posX.x += offsetX;
 				this.transform.position = posX;
 			}
 		}
@@ -1176,9 +1155,8 @@ public class FelixBehaviour : MonoBehaviour
 		returning = false;
 		boostAnimation = false;
 		falling = true;
-		float newY = this.transform.position.y - 173;
 		Vector3 pos = this.transform.position;
-		pos.y = newY;
+		pos.y -= 173;
 		this.transform.position = pos;
 		heightmanager.BouncerFelixAddPos(-173);
 		CantSmash();
@@ -1205,9 +1183,8 @@ public class FelixBehaviour : MonoBehaviour
 			FallBoost();
 			if (!(this.transform.position.y <= 500))
 			{
-				float newY = this.transform.position.y - 50;
 				Vector3 pos = this.transform.position;
-				pos.y = newY;
+				pos.y -= 50;
 				this.transform.position = pos;
 			}
 			heightmanager.BouncerFelixAddPos(-3);
@@ -1221,13 +1198,11 @@ public class FelixBehaviour : MonoBehaviour
 	
 	public virtual void Fall(float factorIN)
 	{
-		int fireX = -90;
 		Vector3 firePosX = fire.transform.localPosition;
-		firePosX.x = fireX;
+		firePosX.x = -90;
 		fire.transform.localPosition = firePosX;
-		int fireY = 0;
 		Vector3 firePosY = fire.transform.localPosition;
-		firePosY.y = fireY;
+		firePosY.y = 0;
 		fire.transform.localPosition = firePosY;
 		FireStart();
 		speed_factor = factorIN;
