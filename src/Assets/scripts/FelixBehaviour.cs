@@ -627,14 +627,14 @@ public class FelixBehaviour : MonoBehaviour
 	{
 		if (scenemanager.CurrentScene == SceneManage.Falling)
 		{
-			float FelixX = felixbounds.transform.position.x;
-			if (!(FelixX >= Coords.getMiddle() - 10))
+			float felixX = felixbounds.transform.position.x;
+			if (!(felixX >= Coords.getMiddle() - 10))
 			{
 				Move(400 * Time.deltaTime);
 			}
 			else
 			{
-				if (!(FelixX <= Coords.getMiddle() + 10))
+				if (!(felixX <= Coords.getMiddle() + 10))
 				{
 					Move(-400 * Time.deltaTime);
 				}
@@ -730,38 +730,38 @@ public class FelixBehaviour : MonoBehaviour
 	public virtual void CheckLane()
 	{
 		float lanePadding = Coords.getLaneWidth() / 5;
-		float posFelix1 = felixbounds.transform.position.x;
-		if (!(posFelix1 >= edge1 + lanePadding))
+		float felixX = felixbounds.transform.position.x;
+		if (!(felixX >= edge1 + lanePadding))
 		{
 			lane = -1;
 		}
 		else
 		{
-			if (!(posFelix1 < edge1 + lanePadding) && !(posFelix1 > edge2 - lanePadding) && lane != 0)
+			if (!(felixX < edge1 + lanePadding) && !(felixX > edge2 - lanePadding) && lane != 0)
 			{
 				lane = 0;
 			}
 			else
 			{
-				if (!(posFelix1 < edge2 + lanePadding) && !(posFelix1 > edge3 - lanePadding) && lane != 1)
+				if (!(felixX < edge2 + lanePadding) && !(felixX > edge3 - lanePadding) && lane != 1)
 				{
 					lane = 1;
 				}
 				else
 				{
-					if (!(posFelix1 < edge3 + lanePadding) && !(posFelix1 > edge4 - lanePadding) && lane != 2)
+					if (!(felixX < edge3 + lanePadding) && !(felixX > edge4 - lanePadding) && lane != 2)
 					{
 						lane = 2;
 					}
 					else
 					{
-						if (!(posFelix1 < edge4 + lanePadding) && !(posFelix1 > edge5 - lanePadding) && lane != 3)
+						if (!(felixX < edge4 + lanePadding) && !(felixX > edge5 - lanePadding) && lane != 3)
 						{
 							lane = 3;
 						}
 						else
 						{
-							if (!(posFelix1 <= edge5 - lanePadding))
+							if (!(felixX <= edge5 - lanePadding))
 							{
 								lane = 4;
 							}
