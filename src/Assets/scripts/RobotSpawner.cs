@@ -286,8 +286,7 @@ public class RobotSpawner : MonoBehaviour {
 	
 	public GameObject SpawnInstantRobot (int posX, int posY, bool begin)
 	{
-        GameObject newRobo = null;
-		newRobo = pool.GetRobotForUse();
+        GameObject newRobo = pool.GetRobotForUse();
         newRobo.transform.parent = GameObject.Find("Matrix").transform;
 		
         int value = Randomize(3);
@@ -531,7 +530,6 @@ public class RobotSpawner : MonoBehaviour {
 	{
 		if (!gameOver)
 		{	    
-		    bool tagged = true;
 		    int combo = 0;
 	    
 		    for (int i=0;i<4;i++)
@@ -542,7 +540,7 @@ public class RobotSpawner : MonoBehaviour {
 		            {
 		                RobotBehaviour roboB = (RobotBehaviour)matrix[i,j].GetComponent(typeof(RobotBehaviour));
 		                
-		                if (roboB.tagged == tagged)
+		                if (roboB.tagged)
 		                {			                
 			                if (scenemanager.frenzy || roboB.blocksize > 3)
                                 DropParts(matrix[i, j]);
@@ -560,7 +558,7 @@ public class RobotSpawner : MonoBehaviour {
 		                }
                         else
 		                {
-			                roboB.Shockwave((int)heightmanager.combo);
+			                roboB.Shockwave(heightmanager.combo);
 		                }
 		            }
 		        }
@@ -602,10 +600,10 @@ public class RobotSpawner : MonoBehaviour {
             lead = scrapP.GetRobotForUse();
             ScrapBehaviour scrap = (ScrapBehaviour)lead.GetComponent(typeof(ScrapBehaviour));
 
-            float posx = robo.transform.position.x + ((tk2dSprite)((tk2dSprite)((Component)robo.transform.Find("Small_Robot")).GetComponent(typeof(tk2dSprite)))).GetBounds().size.x / 2;
+            float posx = robo.transform.position.x + ((tk2dSprite)robo.transform.Find("Small_Robot").GetComponent(typeof(tk2dSprite))).GetBounds().size.x / 2;
             lead.transform.position = new Vector3(posx, lead.transform.position.y, lead.transform.position.z);
 
-			float posy = robo.transform.position.y + ((tk2dSprite)((tk2dSprite)((Component)robo.transform.Find("Small_Robot")).GetComponent(typeof(tk2dSprite)))).GetBounds().size.y / 2;
+			float posy = robo.transform.position.y + ((tk2dSprite)robo.transform.Find("Small_Robot").GetComponent(typeof(tk2dSprite))).GetBounds().size.y / 2;
             lead.transform.position = new Vector3(lead.transform.position.x, posy, lead.transform.position.z);
       
                 newX = lead.transform.position.x + (150 * Mathf.Cos((3.7699113f + (2.5132742f / max) * i)));
@@ -624,7 +622,7 @@ public class RobotSpawner : MonoBehaviour {
         GameObject explosion = explosionP.GetRobotForUse();
         ExplosionBehaviour blast = (ExplosionBehaviour)explosion.GetComponent(typeof(ExplosionBehaviour));
 
-        tk2dAnimatedSprite robobabes = (tk2dAnimatedSprite)((Component)robo.transform.Find("Small_Robot")).GetComponent(typeof(tk2dAnimatedSprite));
+        tk2dAnimatedSprite robobabes = (tk2dAnimatedSprite)robo.transform.Find("Small_Robot").GetComponent(typeof(tk2dAnimatedSprite));
 
         float posx = robo.transform.position.x + robobabes.GetBounds().size.x / 2;
         explosion.transform.position = new Vector3(posx, explosion.transform.position.y, explosion.transform.position.z);
@@ -638,8 +636,8 @@ public class RobotSpawner : MonoBehaviour {
         lead.z = Coords.zExplosion;
         explosion.transform.position = lead;
 
-        if (((RobotBehaviour)robo.GetComponent(typeof(RobotBehaviour))).special)
-            ((ExplosionBehaviour)explosion.GetComponent(typeof(ExplosionBehaviour))).makeSpecial();
+        if (robo.special)
+            blast.makeSpecial();
 
         if (scenemanager.frenzy)
             blast.PlayFrenzy(robo.type);
@@ -1029,7 +1027,7 @@ public class RobotSpawner : MonoBehaviour {
 				random = Mathf.Clamp(random,0,lst.length-1);
 				roboB = (RobotBehaviour)lst[random];
 				roboB.makeSpecial();
-				((specialFXBehaviour)GameObject.Find("SpecialFX").GetComponent(typeof(specialFXBehaviour))).Activate(((Component)roboB.transform.Find("Special")).transform.position.x,((Component)roboB.transform.Find("Special")).transform.position.y);
+				((specialFXBehaviour)GameObject.Find("SpecialFX").GetComponent(typeof(specialFXBehaviour))).Activate(roboB.transform.Find("Special").position.x,roboB.transform.Find("Special").position.y);
 				spawnSpecial1 = false;
 				armSpecial1Timer();
 			}
@@ -1057,7 +1055,7 @@ public class RobotSpawner : MonoBehaviour {
 				random = Mathf.Clamp(random,0,lst.length-1);
 				roboB = (RobotBehaviour)lst[random];
 				roboB.makeSpecial();
-				((specialFXBehaviour)GameObject.Find("SpecialFX").GetComponent(typeof(specialFXBehaviour))).Activate(((Component)roboB.transform.Find("Special")).transform.position.x,((Component)roboB.transform.Find("Special")).transform.position.y);
+				((specialFXBehaviour)GameObject.Find("SpecialFX").GetComponent(typeof(specialFXBehaviour))).Activate(roboB.transform.Find("Special").position.x,roboB.transform.Find("Special").position.y);
 				spawnSpecial2 = false;
 				armSpecial2Timer();
 			}
@@ -1085,7 +1083,7 @@ public class RobotSpawner : MonoBehaviour {
 				random = Mathf.Clamp(random,0,lst.length-1);
 				roboB = (RobotBehaviour)lst[random];
 				roboB.makeSpecial();
-				((specialFXBehaviour)GameObject.Find("SpecialFX").GetComponent(typeof(specialFXBehaviour))).Activate(((Component)roboB.transform.Find("Special")).transform.position.x,((Component)roboB.transform.Find("Special")).transform.position.y);
+				((specialFXBehaviour)GameObject.Find("SpecialFX").GetComponent(typeof(specialFXBehaviour))).Activate(roboB.transform.Find("Special").position.x,roboB.transform.Find("Special").position.y);
 				spawnSpecial3 = false;
 				armSpecial3Timer();
 			}
@@ -1110,7 +1108,7 @@ public class RobotSpawner : MonoBehaviour {
 		for (int i = 0; i < spawnStack.length; i++)
 		{
             lead = spawnStack[i] as GameObject;
-			roboB = ((RobotBehaviour)lead.GetComponent(typeof(RobotBehaviour)));
+			roboB = (RobotBehaviour)lead.GetComponent(typeof(RobotBehaviour));
 			roboB.MakeType(val2);
 
 			roboB.Play(false, heightmanager.combo);
@@ -1155,10 +1153,9 @@ public class RobotSpawner : MonoBehaviour {
 	        {
 	            if (matrix[x,y] != null)
 	            {
-	                float posy = matrix[x,y].gameObject.transform.position.y + amount;
-	                Vector3 lead = matrix[x,y].gameObject.transform.position;
-		            lead.y = posy;
-		            matrix[x,y].gameObject.transform.position = lead;
+	                Vector3 pos = matrix[x,y].gameObject.transform.position;
+		            pos.y += amount;
+		            matrix[x,y].gameObject.transform.position = pos;
 	            }
 	        }
 	    }
