@@ -215,30 +215,30 @@ public class RobotSpawner : MonoBehaviour {
 
     public void ShowPossible()
     {
-        GameObject lead = null;
+        GameObject robot = null;
         possibleStack = hasLines();
         for (int i = 0; i <= possibleStack.length - 1; i++)
         {
-            lead = possibleStack[i] as GameObject;
-            RobotBehaviour robo = (RobotBehaviour)lead.GetComponent(typeof(RobotBehaviour));
+            robot = possibleStack[i] as GameObject;
+            RobotBehaviour robo = (RobotBehaviour)robot.GetComponent(typeof(RobotBehaviour));
             robo.Tip();
         }
     }
 
     public bool Pop(int lane)
     {
-        RobotBehaviour roboo = null;
+        RobotBehaviour roboB = null;
         for (int j=2;j>-1;j--)
         {
             if (matrix[lane, j] != null)
             {
-                roboo = (RobotBehaviour)matrix[lane, j].GetComponent(typeof(RobotBehaviour));
-                if (!roboo.popped)
+                roboB = (RobotBehaviour)matrix[lane, j].GetComponent(typeof(RobotBehaviour));
+                if (!roboB.popped)
                 {
-                    if (roboo.block != 0)   // Propagate block
-                        PropagatePop(roboo.block);
+                    if (roboB.block != 0)   // Propagate block
+                        PropagatePop(roboB.block);
                     else                                // Pop individual
-                        PopRobot(roboo);
+                        PopRobot(roboB);
                     return true;
                 }
             }
@@ -310,14 +310,14 @@ public class RobotSpawner : MonoBehaviour {
 	
 	public void moveTo(int sourceX, int sourceY, int toX, int toY, GameObject robo)
 	{
-		RobotBehaviour roboo = (RobotBehaviour)robo.GetComponent(typeof(RobotBehaviour));
-		Vector2 newPosition = GetRobotPos(toX,toY,roboo.type);
-		roboo.moveTo(newPosition.x,newPosition.y);
+		RobotBehaviour roboB = (RobotBehaviour)robo.GetComponent(typeof(RobotBehaviour));
+		Vector2 newPosition = GetRobotPos(toX,toY,roboB.type);
+		roboB.moveTo(newPosition.x,newPosition.y);
 		
-		roboo.coordX = newPosition.x;
-		roboo.coordY = newPosition.y;
-		roboo.posX = toX;
-		roboo.posY = toY;
+		roboB.coordX = newPosition.x;
+		roboB.coordY = newPosition.y;
+		roboB.posX = toX;
+		roboB.posY = toY;
 	}
 	
 	public void switchMatrix(RobotBehaviour roboB)
@@ -437,7 +437,7 @@ public class RobotSpawner : MonoBehaviour {
 		if (!gameOver)
 		{
 			int block = roboB.block;
-			RobotBehaviour roboo = null;
+			RobotBehaviour robo = null;
 	
 			for (int i = 0;i<4;i++)
 			{
@@ -445,11 +445,11 @@ public class RobotSpawner : MonoBehaviour {
 				{
 					if (matrix[i,j] != null)
 					{
-						roboo = (RobotBehaviour)matrix[i,j].GetComponent(typeof(RobotBehaviour));
-						if (roboo.block == block && block != 0)
+						robo = (RobotBehaviour)matrix[i,j].GetComponent(typeof(RobotBehaviour));
+						if (robo.block == block && block != 0)
 						{
-							roboo.tagged = true;
-							roboo.delay = 0;
+							robo.tagged = true;
+							robo.delay = 0;
 						}
 					}
 				}
@@ -464,63 +464,63 @@ public class RobotSpawner : MonoBehaviour {
 			float k = .1f;
 			int posi = roboB.posX;
 			int posj = roboB.posY;
-			RobotBehaviour roboo = null;
+			RobotBehaviour neighbour = null;
 			
 			delay += k;
 			// go left
 			if ((posi-1) >= 0 && matrix[posi-1,posj] != null)
 			{
-				roboo = (RobotBehaviour)matrix[posi-1,posj].GetComponent(typeof(RobotBehaviour));
-				if (!roboo.tagged && roboB.type == roboo.type)
+				neighbour = (RobotBehaviour)matrix[posi-1,posj].GetComponent(typeof(RobotBehaviour));
+				if (!neighbour.tagged && roboB.type == neighbour.type)
 				{
-					roboo.tagged = true;
-					if (roboB.block == roboo.block && roboB.block != 0)
-						roboo.delay = delay-k; 
+					neighbour.tagged = true;
+					if (roboB.block == neighbour.block && roboB.block != 0)
+						neighbour.delay = delay-k; 
 					else
-						roboo.delay = delay;
-					propagate(roboo,roboo.delay);
+						neighbour.delay = delay;
+					propagate(neighbour,neighbour.delay);
 				}
 			}
 			// go right 
 			if ((posi+1) <= 3 && matrix[posi+1,posj] != null)
 			{
-				roboo = (RobotBehaviour)matrix[posi+1,posj].GetComponent(typeof(RobotBehaviour));
-				if (!roboo.tagged && roboB.type == roboo.type)
+				neighbour = (RobotBehaviour)matrix[posi+1,posj].GetComponent(typeof(RobotBehaviour));
+				if (!neighbour.tagged && roboB.type == neighbour.type)
 				{
-					roboo.tagged = true;
-					if (roboB.block == roboo.block && roboB.block != 0)
-						roboo.delay = delay-k; 
+					neighbour.tagged = true;
+					if (roboB.block == neighbour.block && roboB.block != 0)
+						neighbour.delay = delay-k; 
 					else
-						roboo.delay = delay;
-					propagate(roboo,roboo.delay);
+						neighbour.delay = delay;
+					propagate(neighbour,neighbour.delay);
 				}
 			}
 			// go up
 			if ((posj-1) >= 0 && matrix[posi,posj-1] != null)
 			{
-				roboo = (RobotBehaviour)matrix[posi,posj-1].GetComponent(typeof(RobotBehaviour));
-				if (!roboo.tagged && roboB.type == roboo.type)
+				neighbour = (RobotBehaviour)matrix[posi,posj-1].GetComponent(typeof(RobotBehaviour));
+				if (!neighbour.tagged && roboB.type == neighbour.type)
 				{
-					roboo.tagged = true;
-					if (roboB.block == roboo.block && roboB.block != 0)
-						roboo.delay = delay-k; 
+					neighbour.tagged = true;
+					if (roboB.block == neighbour.block && roboB.block != 0)
+						neighbour.delay = delay-k; 
 					else
-						roboo.delay = delay;
-					propagate(roboo,roboo.delay);
+						neighbour.delay = delay;
+					propagate(neighbour,neighbour.delay);
 				}
 			}
 			// go down
 			if ((posj+1) <= 2 && matrix[posi,posj+1] != null)
 			{
-				roboo = (RobotBehaviour)matrix[posi,posj+1].GetComponent(typeof(RobotBehaviour));
-				if (!roboo.tagged && roboB.type == roboo.type)
+				neighbour = (RobotBehaviour)matrix[posi,posj+1].GetComponent(typeof(RobotBehaviour));
+				if (!neighbour.tagged && roboB.type == neighbour.type)
 				{
-					roboo.tagged = true;
-					if (roboB.block == roboo.block && roboB.block != 0)
-						roboo.delay = delay-k; 
+					neighbour.tagged = true;
+					if (roboB.block == neighbour.block && roboB.block != 0)
+						neighbour.delay = delay-k; 
 					else
-						roboo.delay = delay;
-					propagate(roboo,roboo.delay);
+						neighbour.delay = delay;
+					propagate(neighbour,neighbour.delay);
 				}
 			}	
 		}
@@ -594,21 +594,21 @@ public class RobotSpawner : MonoBehaviour {
 		
 		float newX;
 		float newY;
-        GameObject lead = null;
+        GameObject part = null;
 		for (int i = 0; i < max; i++)
 		{
-            lead = scrapP.GetRobotForUse();
-            ScrapBehaviour scrap = (ScrapBehaviour)lead.GetComponent(typeof(ScrapBehaviour));
+            part = scrapP.GetRobotForUse();
+            ScrapBehaviour scrap = (ScrapBehaviour)part.GetComponent(typeof(ScrapBehaviour));
 
             float posx = robo.transform.position.x + ((tk2dSprite)robo.transform.Find("Small_Robot").GetComponent(typeof(tk2dSprite))).GetBounds().size.x / 2;
-            lead.transform.position = new Vector3(posx, lead.transform.position.y, lead.transform.position.z);
+            part.transform.position = new Vector3(posx, part.transform.position.y, part.transform.position.z);
 
 			float posy = robo.transform.position.y + ((tk2dSprite)robo.transform.Find("Small_Robot").GetComponent(typeof(tk2dSprite))).GetBounds().size.y / 2;
-            lead.transform.position = new Vector3(lead.transform.position.x, posy, lead.transform.position.z);
+            part.transform.position = new Vector3(part.transform.position.x, posy, part.transform.position.z);
       
-                newX = lead.transform.position.x + (150 * Mathf.Cos((3.7699113f + (2.5132742f / max) * i)));
+                newX = part.transform.position.x + (150 * Mathf.Cos((3.7699113f + (2.5132742f / max) * i)));
 
-                newY = lead.transform.position.y + (150 * Mathf.Sin((3.7699113f + (2.5132742f / max) * i)));
+                newY = part.transform.position.y + (150 * Mathf.Sin((3.7699113f + (2.5132742f / max) * i)));
             
                 scrap.SPREADX = newX;
                 scrap.SPREADY = newY;
@@ -622,19 +622,19 @@ public class RobotSpawner : MonoBehaviour {
         GameObject explosion = explosionP.GetRobotForUse();
         ExplosionBehaviour blast = (ExplosionBehaviour)explosion.GetComponent(typeof(ExplosionBehaviour));
 
-        tk2dAnimatedSprite robobabes = (tk2dAnimatedSprite)robo.transform.Find("Small_Robot").GetComponent(typeof(tk2dAnimatedSprite));
+        tk2dAnimatedSprite robotSprite = (tk2dAnimatedSprite)robo.transform.Find("Small_Robot").GetComponent(typeof(tk2dAnimatedSprite));
 
-        float posx = robo.transform.position.x + robobabes.GetBounds().size.x / 2;
+        float posx = robo.transform.position.x + robotSprite.GetBounds().size.x / 2;
         explosion.transform.position = new Vector3(posx, explosion.transform.position.y, explosion.transform.position.z);
 
-        float posy = robo.transform.position.y + robobabes.GetBounds().size.y / 2;
-        Vector3 lead = explosion.transform.position;
-        lead.y = posy;
-        explosion.transform.position = lead;
+        float posy = robo.transform.position.y + robotSprite.GetBounds().size.y / 2;
+        Vector3 pos = explosion.transform.position;
+        pos.y = posy;
+        explosion.transform.position = pos;
 
-        lead = explosion.transform.position;
-        lead.z = Coords.zExplosion;
-        explosion.transform.position = lead;
+        pos = explosion.transform.position;
+        pos.z = Coords.zExplosion;
+        explosion.transform.position = pos;
 
         if (robo.special)
             blast.makeSpecial();
@@ -898,30 +898,30 @@ public class RobotSpawner : MonoBehaviour {
 	    }
 	    else
 	    {
-			for (int loi=3;loi>=0;loi--)
+			for (int lane=3;lane>=0;lane--)
 			{
-				int lol = ((RobotBehaviour)matrix[loi, 0].GetComponent(typeof(RobotBehaviour))).type;
-				if (lol == ((RobotBehaviour)matrix[loi, 1].GetComponent(typeof(RobotBehaviour))).type && lol == ((RobotBehaviour)matrix[loi, 2].GetComponent(typeof(RobotBehaviour))).type)
+				int laneType = ((RobotBehaviour)matrix[lane, 0].GetComponent(typeof(RobotBehaviour))).type;
+				if (laneType == ((RobotBehaviour)matrix[lane, 1].GetComponent(typeof(RobotBehaviour))).type && laneType == ((RobotBehaviour)matrix[lane, 2].GetComponent(typeof(RobotBehaviour))).type)
 				{
-					if (lol == Ref.ROBO1)
+					if (laneType == Ref.ROBO1)
 					{
-						arr0.Add(matrix[loi, 0]);	
-  						arr0.Add(matrix[loi, 1]);
-	  					arr0.Add(matrix[loi, 2]);
+						arr0.Add(matrix[lane, 0]);	
+  						arr0.Add(matrix[lane, 1]);
+	  					arr0.Add(matrix[lane, 2]);
 						return arr0;
 					}
-					else if (lol == Ref.ROBO2)
+					else if (laneType == Ref.ROBO2)
 					{
-						arr1.Add(matrix[loi, 0]);	
-  						arr1.Add(matrix[loi, 1]);
-	  					arr1.Add(matrix[loi, 2]);
+						arr1.Add(matrix[lane, 0]);	
+  						arr1.Add(matrix[lane, 1]);
+	  					arr1.Add(matrix[lane, 2]);
 						return arr1;
 					}
-						else if (lol == Ref.ROBO3)
+						else if (laneType == Ref.ROBO3)
 					{
-						arr2.Add(matrix[loi, 0]);	
-  						arr2.Add(matrix[loi, 1]);
-	  					arr2.Add(matrix[loi, 2]);
+						arr2.Add(matrix[lane, 0]);	
+  						arr2.Add(matrix[lane, 1]);
+	  					arr2.Add(matrix[lane, 2]);
 						return arr2;
 					}
 				}
@@ -1102,14 +1102,14 @@ public class RobotSpawner : MonoBehaviour {
 	
 	public void makePossiblePhase2()
 	{
-        GameObject lead = null;
+        GameObject robot = null;
 		RobotBehaviour roboB = null;
-		int val2 = (int)Mathf.Round(1+Random.value*2);
+		int val = (int)Mathf.Round(1+Random.value*2);
 		for (int i = 0; i < spawnStack.length; i++)
 		{
-            lead = spawnStack[i] as GameObject;
-			roboB = (RobotBehaviour)lead.GetComponent(typeof(RobotBehaviour));
-			roboB.MakeType(val2);
+            robot = spawnStack[i] as GameObject;
+			roboB = (RobotBehaviour)robot.GetComponent(typeof(RobotBehaviour));
+			roboB.MakeType(val);
 
 			roboB.Play(false, heightmanager.combo);
 			roboB.Activate();
