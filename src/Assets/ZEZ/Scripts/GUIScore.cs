@@ -1877,7 +1877,6 @@ public class GUIScore : MonoBehaviour
 	
 	public virtual void checkFistState()
 	{
-		bool all = true;
 		int haveFists = 0;
 		multText.text = "launch multiplier: "+GetBoostMultiplier()+"x";
 		
@@ -2111,7 +2110,7 @@ public class GUIScore : MonoBehaviour
 		{
 			Achievements.ownAllFists();
 			
-			if(shelf1.active == all)
+			if(shelf1.active)
 				StartCoroutine(newAchievements());
 		}
 			
